@@ -1,0 +1,24 @@
+using UnityEngine;
+using BookMsg;
+
+
+namespace BookMsg
+{
+    public class ReqInterscholasticSelectionRank : MsgHead
+    {
+        public uint matchId;
+
+        public ReqInterscholasticSelectionRank( )
+        {
+            protocol_id = 3526;
+        }
+		
+        public override void packData(ByteArray ba)
+        {
+            packHeader(ba);
+            ba.write(matchId);
+            packTail(ba);
+        }
+		
+    }
+}

@@ -1,0 +1,12 @@
+/*
+ * Connection events numbered below zero, apart from the positive server message ids.
+ */
+using System.Net.Sockets;
+using UnityEngine;
+
+public enum ConnectMsg
+{
+	Connect = -1,
+	Disconnect = -2,
+	Failed = -3,
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+using BookGame;
+
+///////////////////////////////////
+// 掌上校联面板
+///////////////////////////////////
+public class InterscholasticMatchPanel : MonoBehaviour
+{
+
+}
