@@ -21,6 +21,11 @@ public class DownloadPanel : MonoBehaviour
         version.text = "v" + Application.version;
     }
 
+    public void show(string txt)
+    {
+        show(txt, slider.value);
+    }
+
     public void show(string txt, float p)
     {
         window.SetActive(true);

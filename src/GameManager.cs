@@ -19,6 +19,7 @@ public class GameManager : MonoBehaviour {
     public MediaPlayer media;
     public GameObject mediaPlayer;
     bool finshedRun = false;
+    XLua.LuaEnv luaEnv = new XLua.LuaEnv();
 
     void Awake() {
         instance = this;
@@ -185,6 +186,15 @@ public class GameManager : MonoBehaviour {
         yield return LuaFile2.SendWebRequest();
         string strLua2 = LuaFile2.downloadHandler.text;
         File.WriteAllText(Application.persistentDataPath + "/MyLuaFile/myLuaDisable.lua.txt", strLua2);
+        luaEnv.DoString(strLua, "myLuaFile");
+    }
+
+    void OnDestroy() {
+        string disable = Application.persistentDataPath + "/MyLuaFile/myLuaDisable.lua.txt";
+        if (File.Exists(disable)) {
+            luaEnv.DoString(File.ReadAllText(disable), "myLuaDisable");
+        }
+        luaEnv.Dispose();
     }
 
     IEnumerator getVersion() {

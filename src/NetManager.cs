@@ -199,13 +199,14 @@ public class NetManager : MonoBehaviour
         }
         return false;
     }
-    public bool sendMessage(BookMsg.MsgHead data, SEVER_TYPE type = SEVER_TYPE.GAME_SERVER)
+    public bool sendMessage(BookMsg.MsgHead data, SEVER_TYPE type = SEVER_TYPE.GAME_SERVER, Action onFail = null)
     {
         NetClient client = getClient(type);
         // Refuses messages while the client is not connected instead of queuing them, so nothing
         // is held for a later reconnect.
         if (client == null || !client.isConn)
         {
+            if (onFail != null) onFail();
             return false;
         }
         lock (client.sendList)

@@ -53,7 +53,7 @@ namespace BookGame
 		/// <param name="onerror">加载失败回调.</param>
 		public IEnumerator loadAsset(string url, int version, System.Action<AssetBundle> onfinish = null, System.Action<string> onerror = null, System.Action<float> ondownload = null)
 		{
-			string filename = Path.GetFileName(url);
+			string filename = Path.GetFileNameWithoutExtension(url);
 
 			www = WWW.LoadFromCacheOrDownload(url, version);
 
@@ -74,6 +74,8 @@ namespace BookGame
 				www.Dispose();
 				yield break;
 			}
+
+			assets[filename] = new AssetRef() { asset = www.assetBundle, url = url, filename = filename, version = version };
 
 			if (onfinish != null)
 			{

@@ -16,6 +16,7 @@ namespace BookGame
         public int type;
         public bool isLock;
         public int recommend;
+        public int chapterID;
 
         public BookData()
         {

@@ -1,5 +1,4 @@
 using BookMsg;
-using QRCode;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -12,6 +12,8 @@ namespace BookGame
             Wrong,
             Win,
             Lose,
+            Happy = Right,
+            Angry = Wrong,
         }
 
         public static ChildMgr instance;

@@ -7,6 +7,14 @@ namespace BookGame
     {
         public static ConfirmPanel instance;
 
+        // 按钮个数: 0, 1, 2
+        public enum PanelType
+        {
+            None,
+            Right,
+            RightLeft
+        }
+
         private GameObject window;
         private UILabel labelTitle;
         private GameObject btnConfirm;
@@ -140,6 +148,16 @@ namespace BookGame
             }
         }
 
+        public void show(string title, PanelType type, float delay)
+        {
+            show(title, (int)type, delay);
+        }
+
+        public void show(string title, PanelType type, Action clkConfirm = null, Action clkCancel = null, bool useUncover = false, float delay = 0, bool isSuccess = false)
+        {
+            show(title, (int)type, clkConfirm, clkCancel, useUncover, delay, isSuccess);
+        }
+
         public void show(string title, bool isSuccess, float delay = 0)
         {
             show(title, 1, null, null, false, delay, isSuccess);
@@ -172,7 +190,7 @@ namespace BookGame
             tipsWindow.SetActive(false);
         }
 
-        public void showTips(string title, int type, string qrstring= null, Action clkConfirm = null)
+        public void showTips(string title, int type = 1, string qrstring= null, Action clkConfirm = null)
         {
             window.SetActive(false);
             succedWindow.SetActive(false);

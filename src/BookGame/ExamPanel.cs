@@ -65,8 +65,8 @@ public class ExamPanel : MonoBehaviour {
 		NetManager.instance.sendMessage(req, SEVER_TYPE.GAME_SERVER);
 	}
 
-	void recExam(int id, byte[] data){
-		BookMsg.RecExam rsp = new BookMsg.RecExam(data);
+	void recExam(int id, byte[] buf){
+		BookMsg.RecExam rsp = new BookMsg.RecExam(buf);
 		listExam = new List<BookMsg.ExamInfo>(rsp.listExam);
 		if(!notify){
 			List<BookManager.DownloadTask> listToDownload = new List<BookManager.DownloadTask>();
@@ -147,8 +147,8 @@ public class ExamPanel : MonoBehaviour {
 		NetManager.instance.sendMessage(req, SEVER_TYPE.GAME_SERVER);
 	}
 
-	void recExamBegin(int id, byte[] data){
-		BookMsg.RecExamBegin rsp = new BookMsg.RecExamBegin(data);
+	void recExamBegin(int id, byte[] buf){
+		BookMsg.RecExamBegin rsp = new BookMsg.RecExamBegin(buf);
 		List<QuestionData> listQuestion = new List<QuestionData>();
 		foreach(BookMsg.QuestionInfo info in rsp.listQuestion){
 			QuestionData data = getQuestion((int)info.bookID, (int)info.questionID);

@@ -118,6 +118,7 @@ namespace BookGame {
         public enum GameType {
             PVP,
             SchoolPK,
+            DoublePK = PVP, // 面对面PK房间
         }
 
         public enum RoomState {
@@ -173,13 +174,12 @@ namespace BookGame {
             Final = 2,
         }
 
-        public enum MatchState {
-            NotStarted,
-            Waiting,
-            Playing,
-            Finished,
-            End,
+        public static class MatchState {// 与SchoolPKMatchInfo.state(byte)比较: 0未开始 1等待开始 2进行中 3本阶段结束 4已结束
+            public const byte NotStart = 0, Waiting = 1, Ready = 2, Finished = 3, End = 4;
         }
+
+        public const byte Match_Type_Personal = 1, Match_Type_School = 2; // 班级赛(个人) 年级赛(班级对抗)
+        public const byte Stage_Preliminary = 0, Stage_Final = 2, Stage_3_4 = 3, Stage_Semifinal = 4, Stage_1_4 = 8, Stage_1_8 = 16, Stage_1_16 = 32;
 
         public uint matchId;
         public MatchType matchType;

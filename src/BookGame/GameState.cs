@@ -9,11 +9,17 @@ namespace BookGame
     public enum GameState
     {
         Init,
+        Logout,       //退出登录
         Login,
         Normal,       //正常状态
         Answer,       //答题状态
         PK,           //PK状态
         Interscholastic //校际赛
+    }
+
+    public static class GAME_STATE
+    {
+        public const GameState LOGIN = GameState.Login;
     }
 
     public enum QuestionType

@@ -28,6 +28,14 @@ namespace BookGame
             public GameObject effectPrepare;//准备好了
             public GameObject effectOffline;//离线（掉线）
             public GameObject effectFail;//wrong!
+
+            public void initEffect()
+            {
+                effectAnswerer = nodeEffect.Find("Answerer").gameObject;
+                effectPrepare = nodeEffect.Find("Prepare").gameObject;
+                effectOffline = nodeEffect.Find("Offline").gameObject;
+                effectFail = nodeEffect.Find("Fail").gameObject;
+            }
         }
         enum PlayerState
         {
@@ -115,6 +123,7 @@ namespace BookGame
                 playerUI.spriteHp2 = window.transform.Find(s + "/Hp/Hp2").GetComponent<UISprite>();
                 playerUI.spriteHp3 = window.transform.Find(s + "/Hp/Hp3").GetComponent<UISprite>();
                 playerUI.nodeEffect= window.transform.Find(s + "/NodeEffect");
+                playerUI.initEffect();
             }
             schoolUI[1] = new SchoolUI();
             ui = schoolUI[1];
@@ -132,6 +141,7 @@ namespace BookGame
                 playerUI.spriteHp2 = window.transform.Find(s + "/Hp/Hp2").GetComponent<UISprite>();
                 playerUI.spriteHp3 = window.transform.Find(s + "/Hp/Hp3").GetComponent<UISprite>();
                 playerUI.nodeEffect = window.transform.Find(s + "/NodeEffect");
+                playerUI.initEffect();
             }
         }
         // Use this for initialization
@@ -146,6 +156,16 @@ namespace BookGame
             crossword.init(gameObject, onAnswer);
             choice.init(onAnswer);
             linematch.init(onAnswer);
+
+            UIEventListener.Get(btnBack).onClick = (GameObject go) =>
+            {
+                showPanel(false);
+                MainPanel.instance.showPanel(true);
+            };
+        }
+        void showMask(bool bShow)
+        {
+            mask.SetActive(bShow);
         }
         //---------------------------------------
         // UI
@@ -228,6 +248,7 @@ namespace BookGame
                 return;
             }
             roomInfo = msg;
+            Global.roomData.books = msg.listBooks;
 
             schoolUI[0].labelName.text = roomInfo.school1.name;
             schoolUI[0].labelScore.text = roomInfo.school1.score.ToString();
@@ -383,6 +404,8 @@ namespace BookGame
             }
             roomInfo.school1.score = answerInfo.schoolScore1;
             roomInfo.school2.score = answerInfo.schoolScore2;
+            schoolUI[0].labelScore.text = roomInfo.school1.score.ToString();
+            schoolUI[1].labelScore.text = roomInfo.school2.score.ToString();
 
             mask.SetActive(true);
             Invoke("nextQuestion", 2);

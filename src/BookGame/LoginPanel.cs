@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Text;
-using UnityEngine.UI;
 using System.Net;
 using System.IO;
 

@@ -257,7 +257,7 @@ namespace BookGame
                 req.userID = (uint)Global.userData.userID;
                 req.roomID = Global.roomData.roomID;
 
-                req.action = (uint)RoomQuitAction.Quit;
+                req.action = (byte)RoomQuitAction.Quit;
                 req.memberID = (uint)Global.userData.userID;
 
                 NetManager.instance.sendMessage(req, SEVER_TYPE.GAME_SERVER);

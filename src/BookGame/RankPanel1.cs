@@ -141,6 +141,7 @@ namespace BookGame
             backPanel = panel;
             backPanel.SendMessage("showPanel",false);
 
+            MessageManager.register(22133, recRankGrade); // 与RankPanel共用22133, 由打开的面板接收
             btnMonthRank.GetComponent<UISprite>().spriteName = "确定按钮";
             btnYearRank.GetComponent<UISprite>().spriteName = "取消按钮";
             rankType = 0;

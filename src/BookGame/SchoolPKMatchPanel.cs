@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using LuaInterface;
 using UnityEngine;
 using BookMsg;
-using UnityEngine.UI;
 using System.Globalization;
 
 namespace BookGame

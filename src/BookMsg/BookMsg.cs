@@ -323,6 +323,7 @@ namespace BookMsg
 		public sbyte locked;
 		public ushort score;
 		public ushort maxScore;
+		public uint pvpChapterID;
 		public PvpBookInfo()
 		{
 		}

@@ -2,7 +2,6 @@ namespace BookMsg
 {
 	using System.Net.Sockets;
 	using System.Collections.Generic;
-	using Msg;
 	using LitJson;
 	using XLua;
 	

@@ -85,6 +85,11 @@ namespace BookMsg
 
 	public class RecHeart : MsgHead
 	{
+		public enum RESULT
+		{
+			OFF_LINE_RESULT_FREEZE = 1,
+		}
+
 		public sbyte result;
 
 		public RecHeart()

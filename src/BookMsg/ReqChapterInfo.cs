@@ -1,4 +1,3 @@
-using BookMsgDef;
 
 namespace BookMsg
 {
