@@ -765,6 +765,12 @@ namespace UnityEngine
                     if (c.stack.Count == 0)
                     {
                         finish(c);
+                        // a caller waiting on this coroutine goes on at once, as in Unity
+                        Coroutine[] waiting;
+                        lock (sync)
+                            waiting = coroutines.FindAll(x => x.wait == c).ToArray();
+                        foreach (Coroutine x in waiting)
+                            step(x);
                         return;
                     }
                     continue;
