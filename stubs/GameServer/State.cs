@@ -55,6 +55,7 @@ namespace GameServer
         public string touristQr;
         public int touristTries, failTries, failFreeze, roundGold, fastGold, firstDayGold, starGold;
         public int pkQuestions, pkTime, pkHp, pkDamage, pkWinGold, pkWinScore, pkLoseScore;
+        public int selectionQuestions, roomQuestions, roomTime, roomHp;
     }
 
     // One chapter's result for one user.
@@ -106,6 +107,7 @@ namespace GameServer
         public List<Announce> announces;
         public List<ReadTask> tasks;
         public List<Exam> exams;
+        public List<Contest> contests;
     }
 
     public partial class Server
@@ -145,6 +147,10 @@ namespace GameServer
             {
                 e.begin = now.AddMinutes(e.beginMin);
                 e.end = now.AddMinutes(e.endMin);
+            }
+            foreach (Contest c in seed.contests)
+            {
+                initContest(c, now.AddMinutes(c.beginMin));
             }
             foreach (Notice n in seed.notices)
             {

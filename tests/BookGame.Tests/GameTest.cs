@@ -1,0 +1,103 @@
+// Test harness: each test gets a fresh engine, a fresh data folder, its own game server stand-in on free
+// ports and the main scene as the player builds it; frames run on simulated time, sockets and HTTP in real time.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using BookGame;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public abstract class GameTest : IDisposable
+{
+    protected readonly GameServer.Server server;
+    protected readonly string dir = Path.Combine(Path.GetTempPath(), "bookgame-test-" + Guid.NewGuid().ToString("N"));
+
+    protected GameTest(string scene = "scene")
+    {
+        Host.Reset();
+        Host.SetDataFolder(Path.Combine(dir, "client"));
+        server = new GameServer.Server(serverData());
+        server.Start(0, 0, 0, 0);
+        string http = "http://127.0.0.1:" + server.HttpPort + "/";
+        Global.tcpServer = "127.0.0.1:" + server.TcpPort;
+        Global.fileUrl = http;
+        Global.bookUrl = http + "book/";
+        Global.xluaUrl = http + "xlua/";
+        Global.ftpUrl = "ftp://127.0.0.1:" + server.FtpPort + "/";
+        Global.gameSettings.assetRootPath = Global.bookUrl + "AssetBundle/PC/";
+        Scenes.register();
+        SceneManager.LoadScene(scene);
+        until(() => shown("LoginPanel"), "the login screen");
+    }
+
+    // A copy of the stand-in's seed data, so that uploads and changes stay in this test's folder.
+    string serverData()
+    {
+        string from = Path.Combine(AppContext.BaseDirectory, "data"), to = Path.Combine(dir, "server");
+        foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(to, Path.GetRelativePath(from, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(f, target);
+        }
+        return to;
+    }
+
+    // Runs frames of 0.1 s until the condition holds; fails after 15 s of real time.
+    protected void until(Func<bool> done, string what = "condition")
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        while (!done())
+        {
+            Assert.True(watch.Elapsed.TotalSeconds < 15, "timed out waiting for " + what + errors());
+            Host.Tick(0.1f);
+            Thread.Sleep(2);
+        }
+    }
+
+    // Lets `seconds` of game time pass.
+    protected void wait(float seconds)
+    {
+        for (float t = 0; t < seconds; t += 0.1f)
+        {
+            Host.Tick(0.1f);
+            Thread.Sleep(1);
+        }
+    }
+
+    protected static GameObject find(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        Assert.True(go != null, "no object " + path);
+        return go;
+    }
+
+    // Whether a panel under "UI Root" shows its window.
+    protected static bool shown(string panel) => GameObject.Find("UI Root/" + panel + "/Window")?.activeInHierarchy == true;
+
+    protected void click(string path) => Assert.True(NGUIHost.Click(find(path)), "click refused: " + path);
+
+    protected void type(string path, string text) => Assert.True(NGUIHost.Type(find(path), text), "cannot type into " + path);
+
+    protected static string label(string path) => find(path).GetComponent<UILabel>().text;
+
+    protected static string errors() => string.Concat(Host.errors.Select(e => "\n" + e));
+
+    protected void login(string account, string password = "123456")
+    {
+        type("UI Root/LoginPanel/Window/inputStudentID", account);
+        type("UI Root/LoginPanel/Window/inputPassword", password);
+        click("UI Root/LoginPanel/Window/btnLogin");
+        until(() => shown("MainPanel"), "the main screen");
+    }
+
+    public void Dispose()
+    {
+        Host.Reset();
+        server.Stop();
+        try { Directory.Delete(dir, true); } catch (IOException) { }
+    }
+}
