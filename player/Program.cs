@@ -12,6 +12,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -122,13 +124,13 @@ static class Program
                 case "type":
                     {
                         string text = split(ref rest);
-                        withObject(rest, go => NGUIHost.Type(go, text), "takes no typing");
+                        withObject(rest, go => NGUIHost.Type(go, text), "can't be typed into (hidden, or no input)");
                     }
                     break;
                 case "choose":
                     {
                         string item = split(ref rest);
-                        withObject(rest, go => NGUIHost.Choose(go, item), "has no item " + item);
+                        withObject(rest, go => NGUIHost.Choose(go, item), "can't choose " + item + " (hidden, no list or no such item)");
                     }
                     break;
                 case "key":
@@ -170,8 +172,7 @@ static class Program
         int end = rest.StartsWith("\"") ? rest.IndexOf('"', 1) : rest.IndexOf(' ');
         if (end < 0)
         {
-            string all = rest.Trim('"');
-            rest = all;
+            rest = rest.Trim('"');
             return "";
         }
         string text = rest.Substring(end + 1).Trim();
@@ -198,6 +199,7 @@ static class Program
     // The paths shown leave out the containers "UI Root/" and "Download/Anchor/"; a name used by several
     // siblings gets "#2", "#3"... from its second use.
     static readonly string[] containers = { "UI Root/", "Download/Anchor/" };
+    static readonly Regex control = new Regex("[\\x00-\\x08\\x0b-\\x1f]");
 
     static void show()
     {
@@ -219,38 +221,107 @@ static class Program
         Console.WriteLine("---");
     }
 
+    // One line per object showing something; a button or toggle takes the texts of what it holds.
     static void walk(Transform t, string path, List<string> lines)
     {
         if (!t.gameObject.activeInHierarchy)
         {
             return;
         }
-        string text = NGUIHost.Describe(t.gameObject);
+        string text = describe(t.gameObject);
         bool button = clickable(t.gameObject);
-        if (text != null || button)
+        if (!button && !t.TryGetComponent(out UIToggle _))
         {
-            string shown = path;
-            foreach (string c in containers)
+            if (text != null)
             {
-                if (shown.StartsWith(c))
-                {
-                    shown = shown.Substring(c.Length);
-                }
+                lines.Add(shown(path) + ": " + text);
             }
-            lines.Add(shown + ": " + (text ?? "") + (button ? (text != null ? "  " : "") + "(button)" : ""));
+            foreach (KeyValuePair<Transform, string> c in children(t, path))
+            {
+                walk(c.Key, c.Value, lines);
+            }
+            return;
         }
+        int at = lines.Count;
+        lines.Add(null);
+        List<string> texts = new List<string>();
+        if (text != null)
+        {
+            texts.Add(text);
+        }
+        gather(t, path, texts, lines);
+        if (button)
+        {
+            texts.Add("(button)");
+        }
+        lines[at] = shown(path) + ": " + string.Join("  ", texts);
+    }
+
+    static void gather(Transform t, string path, List<string> texts, List<string> lines)
+    {
+        foreach (KeyValuePair<Transform, string> c in children(t, path))
+        {
+            if (!c.Key.gameObject.activeInHierarchy)
+            {
+                continue;
+            }
+            if (clickable(c.Key.gameObject) || c.Key.TryGetComponent(out UIToggle _))
+            {
+                walk(c.Key, c.Value, lines);
+                continue;
+            }
+            string text = describe(c.Key.gameObject);
+            if (text != null && !texts.Contains(text))
+            {
+                texts.Add(text);
+            }
+            gather(c.Key, c.Value, texts, lines);
+        }
+    }
+
+    // What the object shows, without the control characters a label may hold (Unity draws none).
+    static string describe(GameObject go)
+    {
+        string text = NGUIHost.Describe(go);
+        text = text == null ? null : control.Replace(text, "");
+        return string.IsNullOrEmpty(text) ? null : text;
+    }
+
+    static List<KeyValuePair<Transform, string>> children(Transform t, string path)
+    {
+        List<KeyValuePair<Transform, string>> list = new List<KeyValuePair<Transform, string>>();
         Dictionary<string, int> uses = new Dictionary<string, int>();
         foreach (Transform c in t)
         {
             uses.TryGetValue(c.name, out int n);
             uses[c.name] = ++n;
-            walk(c, path + "/" + c.name + (n > 1 ? "#" + n : ""), lines);
+            list.Add(new KeyValuePair<Transform, string>(c, path + "/" + c.name + (n > 1 ? "#" + n : "")));
         }
+        return list;
+    }
+
+    static string shown(string path)
+    {
+        foreach (string c in containers)
+        {
+            if (path.StartsWith(c))
+            {
+                return path.Substring(c.Length);
+            }
+        }
+        return path;
     }
 
     // Something a click does something to: a click listener or an OnClick method of the game's.
     static bool clickable(GameObject go)
     {
+        foreach (Collider c in go.GetComponents<Collider>())
+        {
+            if (!c.enabled)
+            {
+                return false;
+            }
+        }
         foreach (UIEventListener l in go.GetComponents<UIEventListener>())
         {
             if (l.onClick != null)
@@ -261,7 +332,7 @@ static class Program
         foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
         {
             if (mb.GetType().Assembly != typeof(NGUIHost).Assembly && mb.GetType().GetMethod("OnClick",
-                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
             {
                 return true;
             }
@@ -302,9 +373,10 @@ static class Program
     {
         int n = 1;
         int hash = part.LastIndexOf('#');
-        if (hash > 0 && int.TryParse(part.Substring(hash + 1), out n))
+        if (hash > 0 && int.TryParse(part.Substring(hash + 1), out int nth))
         {
             part = part.Substring(0, hash);
+            n = nth;
         }
         foreach (Transform c in t)
         {

@@ -83,6 +83,10 @@ public static class Scenes
         bg.AddComponent<BgManager>();
         add(bg.transform, "Camera").AddComponent<Camera>();
 
+        uiRoot = new GameObject("UI Root").transform;
+        camera(uiRoot);
+        buildPanels();
+
         GameObject download = new GameObject("Download");
         Transform anchor = add(download.transform, "Anchor").transform;
         add(anchor, "DownloadPanel").AddComponent<DownloadPanel>();
@@ -93,10 +97,6 @@ public static class Scenes
         }
         anchor.Find("Backdoor/Console").gameObject.SetActive(false);
         camera(download.transform);
-
-        uiRoot = new GameObject("UI Root").transform;
-        camera(uiRoot);
-        buildPanels();
         hideWindows(download.transform);
         hideWindows(uiRoot);
         groupToggles();
@@ -199,6 +199,7 @@ public static class Scenes
             {
                 add(icon, "Point" + i).AddComponent<UISprite>();
             }
+            t.Find("prefabRank").gameObject.AddComponent<PvpRankCell>();
         });
         PvpFacePanel face = panel<PvpFacePanel>("PvpFacePanel");
         nest(face, "Window/JoinWindow", "joinPassword", "joinKeyboard");

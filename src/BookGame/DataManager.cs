@@ -134,6 +134,7 @@ namespace BookGame
                 ChapterData chapter = new ChapterData();
                 chapter.chapterID = getInt(e, "id");
                 chapter.chapterName = e.GetAttribute("name");
+                chapter.clear();
                 chapters.Add(chapter);
             }
             book.chapterData = chapters;

@@ -186,6 +186,7 @@ namespace BookGame
             if (bShow)
             {
                 Global.gameState = GameState.Login;
+                refresh();
                 BgManager.instance.show(BgManager.BgTex.Login);
                 SoundManager.instance.playBgm(name);
 

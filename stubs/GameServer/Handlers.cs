@@ -417,8 +417,12 @@ namespace GameServer
             long key = bookID * 1000L + chapterID;
             List<User> list = users.Where(x => x.school == u.school && x.prog.TryGetValue(key, out Prog q) && q.star > 0)
                 .OrderByDescending(x => x.prog[key].star).ThenBy(x => x.prog[key].time).ToList();
-            Action<Out, User> row = (o, x) => o.i(list.IndexOf(x) + 1).s(x.name).b(x.gradeNo).b(x.classNo)
-                .h(starCount(x, 3, bookID)).h(starCount(x, 2, bookID)).h(starCount(x, 1, bookID)).i(chapterStar(x, bookID, chapterID));
+            // a row of the chapter's rank: its star also as the star3/star2/star1 flag that ChapterRankCell shows
+            Action<Out, User> row = (o, x) =>
+            {
+                int cs = chapterStar(x, bookID, chapterID);
+                o.i(list.IndexOf(x) + 1).s(x.name).b(x.gradeNo).b(x.classNo).h(cs == 3 ? 1 : 0).h(cs == 2 ? 1 : 0).h(cs == 1 ? 1 : 0).i(cs);
+            };
             Out reply = new Out(22221).i(gold).i(star).i(award).b(p.star).list(list.Take(10), row);
             row(reply, u);
             s.send(reply.b(u.tries).b(u.type == 2 && u.tries >= rules.touristTries ? 3 : 2).bytes());
@@ -447,7 +451,7 @@ namespace GameServer
             switch (cmd)
             {
                 case "help":
-                    return "commands: users | ping | notice <schoolID|0> <text> | task <classID> <bookID> [minutes] | freeze <userID>" + pkHelp;
+                    return "commands: users | ping | notice <schoolID|0> <text> | task <classID> <bookID> [minutes] | config <key> <value> | freeze <userID>" + pkHelp;
                 case "users":
                     return string.Join("\n", sessions.Select(x => x.client.Client.RemoteEndPoint + " " + (x.user == null ? "-" : x.user.id + " " + x.user.name)));
                 case "ping":
@@ -468,9 +472,13 @@ namespace GameServer
                     int sent = users.Where(u => u.cls == t.cls).Count(u => push(u.id, new Out(22304).b(1)));
                     return "task " + t.book + " for class " + t.cls + " sent to " + sent + " online";
                 }
+                case "config":
+                    seed.config[w[0]] = w[1];
+                    return "config " + w[0] + "=" + w[1] + " from the next login";
                 case "freeze":
                 {
                     User u = user(uint.Parse(w[0]));
+                    if (u == null) return "no user " + w[0];
                     u.frozen = true;
                     return "froze " + u.id + (push(u.id, new Out(11000).b((int)RecHeart.RESULT.OFF_LINE_RESULT_FREEZE)) ? "" : " (offline)");
                 }

@@ -81,7 +81,7 @@ namespace GameServer
         const string pkHelp = " | contest | contest <id> next | interschool <bookID> [schoolID1 schoolID2]";
         readonly Dictionary<uint, Room> rooms = new Dictionary<uint, Room>();
         readonly Dictionary<uint, IRoom> irooms = new Dictionary<uint, IRoom>();
-        readonly Random rnd = new Random();
+        readonly Random rnd = new Random(1);  // fixed seed: a run can be repeated
 
         void registerPk()
         {

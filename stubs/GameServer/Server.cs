@@ -101,8 +101,10 @@ namespace GameServer
         public int HttpPort { get; private set; }
         public int FtpPort { get; private set; }
         public int SmtpPort { get; private set; }
-        // Where FTP uploads go (log/ and pic/), a fresh temporary folder unless set before Start.
+        // Where FTP uploads go (log/ and pic/): unless set before Start, a fresh temporary folder that
+        // Stop deletes.
         public string UploadDir { get; set; }
+        readonly string tempUploads;
         // Every mail the SMTP port received, as sent.
         public readonly List<string> Mails = new List<string>();
         public Action<string> Log = Console.WriteLine;
@@ -110,7 +112,7 @@ namespace GameServer
         public Server(string dataDir)
         {
             this.dataDir = Path.GetFullPath(dataDir);
-            UploadDir = Path.Combine(Path.GetTempPath(), "gameserver-upload-" + Guid.NewGuid().ToString("N"));
+            UploadDir = tempUploads = Path.Combine(Path.GetTempPath(), "gameserver-upload-" + Guid.NewGuid().ToString("N"));
             load();
             registerHandlers();
             registerPk();
@@ -142,6 +144,7 @@ namespace GameServer
             {
                 foreach (Session s in sessions.ToList()) s.client.Close();
             }
+            if (UploadDir == tempUploads && Directory.Exists(UploadDir)) Directory.Delete(UploadDir, true);
         }
 
         int listen(int port, Action<TcpClient> serve)

@@ -4,9 +4,10 @@
  * a disabled UICamera, one whose collider or UIButton is disabled; else a UIToggle flips (its
  * group respected, onChange run), the UIEventListener's onClick runs, then the OnClick() method of
  * each of the object's components, and EasyTouch reports a simple tap if the object has a
- * collider. Type sets a UIInput's value, Choose a UIPopupList's value (onChange runs), and
- * Describe gives what a widget object shows: label text (colour tags removed), [sprite name],
- * input value, slider value, toggle state, popup value, a disabled button; null if nothing.
+ * collider. Type sets a UIInput's value (or drags a slider to a number 0-1), Choose a
+ * UIPopupList's value (onChange runs), and Describe gives what a widget object shows: label text
+ * (colour tags removed), [sprite name], input value, slider value, toggle state, popup value, a
+ * disabled button; null if nothing.
  * An exception in a game handler goes to Host.errors, as one in an engine message does.
  */
 using System;
@@ -84,6 +85,15 @@ public static class NGUIHost
         foreach (UIInput input in inputs)
         {
             run(() => input.value = text);
+        }
+        UISlider[] sliders = go.GetComponents<UISlider>();
+        if (sliders.Length > 0 && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float v))
+        {
+            foreach (UISlider slider in sliders)
+            {
+                slider.value = v;
+            }
+            return true;
         }
         return inputs.Length > 0;
     }

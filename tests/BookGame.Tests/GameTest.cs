@@ -15,10 +15,14 @@ public abstract class GameTest : IDisposable
     protected readonly GameServer.Server server;
     protected readonly string dir = Path.Combine(Path.GetTempPath(), "bookgame-test-" + Guid.NewGuid().ToString("N"));
 
-    protected GameTest(string scene = "scene")
+    protected GameTest(string scene = "sxlm", bool camera = false)
     {
         Host.Reset();
         Host.SetDataFolder(Path.Combine(dir, "client"));
+        Host.hasCamera = camera;
+        Global.schoolType = Global.specialflag = 0;   // a fresh process: the device's settings come from PlayerPrefs
+        Global.chgPanelSchList.Clear();
+        Global.userData = new UserData();
         server = new GameServer.Server(serverData());
         server.Start(0, 0, 0, 0);
         string http = "http://127.0.0.1:" + server.HttpPort + "/";
@@ -84,6 +88,13 @@ public abstract class GameTest : IDisposable
 
     protected static string label(string path) => find(path).GetComponent<UILabel>().text;
 
+    // The text of the shown popup (ConfirmPanel), or null when none is shown.
+    protected static string popup()
+    {
+        GameObject window = GameObject.Find("Download/Anchor/ConfirmPanel/Window");
+        return window.activeInHierarchy ? window.transform.Find("Title").GetComponent<UILabel>().text : null;
+    }
+
     protected static string errors() => string.Concat(Host.errors.Select(e => "\n" + e));
 
     protected void login(string account, string password = "123456")
@@ -92,6 +103,20 @@ public abstract class GameTest : IDisposable
         type("UI Root/LoginPanel/Window/inputPassword", password);
         click("UI Root/LoginPanel/Window/btnLogin");
         until(() => shown("MainPanel"), "the main screen");
+    }
+
+    // Quits the game and starts it again on the same data folder (PlayerPrefs kept) and server.
+    protected void restart()
+    {
+        string scene = SceneManager.GetActiveScene().name;
+        bool camera = Host.hasCamera;
+        Host.Reset();
+        Host.SetDataFolder(Path.Combine(dir, "client"));
+        Host.hasCamera = camera;
+        Global.schoolType = Global.specialflag = 0;
+        Global.chgPanelSchList.Clear();
+        Global.userData = new UserData();
+        SceneManager.LoadScene(scene);
     }
 
     public void Dispose()

@@ -1,0 +1,340 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using BookGame;
+using BookMsg;
+using UnityEngine;
+using Xunit;
+
+// School contests (J28-J35): a teacher creates one, pupils browse, sign up, enter and play it; the
+// stages are moved on by console commands of the server stand-in; other contestants are peers.
+public class ContestTests : GameTest
+{
+    const string create = "UI Root/SchoolPKCreatePanel/", hall = "UI Root/SchoolPKHallPanel/Window/",
+        match = "UI Root/SchoolPKMatchPanel/Window/", popup = "Download/Anchor/ConfirmPanel/Window/Title",
+        success = "Download/Anchor/ConfirmPanel/SuccessWindow/Title";
+
+    public ContestTests() : base(fresh("sxlm"))
+    {
+    }
+
+    // A new process starts with no contest data and no handlers of the last test's panels on its events.
+    static string fresh(string scene)
+    {
+        Global.matchData = new MatchData();
+        return scene;
+    }
+
+    Peer peer(string account)
+    {
+        Peer p = new Peer(server.TcpPort);
+        p.login(account);
+        return p;
+    }
+
+    // The hall's row of a contest, once the list has come.
+    Transform row(uint matchId)
+    {
+        Transform grid = find(hall + "ScrollView/Grid").transform;
+        Transform r = null;
+        until(() => (r = grid.Cast<Transform>().FirstOrDefault(c => c.gameObject.activeSelf && c.GetComponent<SchoolPKHallCell>().match?.matchId == matchId)) != null, "contest " + matchId);
+        return r;
+    }
+
+    static string text(Transform t, string child) => t.Find(child).GetComponent<UILabel>().text;
+
+    void clickIn(Transform t, string child) => Assert.True(NGUIHost.Click(t.Find(child).gameObject), "click refused: " + child);
+
+    void openHall(string account = "pupil01")
+    {
+        login(account);
+        click("UI Root/MainPanel/Window/btnSchoolPK");
+        until(() => shown("SchoolPKHallPanel"), "the contest hall");
+    }
+
+    void teacherCreates(DateTime at, bool pickBook = true)
+    {
+        type("UI Root/LoginPanel/Window/inputStudentID", "teacher01");
+        type("UI Root/LoginPanel/Window/inputPassword", "123456");
+        click("UI Root/LoginPanel/Window/btnLogin");
+        until(() => find(create + "WindowCreator").activeInHierarchy, "the contest creator");
+        click(create + "WindowCreator/ClassPKButton");
+        until(() => label(create + "WindowCreate/Grade/Grade1/Label") == "三年级", "the teacher's grades");
+        click(create + "WindowCreate/Grade/Grade1");
+        click(create + "WindowCreate/Class/SelectBtn");
+        Assert.True(NGUIHost.Click(find(create + "WindowCreate/Class/SelectClass/Scroll View/Grid").transform.GetChild(0).gameObject));
+        click(create + "WindowCreate/Class/SelectClass/SureBtn");
+        Assert.Equal("3年1班", label(create + "WindowCreate/Class/SelectBtn/Label"));
+        if (pickBook)
+        {
+            click(create + "WindowCreate/Book/SelectButton");
+            until(() => find(create + "WindowBook").activeInHierarchy, "the book list");
+            Assert.Equal("阅读完成率:80%", label(create + "WindowBook/Books/BookCell1/PassLabel"));
+            click(create + "WindowBook/Books/BookCell1");
+            Assert.Equal("龟兔赛跑", label(create + "WindowBook/Selection/Book1/BookName"));
+            click(create + "WindowBook/ConfirmButton");
+        }
+        type(create + "WindowCreate/Time/MonthInput", at.Month.ToString());
+        type(create + "WindowCreate/Time/DateInput", at.Day.ToString());
+        type(create + "WindowCreate/Time/HourInput", at.Hour.ToString());
+        type(create + "WindowCreate/Time/MinuteInput", at.Minute.ToString());
+        click(create + "WindowCreate/ConfirmButton");
+    }
+
+    [Fact]
+    public void TeacherCreatesClassContest()
+    {
+        using Peer pupil = peer("pupil02");
+        DateTime at = DateTime.Now.AddDays(1);
+        teacherCreates(at);
+        until(() => shown("SchoolPKHallPanel"), "the contest hall");
+        Transform r = row(3);
+        Assert.Equal(at.ToString("MM-dd HH:mm"), text(r, "Time"));
+        Assert.Equal("三年级1班", text(r, "Class"));
+        Assert.Equal("未开始", text(r, "State"));
+        Assert.False(r.Find("EnterButton").gameObject.activeSelf);
+        SchoolPKMatchInfo pushed = new RecSchoolPKCreateMatchStudent(pupil.waitFor(23402)).matchInfo;
+        Assert.Equal(3u, pushed.matchId);
+        Assert.Equal(new uint[] { 101 }, pushed.listBooks);
+        Assert.Equal(1, pushed.signup);
+    }
+
+    [Fact]
+    public void ContestFormRefusesBadInput()
+    {
+        DateTime at = DateTime.Now.AddDays(1);
+        teacherCreates(at, false);
+        until(() => label(popup) == "请选择比赛书目", "the refusal");
+        type(create + "WindowCreate/Time/MonthInput", "13");
+        click(create + "WindowCreate/ConfirmButton");
+        Assert.Equal("无效的月份", label(popup));
+    }
+
+    [Fact]
+    public void PupilBrowsesHallAndSeesContestBooks()
+    {
+        openHall();
+        Transform grade = row(2), cls = row(1);
+        Assert.Equal("三年级", text(grade, "Class"));
+        Assert.Equal("三年级1班", text(cls, "Class"));
+        Assert.True(find(hall + "Toggles/Notstarted").GetComponent<UIToggle>().value);
+        clickIn(grade, "Book");
+        until(() => label(popup).Contains("》"), "the book list");
+        Assert.Equal("《龟兔赛跑》\n《狐狸和葡萄》", label(popup));
+        click(hall + "BackButton");
+        Assert.True(shown("MainPanel"));
+    }
+
+    [Fact]
+    public void PupilSignsUpAndCancels()
+    {
+        openHall();
+        Transform r = row(1);
+        Assert.True(r.Find("SignuiButton").gameObject.activeSelf);
+        clickIn(r, "SignuiButton");
+        until(() => label(popup) == "报名成功", "the sign-up");
+        Assert.Equal("1", text(r, "Count"));
+        Assert.True(r.Find("CancelSignuiButton").gameObject.activeSelf);
+        Assert.Contains("contest 1 type 1 class 131 stage 0 state 0 (0,4,2) signed up 1", server.Command("contest"));
+        clickIn(r, "CancelSignuiButton");
+        until(() => label(popup) == "您已取消报名", "the cancel");
+        Assert.Equal("0", text(r, "Count"));
+        Assert.True(r.Find("SignuiButton").gameObject.activeSelf);
+    }
+
+    // Signs the pupil up in the hall and lets the contest's start (a console command) take it to the match screen.
+    void enterContest()
+    {
+        openHall();
+        clickIn(row(1), "SignuiButton");
+        until(() => label(popup) == "报名成功", "the sign-up");
+        server.Command("contest 1 next");
+        until(() => shown("SchoolPKMatchPanel") && label(match + "Stage/Round1/Bg/Label") == "选拔赛", "the match screen's stages");
+    }
+
+    [Fact]
+    public void PupilEntersContestFollowsStageAndLeaves()
+    {
+        enterContest();
+        Assert.Equal(new[] { "选拔赛", "半决赛", "决赛" }, Enumerable.Range(1, 3).Select(i => label(match + "Stage/Round" + i + "/Bg/Label")));
+        Assert.True(find(match + "Stage/Round1/StageButton").activeSelf);
+        Assert.False(find(match + "Stage/Round2/StageButton").activeSelf);
+        click(match + "BookButton");
+        Assert.Equal("《龟兔赛跑》", label(popup));
+        click(match + "BackButton");
+        until(() => shown("SchoolPKHallPanel"), "the hall");
+        Assert.False(shown("SchoolPKMatchPanel"));
+        click(hall + "Toggles/Playing");
+        Assert.Equal("选拔赛", text(row(1), "State"));
+    }
+
+    // The questions of the books served, to know the right answer to what the quiz shows.
+    static readonly XElement[] questions = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data", "www", "book"),
+        "question.xml", SearchOption.AllDirectories).SelectMany(f => XDocument.Load(f).Root.Elements("q")).ToArray();
+
+    // Taps the right answer of the quiz's question number n.
+    void answerRight(int n)
+    {
+        const string quiz = "UI Root/AnswerPanel/Window/";
+        until(() => label(quiz + "labelQuestionRemain").StartsWith(n + "/") && !find(quiz + "mask").activeInHierarchy, "question " + n);
+        tapRight(quiz + "labelQuestion", quiz + "crossword/", quiz + "choice/", quiz + "linematch/");
+    }
+
+    // Taps the right answer of the question shown in a label, with the question views under the paths given.
+    void tapRight(string question, string crossword, string choice, string linematch)
+    {
+        XElement q = null;
+        until(() => (q = questions.FirstOrDefault(x => x.Element("text").Value == label(question))) != null, "the question");
+        wait(0.1f);
+        string[] a = q.Elements("a").Select(x => x.Value).ToArray();
+        int type = (int)q.Attribute("type");
+        if (type == 1)
+        {
+            foreach (char c in a[(int)q.Attribute("right") - 1])
+            {
+                click(Enumerable.Range(0, 9).Select(i => crossword + "qestionCells" + i).First(p => find(p).GetComponent<Collider>().enabled && label(p + "/labelWord") == c.ToString()));
+            }
+        }
+        else if (type == 5)
+        {
+            for (int i = 0; i < a.Length; i++)
+            {
+                string to = a.First(x => x.StartsWith(label(linematch + "L" + i) + ">>")).Split(">>")[1];
+                click(linematch + "L" + i);
+                click(linematch + Enumerable.Range(0, a.Length).Select(j => "R" + j).First(r => label(linematch + r) == to));
+            }
+        }
+        else
+        {
+            string win = choice + (type == 3 ? "winTrueFalse/" : type == 4 ? "winPicture/" : "winChoice/");
+            string field = type == 3 ? "trueflaseCell" : type == 4 ? "pictureCell" : "choiceCell";
+            click(win + Enumerable.Range(0, a.Length).First(i => label(win + i + "/" + field + i) == a[(int)q.Attribute("right") - 1]));
+        }
+    }
+
+    // pupil02 signs up as a peer; the pupil signs up, enters, and answers the selection quiz right; the peer
+    // scores 50.
+    Peer selection()
+    {
+        Peer other = peer("pupil02");
+        other.send(new ReqSchoolPKSignup { matchId = 1 });
+        other.waitFor(13411);
+        enterContest();
+        server.Command("contest 1 next");
+        until(() => shown("AnswerPanel"), "the selection quiz");
+        for (int i = 1; i <= 10; i++)
+        {
+            answerRight(i);
+        }
+        other.send(new ReqSchoolPKSelectionEnd { matchId = 1, right = 5 });
+        until(() => label(popup) == "您的得分是100", "the score");
+        return other;
+    }
+
+    [Fact]
+    public void PupilPlaysSelectionRound()
+    {
+        using Peer other = selection();
+        until(() => shown("SchoolPKMatchPanel"), "the match screen");
+        Transform grid = find("UI Root/SchoolPKMatchPanel/WindowSelection/Student/ScrollView/Grid").transform;
+        until(() => grid.childCount == 2 && text(grid.GetChild(1), "Score") == "50", "the ranking");
+        Assert.Equal("王小明", text(grid.GetChild(0), "Name"));
+        Assert.Equal("100", text(grid.GetChild(0), "Score"));
+        Assert.Equal("李小红", text(grid.GetChild(1), "Name"));
+        server.Command("contest 1 next");
+        until(() => label(success).StartsWith("恭喜晋级成功"), "the pass");
+        Assert.Equal("恭喜晋级成功！目前排名第一!", label(success));
+    }
+
+    [Fact]
+    public void SelectionTimeRunningOutCountsAnswersGiven()
+    {
+        enterContest();
+        server.Command("contest 1 next");
+        until(() => shown("AnswerPanel"), "the selection quiz");
+        answerRight(1);
+        wait(61);
+        until(() => label(popup).StartsWith("您的得分是"), "the score");
+        Assert.Equal("您的得分是10", label(popup));
+        Assert.True(shown("SchoolPKMatchPanel"));
+    }
+
+    [Fact]
+    public void PupilWinsEliminationPk()
+    {
+        using Peer other = selection();
+        server.Command("contest 1 next");
+        until(() => label(success).StartsWith("恭喜晋级成功"), "the pass");
+        server.Command("contest 1 next");
+        until(() => shown("SchoolPKMatchPanel") && find(match + "Stage/Round2/StageButton").activeSelf, "the final's tab");
+        server.Command("contest 1 next");
+        RecSchoolPKEliminationBegin begin = new RecSchoolPKEliminationBegin(other.waitFor(13431));
+        other.send(new ReqMatchReady { userID = other.userID, roomID = begin.roomId });
+        const string pk = "UI Root/Pvp11Panel/Window/";
+        until(() => shown("Pvp11Panel") && label(pk + "Round") == "1/5题", "the first question");
+        for (ushort i = 1; i <= 5; i++)
+        {
+            ushort index = i;
+            until(() => label(pk + "Round") == index + "/5题" || !shown("Pvp11Panel"), "question " + i);
+            other.send(new ReqAnswer { userID = other.userID, roomID = begin.roomId, questionIndex = i, right = -1 });
+        }
+        until(() => shown("SchoolPKMatchPanel"), "the match screen");
+        Assert.Equal("恭喜晋级成功！", label(success));
+        Assert.Contains("contest 1 type 1 class 131 stage 2 state 4", server.Command("contest"));
+    }
+
+    [Fact]
+    public void PupilSeesContestRankings()
+    {
+        using Peer other = peer("pupil02");
+        other.send(new ReqSchoolPKSignup { matchId = 1 });
+        other.waitFor(13411);
+        server.Command("contest 1 next");
+        server.Command("contest 1 next");
+        other.waitFor(13421);
+        other.send(new ReqSchoolPKSelectionEnd { matchId = 1, right = 5 });
+        other.waitFor(13422);
+        openHall();
+        click(hall + "RankButton");
+        const string rank = "UI Root/SchoolPKHallPanel/WindowRank/";
+        Transform grid = find(rank + "ScrollView/Grid").transform;
+        until(() => grid.childCount == 1 && grid.GetChild(0).gameObject.activeSelf, "the class ranking");
+        Transform first = grid.GetChild(0);
+        Assert.Equal("50", text(first, "Score"));
+        Assert.Equal("金", first.Find("Crown").GetComponent<UISprite>().spriteName);
+        Assert.False(first.Find("Name").gameObject.activeSelf);
+        click(rank + "Toggles2/Player");
+        until(() => first.Find("Name").gameObject.activeSelf, "the pupil ranking");
+        Assert.Equal("李小红", text(first, "Name"));
+        click(rank + "BackButton");
+        until(() => shown("SchoolPKHallPanel"), "the hall");
+    }
+
+    [Fact]
+    public void PupilAnswersInInterSchoolRoom()
+    {
+        login("pupil01");
+        server.Command("interschool 101");
+        const string room = "UI Root/InterscholasticRoomPanel/Window/";
+        until(() => shown("InterscholasticRoomPanel") && label(room + "Round") == "1/10题" && !find(room + "Mask").activeInHierarchy, "the first question");
+        Assert.Equal("阳光小学", label(room + "SchoolLeft/Name"));
+        Assert.Equal("明德小学", label(room + "SchoolRight/Name"));
+        tapRight(room + "Question/Question", room + "Question/Crossword/", room + "Question/Choice/", room + "Question/LineMatch/");
+        until(() => label(room + "SchoolLeft/Score") == "1", "the school's point");
+        Assert.Equal("0", label(room + "SchoolRight/Score"));
+        until(() => label(room + "Round") == "2/10题", "the next question");
+    }
+
+    [Fact]
+    public void SixthPupilOnlyWatchesInterSchoolRoom()
+    {
+        login("pupil06");
+        server.Command("interschool 101");
+        const string room = "UI Root/InterscholasticRoomPanel/Window/";
+        until(() => shown("InterscholasticRoomPanel") && label(room + "Round") == "1/10题", "the first question");
+        wait(1);
+        Assert.True(find(room + "Mask").activeInHierarchy);
+        Assert.DoesNotContain("赵小燕", Enumerable.Range(1, 5).Select(i => label(room + "SchoolLeft/Player/P" + i + "/Name")));
+    }
+}
