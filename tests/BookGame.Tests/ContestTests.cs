@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Xml.Linq;
 using BookGame;
 using BookMsg;
 using UnityEngine;
@@ -15,15 +13,8 @@ public class ContestTests : GameTest
         match = "UI Root/SchoolPKMatchPanel/Window/", popup = "Download/Anchor/ConfirmPanel/Window/Title",
         success = "Download/Anchor/ConfirmPanel/SuccessWindow/Title";
 
-    public ContestTests() : base(fresh("sxlm"))
+    public ContestTests() : base("sxlm")
     {
-    }
-
-    // A new process starts with no contest data and no handlers of the last test's panels on its events.
-    static string fresh(string scene)
-    {
-        Global.matchData = new MatchData();
-        return scene;
     }
 
     Peer peer(string account)
@@ -169,48 +160,12 @@ public class ContestTests : GameTest
         Assert.Equal("选拔赛", text(row(1), "State"));
     }
 
-    // The questions of the books served, to know the right answer to what the quiz shows.
-    static readonly XElement[] questions = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data", "www", "book"),
-        "question.xml", SearchOption.AllDirectories).SelectMany(f => XDocument.Load(f).Root.Elements("q")).ToArray();
-
     // Taps the right answer of the quiz's question number n.
     void answerRight(int n)
     {
         const string quiz = "UI Root/AnswerPanel/Window/";
         until(() => label(quiz + "labelQuestionRemain").StartsWith(n + "/") && !find(quiz + "mask").activeInHierarchy, "question " + n);
-        tapRight(quiz + "labelQuestion", quiz + "crossword/", quiz + "choice/", quiz + "linematch/");
-    }
-
-    // Taps the right answer of the question shown in a label, with the question views under the paths given.
-    void tapRight(string question, string crossword, string choice, string linematch)
-    {
-        XElement q = null;
-        until(() => (q = questions.FirstOrDefault(x => x.Element("text").Value == label(question))) != null, "the question");
-        wait(0.1f);
-        string[] a = q.Elements("a").Select(x => x.Value).ToArray();
-        int type = (int)q.Attribute("type");
-        if (type == 1)
-        {
-            foreach (char c in a[(int)q.Attribute("right") - 1])
-            {
-                click(Enumerable.Range(0, 9).Select(i => crossword + "qestionCells" + i).First(p => find(p).GetComponent<Collider>().enabled && label(p + "/labelWord") == c.ToString()));
-            }
-        }
-        else if (type == 5)
-        {
-            for (int i = 0; i < a.Length; i++)
-            {
-                string to = a.First(x => x.StartsWith(label(linematch + "L" + i) + ">>")).Split(">>")[1];
-                click(linematch + "L" + i);
-                click(linematch + Enumerable.Range(0, a.Length).Select(j => "R" + j).First(r => label(linematch + r) == to));
-            }
-        }
-        else
-        {
-            string win = choice + (type == 3 ? "winTrueFalse/" : type == 4 ? "winPicture/" : "winChoice/");
-            string field = type == 3 ? "trueflaseCell" : type == 4 ? "pictureCell" : "choiceCell";
-            click(win + Enumerable.Range(0, a.Length).First(i => label(win + i + "/" + field + i) == a[(int)q.Attribute("right") - 1]));
-        }
+        answer(quiz, true);
     }
 
     // pupil02 signs up as a peer; the pupil signs up, enters, and answers the selection quiz right; the peer
@@ -320,7 +275,7 @@ public class ContestTests : GameTest
         until(() => shown("InterscholasticRoomPanel") && label(room + "Round") == "1/10题" && !find(room + "Mask").activeInHierarchy, "the first question");
         Assert.Equal("阳光小学", label(room + "SchoolLeft/Name"));
         Assert.Equal("明德小学", label(room + "SchoolRight/Name"));
-        tapRight(room + "Question/Question", room + "Question/Crossword/", room + "Question/Choice/", room + "Question/LineMatch/");
+        answer(room + "Question/", true);
         until(() => label(room + "SchoolLeft/Score") == "1", "the school's point");
         Assert.Equal("0", label(room + "SchoolRight/Score"));
         until(() => label(room + "Round") == "2/10题", "the next question");

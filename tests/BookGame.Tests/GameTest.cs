@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Xml.Linq;
 using BookGame;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -23,6 +24,7 @@ public abstract class GameTest : IDisposable
         Global.schoolType = Global.specialflag = 0;   // a fresh process: the device's settings come from PlayerPrefs
         Global.chgPanelSchList.Clear();
         Global.userData = new UserData();
+        Global.matchData = new MatchData();
         server = new GameServer.Server(serverData());
         server.Start(0, 0, 0, 0);
         string http = "http://127.0.0.1:" + server.HttpPort + "/";
@@ -95,6 +97,70 @@ public abstract class GameTest : IDisposable
         return window.activeInHierarchy ? window.transform.Find("Title").GetComponent<UILabel>().text : null;
     }
 
+    // The questions of every book the server holds, to know what to tap.
+    protected static readonly XElement[] questions = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data", "www", "book"),
+        "question.xml", SearchOption.AllDirectories).SelectMany(f => XDocument.Load(f).Root.Elements("q")).ToArray();
+
+    // Taps the options of the question shown in a question view (the quiz's Window/, or a PK room's Window/Question/,
+    // which names its parts in capitals) as a pupil does: the right answer from question.xml, or a wrong one.
+    protected void answer(string view, bool right)
+    {
+        bool pk = view.EndsWith("Question/");
+        string crossword = view + (pk ? "Crossword/" : "crossword/"), choice = view + (pk ? "Choice/" : "choice/"),
+            linematch = view + (pk ? "LineMatch/" : "linematch/");
+        // The button of a choice, picture or true/false option, or its label.
+        string option(int type, int i, bool text = false)
+        {
+            string win = choice + (type == 3 ? "winTrueFalse/" : type == 4 ? "winPicture/" : "winChoice/") + i;
+            return text ? win + (type == 3 ? "/trueflaseCell" : type == 4 ? "/pictureCell" : "/choiceCell") + i : win;
+        }
+        // Whether a question of that text is the one shown (several books ask the same): its options are on the screen.
+        bool fits(XElement q)
+        {
+            string[] a = q.Elements("a").Select(x => x.Value).ToArray();
+            int type = (int)q.Attribute("type");
+            if (type == 1)
+            {
+                string shown = string.Concat(Enumerable.Range(0, 9).Select(i => label(crossword + "qestionCells" + i + "/labelWord")));
+                return a[(int)q.Attribute("right") - 1].All(shown.Contains);
+            }
+            if (type == 5)
+            {
+                return Enumerable.Range(0, a.Length).All(i => a.Any(x => x.StartsWith(label(linematch + "L" + i) + ">>")));
+            }
+            return Enumerable.Range(0, type > 2 ? 2 : a.Length).All(i => a.Contains(label(option(type, i, true))));
+        }
+        XElement q = null;
+        until(() => (q = questions.FirstOrDefault(x => x.Element("text").Value == label(view + (pk ? "Question" : "labelQuestion")) && fits(x))) != null, "the question");
+        wait(pk ? 0.1f : 0.5f);   // reading it
+        string[] a = q.Elements("a").Select(x => x.Value).ToArray();
+        int type = (int)q.Attribute("type");
+        if (type == 1)
+        {
+            string[] grid = Enumerable.Range(0, 9).Select(i => crossword + "qestionCells" + i).ToArray();
+            string word = a[(int)q.Attribute("right") - 1];
+            foreach (char c in right ? word : "  ")
+            {
+                click(grid.First(p => find(p).GetComponent<Collider>().enabled && (right ? label(p + "/labelWord") == c.ToString() : !word.Contains(label(p + "/labelWord")))));
+            }
+        }
+        else if (type == 5)
+        {
+            string[][] pairs = a.Select(x => x.Split(">>")).ToArray();
+            for (int i = 0; i < pairs.Length; i++)
+            {
+                string to = pairs[(Array.FindIndex(pairs, p => p[0] == label(linematch + "L" + i)) + (right ? 0 : 1)) % pairs.Length][1];
+                click(linematch + "L" + i);
+                click(linematch + "R" + Enumerable.Range(0, pairs.Length).First(r => label(linematch + "R" + r) == to));
+            }
+        }
+        else
+        {
+            string rightText = a[(int)q.Attribute("right") - 1];
+            click(option(type, Enumerable.Range(0, a.Length).First(i => (label(option(type, i, true)) == rightText) == right)));
+        }
+    }
+
     protected static string errors() => string.Concat(Host.errors.Select(e => "\n" + e));
 
     protected void login(string account, string password = "123456")
@@ -116,6 +182,7 @@ public abstract class GameTest : IDisposable
         Global.schoolType = Global.specialflag = 0;
         Global.chgPanelSchList.Clear();
         Global.userData = new UserData();
+        Global.matchData = new MatchData();
         SceneManager.LoadScene(scene);
     }
 

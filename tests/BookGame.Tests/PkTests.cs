@@ -8,7 +8,7 @@ using Xunit;
 public class PkTests : GameTest
 {
     const string arena = "UI Root/PvpMainPanel/Window/", face = "UI Root/PvpFacePanel/Window/", room = "UI Root/PvpRoomPanel/Window/",
-        pk = "UI Root/Pvp11Panel/Window/", result = "UI Root/PvpResultPanel/Window/", popup = "Download/Anchor/ConfirmPanel/Window/Title";
+        pk = "UI Root/Pvp11Panel/Window/", result = "UI Root/PvpResultPanel/Window/";
 
     // The start scene loads the avatars (the child bundle) that the arena's screens show.
     public PkTests() : base("sxlm")
@@ -38,7 +38,7 @@ public class PkTests : GameTest
     {
         login(account);
         click("UI Root/MainPanel/Window/btnPvp");
-        until(() => shown("PvpMainPanel") ? !popupShown() : popupShown(), "the PK arena and its books");
+        until(() => shown("PvpMainPanel") ? popup() == null : popup() != null, "the PK arena and its books");
     }
 
     // Opens the join or watch keypad of the face-to-face PK and taps the room number in.
@@ -51,8 +51,6 @@ public class PkTests : GameTest
             click(face + window + "/" + c);
         }
     }
-
-    static bool popupShown() => find("Download/Anchor/ConfirmPanel/Window").activeInHierarchy;
 
     // Creates a face-to-face room on the first passed book, as its owner; returns the room number.
     uint hostRoom()
@@ -88,7 +86,7 @@ public class PkTests : GameTest
     public void ArenaRefusesPupilWithoutPassedBook()
     {
         enterArena("pupil05");
-        Assert.Equal("没有通关的书，无法进入竞技场！", label(popup));
+        Assert.Equal("没有通关的书，无法进入竞技场！", popup());
         Assert.False(shown("PvpMainPanel"));
         Assert.True(shown("MainPanel"));
     }
@@ -159,8 +157,8 @@ public class PkTests : GameTest
         enterArena();
         dial("JoinWindow", "JoinButton", number.ToString("D6"));
         click(face + "JoinWindow/ConfirmButton");
-        until(() => popupShown(), "the refusal");
-        Assert.Equal(why, label(popup));
+        until(() => popup() != null, "the refusal");
+        Assert.Equal(why, popup());
         Assert.False(shown("PvpRoomPanel"));
     }
 
@@ -261,8 +259,8 @@ public class PkTests : GameTest
     public void MatchEndsWhenOpponentNeverComes()
     {
         using Peer other = startMatch(false);
-        until(() => popupShown(), "the notice");
-        Assert.Equal("对方玩家未加入房间！", label(popup));
+        until(() => popup() != null, "the notice");
+        Assert.Equal("对方玩家未加入房间！", popup());
         Assert.True(shown("MainPanel"));
     }
 
@@ -272,7 +270,7 @@ public class PkTests : GameTest
         Peer other = startMatch();
         other.Dispose();
         until(() => shown("PvpResultPanel"), "the result");
-        Assert.Equal("对方玩家已掉线！", label(popup));
+        Assert.Equal("对方玩家已掉线！", popup());
         Assert.Equal("胜利彩带", find(result + "Result/Result").GetComponent<UISprite>().spriteName);
         Assert.Equal("李小红", label(result + "Result/Loser/Name"));
     }

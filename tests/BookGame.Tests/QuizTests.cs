@@ -1,7 +1,4 @@
-using System;
-using System.IO;
 using System.Linq;
-using System.Xml.Linq;
 using BookGame;
 using UnityEngine;
 using Xunit;
@@ -12,68 +9,13 @@ public class QuizTests : LibraryTest
     const string chapters = "UI Root/ChapterPanel/Window/", quiz = "UI Root/AnswerPanel/Window/",
         result = "UI Root/ResultPanel/Window/", exam = "UI Root/ExamPanel/Window/";
 
-    // The questions of every book the server holds, to know what to tap.
-    static readonly XElement[] questions = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data", "www", "book"),
-        "question.xml", SearchOption.AllDirectories).SelectMany(f => XDocument.Load(f).Root.Elements("q")).ToArray();
-
-    // Taps the options of the shown question as a pupil does: the right answer from question.xml, or a wrong one.
+    // Answers the quiz's next question as a pupil does, right or wrong.
     int asked;
     void answer(bool right)
     {
         asked++;
         until(() => label(quiz + "labelQuestionRemain").StartsWith(asked + "/") && !active(quiz + "mask"), "question " + asked);
-        wait(0.5f);   // reading it
-        string[] grid = Enumerable.Range(0, 9).Select(i => quiz + "crossword/qestionCells" + i).ToArray();
-        XElement q = questions.First(x => x.Element("text").Value == label(quiz + "labelQuestion") && fits(x));
-        string[] a = q.Elements("a").Select(x => x.Value).ToArray();
-        int type = (int)q.Attribute("type");
-        if (type == 1)
-        {
-            string word = a[(int)q.Attribute("right") - 1];
-            foreach (char c in right ? word : "  ")
-            {
-                click(grid.First(p => find(p).GetComponent<Collider>().enabled && (right ? label(p + "/labelWord") == c.ToString() : !word.Contains(label(p + "/labelWord")))));
-            }
-        }
-        else if (type == 5)
-        {
-            string[][] pairs = a.Select(x => x.Split(">>")).ToArray();
-            for (int i = 0; i < pairs.Length; i++)
-            {
-                string to = pairs[(Array.FindIndex(pairs, p => p[0] == label(quiz + "linematch/L" + i)) + (right ? 0 : 1)) % pairs.Length][1];
-                click(quiz + "linematch/L" + i);
-                click(quiz + "linematch/R" + Enumerable.Range(0, pairs.Length).First(r => label(quiz + "linematch/R" + r) == to));
-            }
-        }
-        else
-        {
-            string rightText = a[(int)q.Attribute("right") - 1];
-            click(option(type, Enumerable.Range(0, a.Length).First(i => (label(option(type, i, true)) == rightText) == right)));
-        }
-    }
-
-    // The button of a choice, picture or true/false option, or its label.
-    static string option(int type, int i, bool text = false)
-    {
-        string win = quiz + "choice/" + (type == 3 ? "winTrueFalse/" : type == 4 ? "winPicture/" : "winChoice/") + i;
-        return text ? win + (type == 3 ? "/trueflaseCell" : type == 4 ? "/pictureCell" : "/choiceCell") + i : win;
-    }
-
-    // Whether a question of that text is the one shown (several books ask the same): its options are on the screen.
-    static bool fits(XElement q)
-    {
-        string[] a = q.Elements("a").Select(x => x.Value).ToArray();
-        int type = (int)q.Attribute("type");
-        if (type == 1)
-        {
-            string shown = string.Concat(Enumerable.Range(0, 9).Select(i => label(quiz + "crossword/qestionCells" + i + "/labelWord")));
-            return a[(int)q.Attribute("right") - 1].All(shown.Contains);
-        }
-        if (type == 5)
-        {
-            return Enumerable.Range(0, a.Length).All(i => a.Any(x => x.StartsWith(label(quiz + "linematch/L" + i) + ">>")));
-        }
-        return Enumerable.Range(0, type > 2 ? 2 : a.Length).All(i => a.Contains(label(option(type, i, true))));
+        answer(quiz, right);
     }
 
     // Opens the book's chapters from its window and taps a chapter (1-based).
