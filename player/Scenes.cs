@@ -124,6 +124,11 @@ public static class Scenes
         nest(main, "windowModifyPwd", "inputOldPwd", "inputNewPwd1", "inputNewPwd2", "btnSavePwd", "btnCancelPwd");
         nest(main, "windowQRCode", "textureQRCode");
         nest(main, "windowOption", "btnUp", "btnSetting");
+        // the badges of a new notice and a new reading task
+        foreach (GameObject button in new[] { main.btnNotice, main.btnReadTask })
+        {
+            add(button.transform, "RedPoint").AddComponent<UISprite>().spriteName = "RedPoint";
+        }
 
         BooksPanel books = panel<BooksPanel>("BooksPanel", t =>
         {
@@ -140,6 +145,7 @@ public static class Scenes
         nest(books, "goToggleNormal", "toggleHot", "toggleCollect", "toggleBookType1", "toggleBookType2",
             "toggleBookType3", "toggleBookType4", "toggleBookType5", "toggleBookType6");
         nest(books, "goToggleSpecial", "toggleLibrary", "toggleBookshelf");
+        books.toggleLibrary.value = true;
 
         ChapterPanel chapters = panel<ChapterPanel>("ChapterPanel", t =>
         {
@@ -230,7 +236,15 @@ public static class Scenes
         inter.transform.Find("Loading").gameObject.SetActive(false);
         panel<InterscholasticMatchPanel>("InterscholasticMatchPanel", null, false);
 
-        AnnouncePanel announce = panel<AnnouncePanel>("AnnouncePanel", null, "goLoginAnnounce");
+        // the marquee: the label crosses the window in 10 s, started by the panel
+        AnnouncePanel announce = panel<AnnouncePanel>("AnnouncePanel", t =>
+        {
+            TweenPosition marquee = add(t, "labelAnnounce").AddComponent<TweenPosition>();
+            marquee.from = new Vector3(600f, 0f, 0f);
+            marquee.to = new Vector3(-600f, 0f, 0f);
+            marquee.duration = 10f;
+            marquee.enabled = false;
+        }, "goLoginAnnounce");
         announce.goLoginAnnounce.SetActive(false);
 
         // the on-screen keyboard: a key per digit and letter, each a KeyCell showing its character in "Num"

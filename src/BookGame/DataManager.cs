@@ -1,6 +1,7 @@
 /*
  * Static game data: the downloaded books with their chapters and questions, and the item and title
  * tables that ship with the game (Data/item.xml, Data/title.xml beside the game's assembly).
+ * Books are parsed on the download threads, so the book table is written and read there under its lock.
  *
  * Book files (UTF-8 XML, downloaded by BookManager into Global.getBookPath(id)):
  *
@@ -106,7 +107,12 @@ namespace BookGame
 
             int bookID = getInt(root, "id");
             BookData book;
-            if (!bookData.TryGetValue(bookID, out book))
+            bool found;
+            lock (bookData)
+            {
+                found = bookData.TryGetValue(bookID, out book);
+            }
+            if (!found)
             {
                 book = new BookData();
                 book.bookID = bookID;
@@ -139,7 +145,10 @@ namespace BookGame
             }
             book.chapterData = chapters;
 
-            bookData[bookID] = book;
+            lock (bookData)
+            {
+                bookData[bookID] = book;
+            }
         }
 
         // 解析question.xml, 返回要下载的图片
@@ -150,7 +159,11 @@ namespace BookGame
             XmlElement root = doc.DocumentElement;
 
             int bookID = getInt(root, "book");
-            BookData book = bookData[bookID];
+            BookData book;
+            lock (bookData)
+            {
+                book = bookData[bookID];
+            }
             foreach (ChapterData chapter in book.chapterData)
             {
                 chapter.questionData.Clear();

@@ -232,12 +232,12 @@ namespace BookGame
             DebugManager.instance.isShowNetWork = !release;
         }
 
-        // 特殊学校的终端使用特殊界面
+        // 登录的用户所在的特殊学校使用特殊界面
         public static void setSpecialSchool()
         {
-            if (specialflag != 0 && schoolID > 0 && !chgPanelSchList.Contains(schoolID))
+            if (specialflag != 0 && userData.schoolID > 0 && !chgPanelSchList.Contains(userData.schoolID))
             {
-                chgPanelSchList.Add(schoolID);
+                chgPanelSchList.Add(userData.schoolID);
             }
         }
     }

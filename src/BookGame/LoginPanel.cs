@@ -445,6 +445,7 @@ namespace BookGame
                 }
 
                 Global.specialflag = rec.specialFlag;
+                Global.setSpecialSchool();
                 if (Global.specialflag != 0)
                 {
                     DebugManager.instance.addLog("special school: " + Global.specialflag);

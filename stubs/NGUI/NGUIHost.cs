@@ -1,6 +1,7 @@
 /*
  * The player's input and screen on the NGUI stand-in (in NGUI, UICamera turns touches into these
- * events). Click delivers a click as NGUI does: nothing happens for an inactive object, one under
+ * events). Each holds the mouse button down for the next frame (Input.anyKey), then Click delivers a
+ * click as NGUI does: nothing happens for an inactive object, one under
  * a disabled UICamera, one whose collider or UIButton is disabled; else a UIToggle flips (its
  * group respected, onChange run), the UIEventListener's onClick runs, then the OnClick() method of
  * each of the object's components, and EasyTouch reports a simple tap if the object has a
@@ -23,6 +24,7 @@ public static class NGUIHost
 
     public static bool Click(GameObject go)
     {
+        Host.PressKey(KeyCode.Mouse0);
         if (!reachable(go))
         {
             return false;
@@ -77,6 +79,7 @@ public static class NGUIHost
 
     public static bool Type(GameObject go, string text)
     {
+        Host.PressKey(KeyCode.Mouse0);
         if (!reachable(go))
         {
             return false;
@@ -100,6 +103,7 @@ public static class NGUIHost
 
     public static bool Choose(GameObject go, string item)
     {
+        Host.PressKey(KeyCode.Mouse0);
         if (!reachable(go))
         {
             return false;

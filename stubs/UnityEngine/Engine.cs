@@ -50,6 +50,7 @@ namespace UnityEngine
         Delete = 127,
         UpArrow = 273, DownArrow, RightArrow, LeftArrow,
         F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        Mouse0 = 323,
     }
 
     public enum LogType

@@ -49,6 +49,16 @@ public class BookTests : LibraryTest
     }
 
     [Fact]
+    public void SpecialSchoolBookshelfListsLibrary()
+    {
+        login("special01");
+        openLibrary();
+        Assert.True(active(books + "goToggleSpecial/toggleLibrary"));
+        Assert.True(find(books + "goToggleSpecial/toggleLibrary").GetComponent<UIToggle>().value);
+        Assert.Equal(BooksPanel.instance.library.Count, Enumerable.Range(0, 6).Count(i => active(cell(i)) && label(cell(i) + "/Name") != ""));
+    }
+
+    [Fact]
     public void SearchFindsBookByName()
     {
         login("pupil01");

@@ -25,6 +25,11 @@ public class LoginTests : GameTest
     {
         login("pupil01");
         Assert.Equal("王小明", label("UI Root/MainPanel/Window/labelName"));
+        const string marquee = "UI Root/AnnouncePanel/Window";
+        until(() => active(marquee), "the announcement");
+        Assert.Equal("欢迎来到阅读乐园，每天读书半小时！", NGUIHost.Describe(find(marquee + "/labelAnnounce")));
+        wait(10.5f);
+        Assert.False(active(marquee));
     }
 
     [Theory]
@@ -207,11 +212,13 @@ public class LoginTests : GameTest
     }
 
     [Fact]
-    public void IdlePupilIsLoggedOut()
+    public void IdlePupilIsLoggedOutAndClickingOneIsNot()
     {
         server.Command("config noPlayTime2 120");
         login("pupil01");
-        wait(110);
+        wait(100);
+        click("UI Root/MainPanel/Window/labelName");
+        wait(100);
         Assert.True(shown("MainPanel"));
         until(() => popup() == "由于您长时间未操作，系统已自动退出。", "the idle popup");
         until(() => shown("LoginPanel"), "the login screen");

@@ -18,6 +18,9 @@ public class ProfileTests : GameTest
 
     static bool active(string path) => GameObject.Find(path).activeInHierarchy;
 
+    // Whether the screen shows a button's new-item badge.
+    static bool badge(string button) => NGUIHost.Describe(GameObject.Find(main + button + "/RedPoint")) == "[RedPoint]";
+
     // Opens a panel from the main screen; its widgets start on the frame after it shows.
     void open(string button, string panel)
     {
@@ -129,17 +132,19 @@ public class ProfileTests : GameTest
     }
 
     [Fact]
-    public void SpecialSchoolRankingFillsItsGradeTab()
+    public void SpecialSchoolPupilGetsSpecialRankingAndNoReadingBank()
     {
-        Global.chgPanelSchList.Add(1);   // a device of a special school, as Global.setSpecialSchool lists it
-        login("pupil01");
+        login("special01");
+        click(main + "btnReadBank");
+        Assert.Equal("该功能近期上线，敬请期待", popup());
+        click("Download/Anchor/ConfirmPanel/Window/ConfirmButton");
         const string rank1 = "UI Root/RankPanel1/Window/";
         open("btnRank", "RankPanel1");
         until(() => active(rank1 + "rankCell0"), "the class ranking");
-        Assert.Equal("当前共有[ff0000ff]4[-]人入榜，您排在第[ff0000ff]2[-]位", label(rank1 + "labelRank"));
+        Assert.Equal("当前共有[ff0000ff]2[-]人入榜，您排在第[ff0000ff]1[-]位", label(rank1 + "labelRank"));
         click(rank1 + "toggleGrade");
-        until(() => label(rank1 + "rankCell2/Class") != "", "the grade ranking");
-        Assert.Equal("赵小燕", label(rank1 + "rankCell2/Name"));
+        until(() => label(rank1 + "rankCell1/Class") != "", "the grade ranking");
+        Assert.Equal("林小芳", label(rank1 + "rankCell1/Name"));
         Assert.False(shown("RankPanel"));
     }
 
@@ -190,7 +195,7 @@ public class ProfileTests : GameTest
     public void PupilReadsNoticeAndNewOneLightsRedPoint()
     {
         login("pupil01");
-        Assert.True(active(main + "btnNotice/RedPoint"));
+        Assert.True(badge("btnNotice"));
         open("btnNotice", "NoticePanel");
         Transform first = row("UI Root/NoticePanel/Window/gridNotice", 0);
         Assert.Equal("新书《狐狸和葡萄》已经上架，快去阅读吧！", text(first, "Note"));
@@ -198,19 +203,19 @@ public class ProfileTests : GameTest
         click("UI Root/NoticePanel/Window/gridNotice/" + first.name);
         Assert.False(first.Find("New").gameObject.activeSelf);
         click("UI Root/NoticePanel/Window/btnBack");
-        Assert.False(active(main + "btnNotice/RedPoint"));
+        Assert.False(badge("btnNotice"));
         open("btnNotice", "NoticePanel");
         until(() => !row("UI Root/NoticePanel/Window/gridNotice", 0).Find("New").gameObject.activeSelf, "the notice read on the server");
         click("UI Root/NoticePanel/Window/btnBack");
         server.Command("notice 1 明天放假");
-        until(() => active(main + "btnNotice/RedPoint"), "the red point");
+        until(() => badge("btnNotice"), "the red point");
     }
 
     [Fact]
     public void PupilOpensReadingTaskBook()
     {
         login("pupil01");
-        Assert.True(active(main + "btnReadTask/RedPoint"));
+        Assert.True(badge("btnReadTask"));
         open("btnReadTask", "ReadTaskPanel");
         Transform task = row("UI Root/ReadTaskPanel/Window/gridTask", 0);
         Assert.Equal(new[] { "狐狸和葡萄", "20分钟", "未完成" }, new[] { "Name", "Time", "State" }.Select(c => text(task, c)));
@@ -219,9 +224,9 @@ public class ProfileTests : GameTest
         click("UI Root/ChapterPanel/Window/btnBack");
         until(() => shown("ReadTaskPanel"), "the tasks again");
         click("UI Root/ReadTaskPanel/Window/btnBack");
-        Assert.False(active(main + "btnReadTask/RedPoint"));
+        Assert.False(badge("btnReadTask"));
         server.Command("task 131 101");
-        until(() => active(main + "btnReadTask/RedPoint"), "the red point");
+        until(() => badge("btnReadTask"), "the red point");
     }
 }
 
