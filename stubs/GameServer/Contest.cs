@@ -4,6 +4,7 @@
  * a grade (a class counts with the pupils of it that signed up). The console command
  * "contest <id> next" moves it on: waiting -> selection quiz -> selection over -> for each
  * elimination stage (allStage, e.g. "0,4,2") waiting -> PK rooms; a stage ends when its rooms end.
+ * A stage's pairings are known when the one before it ends; its rooms open when it starts.
  */
 using System;
 using System.Collections.Generic;
@@ -237,9 +238,7 @@ namespace GameServer
             {
                 if (k.state == 3)
                 {
-                    List<string> st = k.allStage.Split(',').ToList();
-                    int at = st.IndexOf(k.stage.ToString());
-                    k.stage = at + 1 < st.Count ? int.Parse(st[at + 1]) : k.stage;
+                    k.stage = nextStage(k);
                 }
                 k.state = 1;
                 k.begin = DateTime.Now.AddSeconds(10);
@@ -276,22 +275,37 @@ namespace GameServer
             k.allStage = string.Join(",", new[] { 0, 8, 4, 2 }.Where(x => x == 0 || x <= n));
             k.competitors = order.Take(n).ToList();
             k.state = n == 0 ? 4 : 3;
+            if (n > 0) pairStage(k);
             foreach (KeyValuePair<uint, int[]> kv in sel)
             {
                 push(kv.Key, new Out(23433).i(k.id).b(k.type).b(0).b(k.competitors.Contains(competitor(k, kv.Key)) ? 1 : 0).h(sel.IndexOf(kv) + 1));
             }
         }
 
-        // Pairs the competitors best against worst and opens a PK room for each pairing (for two
-        // classes, one room for each pair of their pupils in selection order).
-        void startStage(Contest k)
+        int nextStage(Contest k)
         {
-            k.state = 2;
+            List<string> st = k.allStage.Split(',').ToList();
+            int at = st.IndexOf(k.stage.ToString());
+            return at + 1 < st.Count ? int.Parse(st[at + 1]) : k.stage;
+        }
+
+        // Pairs the competitors of the next stage best against worst.
+        void pairStage(Contest k)
+        {
             List<uint> cs = k.competitors;
             for (int i = 0; i < cs.Count / 2; i++)
             {
-                Pairing p = new Pairing { stage = k.stage, a = cs[i], b = cs[cs.Count - 1 - i], classNo1 = classNoOf(k, cs[i]), classNo2 = classNoOf(k, cs[cs.Count - 1 - i]) };
-                k.pairs.Add(p);
+                k.pairs.Add(new Pairing { stage = nextStage(k), a = cs[i], b = cs[cs.Count - 1 - i], classNo1 = classNoOf(k, cs[i]), classNo2 = classNoOf(k, cs[cs.Count - 1 - i]) });
+            }
+        }
+
+        // Opens a PK room for each pairing of the stage (for two classes, one room for each pair of
+        // their pupils in selection order).
+        void startStage(Contest k)
+        {
+            k.state = 2;
+            foreach (Pairing p in k.pairs.Where(x => x.stage == k.stage))
+            {
                 List<uint> sel = selection(k).Select(kv => kv.Key).ToList();
                 List<uint> pa = k.type == 1 ? new List<uint> { p.a } : sel.Where(u => user(u).cls == p.a).ToList();
                 List<uint> pb = k.type == 1 ? new List<uint> { p.b } : sel.Where(u => user(u).cls == p.b).ToList();
@@ -329,6 +343,7 @@ namespace GameServer
             if (stage.Any(x => x.winner == 0)) return;
             k.competitors = stage.Select(x => x.winner).ToList();
             k.state = k.stage == 2 ? 4 : 3;
+            if (k.state == 3) pairStage(k);
             foreach (Pairing x in stage)
             {
                 foreach (Elim r in x.rooms)

@@ -118,6 +118,7 @@ namespace GameServer
                     pkLeave(u);
                     room = new Room { id = newRoomID(), book = bookID, kind = 1, owner = u };
                     rooms[room.id] = room;
+                    Log("pk room " + room.id + " created by " + u.account + " (" + u.name + "), book " + bookID + " " + book(bookID)?.name);
                 }
                 s.send(new Out(11230).b(ok ? 1 : -1).i(room?.id ?? 0).bytes());
             });

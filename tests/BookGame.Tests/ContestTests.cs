@@ -223,6 +223,8 @@ public class ContestTests : GameTest
         until(() => label(success).StartsWith("恭喜晋级成功"), "the pass");
         server.Command("contest 1 next");
         until(() => shown("SchoolPKMatchPanel") && find(match + "Stage/Round2/StageButton").activeSelf, "the final's tab");
+        const string final = "UI Root/SchoolPKMatchPanel/WindowSchedule/Final/";
+        until(() => label(final + "P1/Label") + label(final + "P2/Label") == "王小明李小红", "the final's pairing");
         server.Command("contest 1 next");
         RecSchoolPKEliminationBegin begin = new RecSchoolPKEliminationBegin(other.waitFor(13431));
         other.send(new ReqMatchReady { userID = other.userID, roomID = begin.roomId });
@@ -235,7 +237,9 @@ public class ContestTests : GameTest
             other.send(new ReqAnswer { userID = other.userID, roomID = begin.roomId, questionIndex = i, right = -1 });
         }
         until(() => shown("SchoolPKMatchPanel"), "the match screen");
-        Assert.Equal("恭喜晋级成功！", label(success));
+        until(() => label(success).Contains("冠军"), "the champion");
+        Assert.Equal("恭喜三年级1班王小明同学获得班级赛冠军", label(success));
+        Assert.Empty(Host.errors);
         Assert.Contains("contest 1 type 1 class 131 stage 2 state 4", server.Command("contest"));
     }
 
