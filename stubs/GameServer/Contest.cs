@@ -293,9 +293,10 @@ namespace GameServer
         void pairStage(Contest k)
         {
             List<uint> cs = k.competitors;
+            int stage = nextStage(k);
             for (int i = 0; i < cs.Count / 2; i++)
             {
-                k.pairs.Add(new Pairing { stage = nextStage(k), a = cs[i], b = cs[cs.Count - 1 - i], classNo1 = classNoOf(k, cs[i]), classNo2 = classNoOf(k, cs[cs.Count - 1 - i]) });
+                k.pairs.Add(new Pairing { stage = stage, a = cs[i], b = cs[cs.Count - 1 - i], classNo1 = classNoOf(k, cs[i]), classNo2 = classNoOf(k, cs[cs.Count - 1 - i]) });
             }
         }
 
