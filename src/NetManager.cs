@@ -9,6 +9,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 using UnityEngine;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -79,7 +80,7 @@ public class NetManager : MonoBehaviour
     /// Written on the main thread by connect, disconnect and checkState, and read by the worker
     /// through ToArray snapshots.
     /// </summary>
-    private Dictionary<SEVER_TYPE, NetClient> _clientList = new Dictionary<SEVER_TYPE, NetClient>();
+    private ConcurrentDictionary<SEVER_TYPE, NetClient> _clientList = new ConcurrentDictionary<SEVER_TYPE, NetClient>();
     //临时缓冲用的链表
     private List<RecvPacket> _recvTempList = new List<RecvPacket>();
     public class CompatibilityIP
@@ -186,7 +187,7 @@ public class NetManager : MonoBehaviour
         if (client != null)
         {
             // Removes the client first so the worker's next snapshot no longer includes it.
-            _clientList.Remove(type);
+            _clientList.TryRemove(type, out _);
             client.close();
         }
     }
@@ -229,7 +230,7 @@ public class NetManager : MonoBehaviour
             // through sendMessage like any other message.
             BookMsg.MsgHead mh = new BookMsg.MsgHead();
             mh.protocol_id = MSG_HEART;
-            sendMessage(mh);
+            sendMessage(mh, type);
             return;
         }
         lock (_recvList)
@@ -328,7 +329,7 @@ public class NetManager : MonoBehaviour
                 //连接断开
                 client.status = NET_STATE.NOTCONNT;
                 MessageManager.receive(-2, nId);
-                _clientList.Remove(client._server.nType);
+                _clientList.TryRemove(client._server.nType, out _);
             }
             else if (client.status == NET_STATE.CONNECTSUCC)
             {
@@ -419,7 +420,11 @@ public class NetManager : MonoBehaviour
             {
                 continue;
             }
-            BookMsg.MsgHead mh = client.sendList.Dequeue();
+            BookMsg.MsgHead mh;
+            lock (client.sendList)
+            {
+                mh = client.sendList.Dequeue();
+            }
             if (mh == null)
             {
                 continue;
