@@ -34,7 +34,7 @@ namespace BookMsg
 			// size is known, so packTail must run after every field is written.
 			ba.write(data_len);
 			ba.write(protocol_id);
-			ba.write(check_data);
+			ba.write(Crc64.CRC64.CHECK_INIT);
 		}
 
 		protected void packTail(ByteArray ba)
@@ -43,9 +43,8 @@ namespace BookMsg
 			// plus a 4-byte userID, 20 in all, so data_len becomes 16.
 			data_len = (uint)(ba.size - 4);
 			ba.update(data_len, 0);//写入datalen
-			// The checksum covers the whole buffer, including the check value packHeader wrote at
-			// offset 8, so the result depends on what sits there, which for a fresh message is the
-			// initial check_data.
+			// The checksum covers the whole buffer, including the initial check value packHeader
+			// wrote at offset 8, so packing the same message again gives the same result.
 			check_data = Crc64.CRC64.Compute(ba.getBytes());
 			ba.update(check_data, 8);
 	
