@@ -42,13 +42,13 @@ public class NetTests : IDisposable
         return ba.getBytes();
     }
 
-    void connect()
+    void connect(SEVER_TYPE type = SEVER_TYPE.GAME_SERVER)
     {
         listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
         bool connected = false;
         MessageManager.register((int)MESSAGE_ID.CONNECT_SERVER, (id, data) => connected = true);
-        NetManager.instance.connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, SEVER_TYPE.GAME_SERVER);
+        NetManager.instance.connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, type);
         peer = listener.AcceptSocket();
         peer.ReceiveTimeout = 5000;
         tickUntil(() => connected);
@@ -79,9 +79,11 @@ public class NetTests : IDisposable
     [Fact]
     public void PackedMessageReadsBack()
     {
-        byte[] bytes = pack(new ReqNewLogin { action = 2, code = "小明", pwd = "pw", schoolID = 7, platform = "pc", version = "1.0" });
+        ReqNewLogin msg = new ReqNewLogin { action = 2, code = "小明", pwd = "pw", schoolID = 7, platform = "pc", version = "1.0" };
+        byte[] bytes = pack(msg);
 
         Assert.True(Crc64.CRC64.CheckCrc64(bytes));
+        Assert.Equal(bytes, pack(msg));   // packed again, the same frame
         ReqNewLogin read = new ReqNewLogin(bytes);
         Assert.Equal((uint)bytes.Length - 4, read.data_len);
         Assert.Equal(2003u, read.protocol_id);
@@ -136,6 +138,15 @@ public class NetTests : IDisposable
 
         tickUntil(() => got.Count == 3);
         Assert.Equal(frames, got);
+    }
+
+    [Fact]
+    public void HeartbeatIsAnsweredOnItsOwnConnection()
+    {
+        connect(SEVER_TYPE.UPDATE_SERVER);
+        peer.Send(pack(new MsgHead { protocol_id = 3 }));
+        tickUntil(() => peer.Available > 0);
+        Assert.Equal(new byte[] { 0, 0, 0, 3 }, peerReceiveFrame().Skip(4).Take(4));
     }
 
     [Fact]
