@@ -181,11 +181,20 @@ public class GameManager : MonoBehaviour {
         UnityWebRequest LuaFile = UnityWebRequest.Get(Global.xluaUrl + "myLuaFile.lua.txt");
         yield return LuaFile.SendWebRequest();
         string strLua = LuaFile.downloadHandler.text;
+        bool failed = !string.IsNullOrEmpty(LuaFile.error);
+        LuaFile.Dispose();
+        if (failed) {
+            yield break;
+        }
         File.WriteAllText(Application.persistentDataPath + "/MyLuaFile/myLuaFile.lua.txt", strLua);
         UnityWebRequest LuaFile2 = UnityWebRequest.Get(Global.xluaUrl + "myLuaDisable.lua.txt");
         yield return LuaFile2.SendWebRequest();
         string strLua2 = LuaFile2.downloadHandler.text;
-        File.WriteAllText(Application.persistentDataPath + "/MyLuaFile/myLuaDisable.lua.txt", strLua2);
+        failed = !string.IsNullOrEmpty(LuaFile2.error);
+        LuaFile2.Dispose();
+        if (!failed) {
+            File.WriteAllText(Application.persistentDataPath + "/MyLuaFile/myLuaDisable.lua.txt", strLua2);
+        }
         luaEnv.DoString(strLua, "myLuaFile");
     }
 

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,28 @@ public class HotfixTests : GameTest
         Assert.Equal("王小明（补丁）", label("UI Root/MainPanel/Window/labelName"));
         Assert.Equal("", PlayerPrefs.GetString("hotfix"));
 
+        restart();
+        Assert.Equal("off", PlayerPrefs.GetString("hotfix"));
+    }
+
+    [Fact]
+    public void FailedDownloadKeepsLastDisableScript()
+    {
+        string xlua = Path.Combine(dir, "server", "www", "xlua");
+        File.WriteAllText(Path.Combine(xlua, "myLuaDisable.lua.txt"), "CS.UnityEngine.PlayerPrefs.SetString('hotfix', 'off')\n");
+        restart();
+        string got = Path.Combine(Application.persistentDataPath, "MyLuaFile", "myLuaDisable.lua.txt");
+        until(() => File.ReadAllText(got).Contains("hotfix"), "the disable script");
+
+        bool missing = false;
+        server.Log = line => missing |= line.Contains("myLuaDisable.lua.txt not found");
+        File.Delete(Path.Combine(xlua, "myLuaDisable.lua.txt"));
+        restart();
+        until(() => missing && shown("LoginPanel"), "the failed download");
+        Thread.Sleep(300);
+        wait(1);
+        PlayerPrefs.SetString("hotfix", "");
+        PlayerPrefs.Save();
         restart();
         Assert.Equal("off", PlayerPrefs.GetString("hotfix"));
     }
