@@ -229,7 +229,7 @@ public class DebugManager : MonoBehaviour
 
         try
         {
-            string fileName = System.DateTime.Now.ToString("yyMMddhhmmss") + "_" + platform + "_" + Global.userData.schoolID + ".log";
+            string fileName = System.DateTime.Now.ToString("yyMMddHHmmss") + "_" + platform + "_" + Global.userData.schoolID + ".log";
 
             Uri target = new Uri(Global.ftpUrl + "log/" + fileName + ".txt");
             FtpWebRequest ftp = FtpWebRequest.Create(target) as FtpWebRequest;
@@ -238,22 +238,39 @@ public class DebugManager : MonoBehaviour
 
             ftp.BeginGetRequestStream(arg =>
             {
-                FtpWebRequest req = arg.AsyncState as FtpWebRequest;
-                System.IO.Stream stm = req.EndGetRequestStream(arg);
-                byte[] bytes = new byte[fs.Length];
-                fs.Read(bytes, 0, bytes.Length);
-                fs.Close();
-                instance.initWriter();
-                stm.Write(bytes, 0, bytes.Length);
-                stm.Close();
-
-                req.BeginGetResponse(ar =>
+                try
                 {
-                    FtpWebRequest rq = ar.AsyncState as FtpWebRequest;
-                    FtpWebResponse rp = rq.EndGetResponse(ar) as FtpWebResponse;
-                    rp.Close();
+                    FtpWebRequest req = arg.AsyncState as FtpWebRequest;
+                    System.IO.Stream stm = req.EndGetRequestStream(arg);
+                    byte[] bytes = new byte[fs.Length];
+                    fs.Read(bytes, 0, bytes.Length);
+                    fs.Close();
+                    instance.initWriter();
+                    stm.Write(bytes, 0, bytes.Length);
+                    stm.Close();
+
+                    req.BeginGetResponse(ar =>
+                    {
+                        try
+                        {
+                            FtpWebRequest rq = ar.AsyncState as FtpWebRequest;
+                            FtpWebResponse rp = rq.EndGetResponse(ar) as FtpWebResponse;
+                            rp.Close();
+                        }
+                        catch (Exception ex)
+                        {
+                            UnityEngine.Debug.Log("uploadLog faile: " + ex.Message);
+                        }
+                        uploading = false;
+                    }, req);
+                }
+                catch (Exception ex)
+                {
+                    UnityEngine.Debug.Log("uploadLog faile: " + ex.Message);
+                    fs.Close();
+                    instance.initWriter();
                     uploading = false;
-                }, req);
+                }
             }, ftp);
 
             ConfirmPanel.instance.show("日志已发送", 1);

@@ -1,4 +1,7 @@
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using BookGame;
 using UnityEngine;
 using Xunit;
@@ -101,6 +104,23 @@ public class LoginTests : GameTest
         click("Download/Anchor/Backdoor/Console/OK");
         Host.RunOnGUI();
         Assert.NotEmpty(Host.guiText);
+    }
+
+    [Fact]
+    public void LogIsSentAgainAfterFailedUpload()
+    {
+        string ftp = Global.ftpUrl;
+        TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+        closed.Start();
+        Global.ftpUrl = "ftp://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port + "/";
+        closed.Stop();
+        enter("pupil01", "sxlmsendlog");
+        Thread.Sleep(1000);
+        wait(2);
+
+        Global.ftpUrl = ftp;
+        enter("pupil01", "sxlmsendlog");
+        until(() => Directory.GetFiles(Path.Combine(server.UploadDir, "log")).Length == 1, "the log upload");
     }
 
     [Fact]
