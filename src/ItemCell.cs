@@ -33,6 +33,7 @@ public class ItemCell : MonoBehaviour
 
         if (null == data)
         {
+            itemData = null;
             _icon.gameObject.SetActive(false);
             _num.gameObject.SetActive(false);
             _add.SetActive(false);
