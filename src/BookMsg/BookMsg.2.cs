@@ -483,7 +483,6 @@ namespace BookMsg
                     // exactly num3 uints first.
                     ba.read(ref item.beginTime);
                     ba.read(ref item.gradeNo);
-                    ba.read(ref item.state);
                     // playerCount is the last field of each match record; the next iteration
                     // starts on the following match.
                     ba.read(ref item.playerCount);

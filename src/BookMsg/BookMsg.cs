@@ -623,6 +623,7 @@ namespace BookMsg
 		{
 			base.packHeader(ba);
 			ba.write(userID);
+			ba.write(playerID);
 			ba.write(reply);
 			base.packTail(ba);
 		}

@@ -65,7 +65,7 @@ namespace BookMsg
         REQ_CHALLENGEREPLY = 1203,
         REC_CHALLENGEREPLY = 11203,
         REQ_CLASSMATCHINFO = 1211,
-        REC_CLASSMATCHINFO = 1211,
+        REC_CLASSMATCHINFO = 11211,
         /// <summary>
         /// System matching: REQ_SYSTEMMATCH 1220 is answered by REC_SYSTEMMATCH, while
         /// REC_MATCHRESULT 11221 has no request of its own.
@@ -288,7 +288,7 @@ namespace BookMsg
         RecInterscholasticRank = 13525,
         ReqInterscholasticAchievement = 3526,
         RecInterscholasticAchievement = 13526,
-        ReqInterscholasticWatch = 23527,
+        ReqInterscholasticWatch = 3527,
         ReqInterscholasticSelectionRank = 3528,
         RecInterscholasticSelectionRank = 13528,
         /// <summary>

@@ -163,7 +163,7 @@ namespace BookMsg {
 	}
 #endregion
 
-#region sc_msg:1211
+#region sc_msg:11211
 	public class RecClassMatchInfo : MsgHead {
 		public uint pvpScoreWeek;
 		public uint pvpRankWeek;
@@ -171,7 +171,7 @@ namespace BookMsg {
 		public List<BookPvpInfo> listBooks = new List<BookPvpInfo>();
 
 		public RecClassMatchInfo() { 
-			protocol_id = 1211;
+			protocol_id = 11211;
 		}
 
 		public RecClassMatchInfo(byte[] buf) {
@@ -243,14 +243,14 @@ namespace BookMsg {
 	}
 #endregion
 
-#region cs_msg:1220
+#region cs_msg:1222
 	public class ReqCancelMatch : MsgHead {
 		public uint userID;
 		public byte type;
 		public uint bookID;
 
 		public ReqCancelMatch() { 
-			protocol_id = 1220;
+			protocol_id = 1222;
 		}
 
 		public ReqCancelMatch(byte[] buf) {

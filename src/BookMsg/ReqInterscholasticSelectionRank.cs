@@ -10,7 +10,7 @@ namespace BookMsg
 
         public ReqInterscholasticSelectionRank( )
         {
-            protocol_id = 3526;
+            protocol_id = 3528;
         }
 		
         public override void packData(ByteArray ba)

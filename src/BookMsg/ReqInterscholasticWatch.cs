@@ -11,7 +11,7 @@ namespace BookMsg
 
         public ReqInterscholasticWatch( )
         {
-            protocol_id = 23527;
+            protocol_id = 3527;
         }
 		
         public override void packData(ByteArray ba)
