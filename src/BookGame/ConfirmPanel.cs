@@ -142,6 +142,7 @@ namespace BookGame
                 }
             }
 
+            CancelInvoke("clkConfirm");
             if(delay > 0)
             {
                 this.Invoke("clkConfirm", delay);
@@ -247,6 +248,7 @@ namespace BookGame
             labelTitle2.text = title2;
             window.SetActive(true);
 
+            CancelInvoke("clkConfirm");
             if (delay > 0)
             {
                 this.Invoke("clkConfirm", delay);

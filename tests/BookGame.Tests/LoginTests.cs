@@ -69,6 +69,7 @@ public class LoginTests : GameTest
     public void PrivateDeviceLogsInByItselfNextTime()
     {
         login("pupil01");
+        Assert.DoesNotContain("123456", File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json")));
         restart();
         until(() => shown("MainPanel"), "the main screen without typing");
         Assert.Equal("王小明", label("UI Root/MainPanel/Window/labelName"));
@@ -216,6 +217,21 @@ public class LoginTests : GameTest
         click(reconnect ? confirm : "Download/Anchor/ConfirmPanel/Window/CancelButton");
         until(() => shown(reconnect ? "MainPanel" : "LoginPanel"), reconnect ? "the main screen again" : "the login screen");
         Assert.Equal(reconnect, server.Command("users").Contains("王小明"));
+    }
+
+    // The "connecting" popup's 5 s timer does not answer the reconnect question asked after it.
+    [Fact]
+    public void FailedReconnectWaitsForPupil()
+    {
+        login("pupil01");
+        server.Stop();
+        until(() => popup() == "与服务器失去连接，是否重连？", "the reconnect popup");
+        click(confirm);
+        until(() => popup() == "与服务器失去连接，是否重连？", "the reconnect popup again");
+        server.Start(server.TcpPort, server.HttpPort, server.FtpPort, server.SmtpPort);
+        wait(6);
+        Assert.Equal("与服务器失去连接，是否重连？", popup());
+        Assert.DoesNotContain("王小明", server.Command("users"));
     }
 
     [Fact]
