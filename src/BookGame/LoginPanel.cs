@@ -290,7 +290,7 @@ namespace BookGame
                 {
                     PlayerPrefs.SetString("account", inputStudentID.value);
                     PlayerPrefs.SetString("password", HttpManager.instatce.makeMD5(Global.userData.userID + "@jalvoto@" + inputPassword.value.ToLower()));
-                    PlayerPrefs.SetString("password2", inputPassword.value.ToLower());
+                    PlayerPrefs.DeleteKey("password2");
                     PlayerPrefs.Save();
                 };
             }
