@@ -85,7 +85,7 @@ namespace BookGame
 		    {
 		    case 1:
 			    {
-				    UILabel label = goLoginAnnounce.GetComponentInChildren<UILabel>();
+				    UILabel label = goLoginAnnounce.GetComponentInChildren<UILabel>(true);
 				    label.text = content;
 				    label.name = id.ToString();
 				    goLoginAnnounce.SetActive(true);
