@@ -189,7 +189,7 @@ namespace BookGame
             {
                 foreach (ItemData data in Global.userData.bag)
                 {
-                    if (data.type == 0)
+                    if (data.type == 0 && c < bagCell.Length)
                     {
                         bagCell[c++].setItem(data, selItem);
                     }
@@ -199,7 +199,7 @@ namespace BookGame
             {
                 foreach (ItemData data in Global.userData.bag)
                 {
-                    if (data.type == 1)
+                    if (data.type == 1 && c < bagCell.Length)
                     {
                         bagCell[c++].setItem(data, selItem);
                     }
@@ -209,7 +209,7 @@ namespace BookGame
             {
                 foreach (ItemData data in Global.userData.bag)
                 {
-                    if (data.type == 2)
+                    if (data.type == 2 && c < bagCell.Length)
                     {
                         bagCell[c++].setItem(data, selItem);
                     }
