@@ -144,7 +144,7 @@ namespace BookGame
             MessageManager.register(22133, recRankGrade); // 与RankPanel共用22133, 由打开的面板接收
             btnMonthRank.GetComponent<UISprite>().spriteName = "确定按钮";
             btnYearRank.GetComponent<UISprite>().spriteName = "取消按钮";
-            rankType = 0;
+            rankType = 1;
             if (bookList.Count == 0)
             {
                 if (BooksPanel.instance.library.Count==0)   // 如果获取不到书架,请求可阅读的排行榜
