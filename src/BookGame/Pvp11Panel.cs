@@ -583,6 +583,8 @@ namespace BookGame
                         bookids += bid.ToString() + ",";
                     }
                     DebugManager.instance.addLog("roombook: " + bookids + "   nextQuestoinID: " + answerInfo.nextQuestoinID);
+                    showMask(true);
+                    return;
                 }
                 DebugManager.instance.addLog("nextQuestion: " + answerInfo.answerID + " " + answerInfo.questionIndex + " " + answerInfo.right + " " 
                     + answerInfo.punishedID + " " + answerInfo.punishedHP + " " +answerInfo.nextQuestoinID + " " + answerInfo.nextQuestionType);

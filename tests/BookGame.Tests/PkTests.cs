@@ -1,4 +1,5 @@
 using System.Linq;
+using System.IO;
 using BookGame;
 using BookMsg;
 using UnityEngine;
@@ -253,6 +254,23 @@ public class PkTests : GameTest
         click(result + "ContinueButton");
         until(() => shown("PvpMainPanel"), "the arena");
         Assert.Equal("130", label(arena + "Top/Score"));
+    }
+
+    // The pupil's copy of the book lacks the questions the server asks: the pupil cannot answer, the opponent plays on.
+    [Fact]
+    public void MatchGoesOnWhenQuestionIsNotInBook()
+    {
+        string file = Path.Combine(dir, "server", "www", "book", "101", "question.xml");
+        File.WriteAllText(file, File.ReadAllText(file).Replace("id=\"101", "id=\"901"));
+        using Peer other = startMatch();
+        Assert.True(find(pk + "Mask").activeInHierarchy);
+        for (ushort i = 1; i <= 5; i++)
+        {
+            other.send(new ReqAnswer { userID = other.userID, roomID = Global.roomData.roomID, questionIndex = i, right = -1 });
+        }
+        until(() => shown("PvpResultPanel"), "the result");
+        Assert.Equal("王小明", label(result + "Result/Winner/Name"));
+        Assert.Empty(Host.errors);
     }
 
     [Fact]
