@@ -8,7 +8,7 @@ namespace BookGame
         UILabel labelClass;
         UILabel labelName;
         UILabel labelState;
-        UISprite spriteTitle;
+        UILabel labelTitle;
         GameObject btnDetail;
         GameObject btnAdd;
         GameObject btnAgree;
@@ -18,10 +18,10 @@ namespace BookGame
         void Awake()
         {
             spriteHead = transform.Find("Head").GetComponent<UISprite>();
-            labelClass = transform.Find("Title").GetComponent<UILabel>();
+            labelClass = transform.Find("Class").GetComponent<UILabel>();
             labelName = transform.Find("Name").GetComponent<UILabel>();
             labelState = transform.Find("State").GetComponent<UILabel>();
-            spriteTitle = transform.Find("Title").GetComponent<UISprite>();
+            labelTitle = transform.Find("Title").GetComponent<UILabel>();
             btnDetail = transform.Find("DetailButton").gameObject;
             btnAdd = transform.Find("AddButton").gameObject;
             btnAgree = transform.Find("AgreeButton").gameObject;
@@ -55,7 +55,7 @@ namespace BookGame
             Global.setHead(spriteHead, info.clothID, info.sex);
             Global.setClass(labelClass, (int)info.gradeNo, (int)info.classNo);
             labelName.text = info.name;
-            Global.setHead(spriteTitle, info.pvpScore, info.sex);
+            Global.setTitle(labelTitle, (int)info.pvpScore);
 
             btnDetail.gameObject.SetActive(type==1);
             btnAdd.gameObject.SetActive(type == 2);

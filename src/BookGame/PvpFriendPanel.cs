@@ -101,7 +101,7 @@ namespace BookGame
             MessageManager.register(11105, recReplyFriendApply);
 
             MessageManager.register(11106, recFriendApply);
-            MessageManager.register(11110, recFriendApply);
+            MessageManager.register(11110, recFriendState);
         }
 
         public void showPanel(bool bShow)
