@@ -26,7 +26,7 @@ namespace BookGame
         private int selBookID;
 
         private List<BookData> popBooks = new List<BookData>();
-        private Dictionary<int, string> dicBookType = new Dictionary<int, string>();
+        private Dictionary<int, string> dicBookType = new Dictionary<int, string>() { { 1, "文学" }, { 2, "绘本/漫画" }, { 3, "国学" }, { 4, "故事" }, { 5, "百科" } };
         
         private void Awake()
         {
@@ -61,6 +61,10 @@ namespace BookGame
                 showPanel(false);
                 PvpMainPanel.instance.showPanel(true);
             };
+
+            MessageManager.register(11110, recFriendState);
+            MessageManager.register(11201, recChallengeFriend);
+            MessageManager.register(11220, recMatch);
         }
 
         public void showPanel(bool bShow)
@@ -89,6 +93,12 @@ namespace BookGame
             {
                 Destroy(trans.gameObject);
             }
+            for (int i = 0; i < popBooks.Count; i++)
+            {
+                GameObject go = NGUITools.AddChild(gridBook.gameObject, prefabBook);
+                PvpBookCell cell = go.GetComponent<PvpBookCell>();
+                cell.setBook(popBooks[i], selBook);
+            }
 
             gridBook.repositionNow = true;
             scrollview.ResetPosition();
@@ -103,7 +113,7 @@ namespace BookGame
             selBookCell = cell;
             selBookCell.selBook(true);
             selBookID = selBookCell.bookID;
-            refreshBook();
+            refreshFriend();
             btnMatch.SetActive(true);
         }
 
@@ -113,12 +123,17 @@ namespace BookGame
             for (int i = 0; i < Global.userData.passBooks.Count; i++)
             {
                 BookData bookData = DataManager.instance.getBookData((int)Global.userData.passBooks[i]);
+                if (bookData == null)
+                {
+                    continue;
+                }
                 string typeName;
                 if (popClassify.value == "全部" || (dicBookType.TryGetValue(bookData.type, out typeName) && typeName == popClassify.value))
                 {
                     popBooks.Add(bookData);
                 }
             }
+            refreshBook();
         }
 
         //好友状态
