@@ -37,6 +37,7 @@ namespace BookGame
         private int combo;
         private Action<BookMsg.RecMatchOver> onPVPEnd;
         private bool hasRecMatchInfo = false;
+        private Coroutine coFlashTimer;
         public Transform leftPoint;
         public Transform rightPoint;
 
@@ -651,7 +652,7 @@ namespace BookGame
                 {
                     labelTime.color = Color.red;
                     spriteTime.color = Color.red;
-                    StartCoroutine(flashTimer());
+                    coFlashTimer = StartCoroutine(flashTimer());
                 }                
 
                 yield return null;
@@ -659,7 +660,10 @@ namespace BookGame
 
             leftTime = 0;
             spriteTime.gameObject.SetActive(false);
-            StopCoroutine(flashTimer());
+            if (coFlashTimer != null)
+            {
+                StopCoroutine(coFlashTimer);
+            }
             StartCoroutine(waitTimeOver(5));
         }
 

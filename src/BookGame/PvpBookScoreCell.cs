@@ -51,21 +51,21 @@ namespace BookGame
         public void setBooks(List<BookMsg.PvpBookInfo> info)
         {
             books = new List<BookMsg.PvpBookInfo>(info);
+            cell1.SetActive(books.Count > 0);
             if (books.Count > 0)
             {
-                cell1.SetActive(true);
                 bookName1.text = books[0].bookName;
                 bookScore1.text = books[0].score + "/" + books[0].maxScore;
             }
+            cell2.SetActive(books.Count > 1);
             if (books.Count > 1)
             {
-                cell2.SetActive(true);
                 bookName2.text = books[1].bookName;
                 bookScore2.text = books[1].score + "/" + books[1].maxScore;
             }
+            cell3.SetActive(books.Count > 2);
             if (books.Count > 2)
             {
-                cell3.SetActive(true);
                 bookName3.text = books[2].bookName;
                 bookScore3.text = books[2].score + "/" + books[2].maxScore;
             }
