@@ -87,6 +87,10 @@ namespace BookGame
                     for (int i = 0; i < Global.userData.passBooks.Count; i++)
                     {
                         BookData book = DataManager.instance.getBookData((int)Global.userData.passBooks[i]);
+                        if (book == null)
+                        {
+                            continue;
+                        }
                         books.Add(book);
                     }
 
@@ -248,6 +252,10 @@ namespace BookGame
             for (int i = 0; i < Global.userData.passBooks.Count; i++)
             {
                 BookData book = DataManager.instance.getBookData((int)Global.userData.passBooks[i]);
+                if (book == null)
+                {
+                    continue;
+                }
                 if (popClassify.value == "全    部")
                 {
                     books.Add(book);
@@ -274,6 +282,10 @@ namespace BookGame
             for (int i = 0; i < Global.userData.passBooks.Count; i++)
             {
                 BookData book = DataManager.instance.getBookData((int)Global.userData.passBooks[i]);
+                if (book == null)
+                {
+                    continue;
+                }
                 if (inputSearch.value.Length == 0 || book.bookName.Contains(inputSearch.value))
                 {
                     books.Add(book);

@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 
 namespace BookMsg {
-#region cs_msg:1110
+#region cs_msg:1201
 	public class ReqChallengeFriend : MsgHead {
 		public uint userID;
 		public uint friendID;
 		public uint bookID;
 
 		public ReqChallengeFriend() { 
-			protocol_id = 1110;
+			protocol_id = 1201;
 		}
 
 		public ReqChallengeFriend(byte[] buf) {
@@ -27,12 +27,12 @@ namespace BookMsg {
 	}
 #endregion
 
-#region sc_msg:11110
+#region sc_msg:11201
 	public class RecChallengeFriend : MsgHead {
 		public sbyte result;
 
 		public RecChallengeFriend() { 
-			protocol_id = 11110;
+			protocol_id = 11201;
 		}
 
 		public RecChallengeFriend(byte[] buf) {
