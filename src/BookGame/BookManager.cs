@@ -1,5 +1,6 @@
 using MiniJSON;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System;
 using System.IO;
 using System.Net;
@@ -12,11 +13,11 @@ namespace BookGame
         public static BookManager instance;
 
         Dictionary<string, object> books = new Dictionary<string, object>();
-        Dictionary<int, DownloadTask> dicDownload = new Dictionary<int, DownloadTask>();
+        ConcurrentDictionary<int, DownloadTask> dicDownload = new ConcurrentDictionary<int, DownloadTask>();
 
         DownloadTask retryTask;
-        Queue<DownloadState> queueState = new Queue<DownloadState>();
-        bool isDownloadError;
+        ConcurrentQueue<DownloadState> queueState = new ConcurrentQueue<DownloadState>();
+        volatile bool isDownloadError;
         DownloadState myState;
 
         public class DownloadTask
@@ -210,8 +211,6 @@ namespace BookGame
                 {
 
                     DebugManager.instance.addError("downloadBook " + state.bookID + " error: " + e.Message + "\n stack:" + e.StackTrace, true);
-                    if (dicDownload.ContainsKey(state.bookID))
-                        dicDownload.Remove(state.bookID);
                     retryTask = task;
 
                 }
@@ -355,7 +354,7 @@ namespace BookGame
                 }
                 else
                 {
-                    dicDownload.Remove(retryTask.bookID);
+                    dicDownload.TryRemove(retryTask.bookID, out _);
                 }
                 retryTask = null;
             }
@@ -363,7 +362,8 @@ namespace BookGame
             if (queueState.Count > 0)
             {
 
-                DownloadState state = queueState.Dequeue();
+                DownloadState state;
+                queueState.TryDequeue(out state);
 
                 DownloadTask task = null;
                 dicDownload.TryGetValue(state.bookID, out task);
@@ -371,14 +371,14 @@ namespace BookGame
                 if (task != null)
                 {
                     BookData book = DataManager.instance.getBookData(task.bookID);
-                    if (task.updateTime.Length >= 0)
+                    if (task.updateTime.Length > 0 || book.updateTime == null)
                     {
                         book.updateTime = task.updateTime;
                     }
                     books[task.bookID.ToString()] = book.updateTime;
                     PlayerPrefs.SetString("books", Json.Serialize(books));
                     PlayerPrefs.Save();
-                    dicDownload.Remove(task.bookID);
+                    dicDownload.TryRemove(task.bookID, out _);
                     if (task.onfinish != null) task.onfinish();
 
                 }
@@ -436,8 +436,9 @@ namespace BookGame
             catch (Exception e)
             {
                 DebugManager.instance.addError("httpResponse error: " + e.Message + "\r\n" + state.url + "\n stack:" + e.StackTrace, true);
-                isDownloadError = true;
+                dicDownload.TryRemove(state.bookID, out _);
                 myState = state;
+                isDownloadError = true;
             }
         }
 

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Threading;
 using BookGame;
 using UnityEngine;
 using Xunit;
@@ -46,6 +47,52 @@ public class BookTests : LibraryTest
         Assert.Equal("李老师", label(books + "windowBook/labelQuestionMaker1"));
         click(books + "windowBook/btnDesc");
         Assert.Contains("乌龟进行了一场赛跑", label(books + "windowBook/windowDesc/labelDesc"));
+    }
+
+    // Taps the library while a book file on the server is broken or missing; once the game has logged the failure,
+    // the file is put right.
+    void enterWhileFileBroken(string book, string name, string content, string log)
+    {
+        string file = Path.Combine(dir, "server", "www", "book", book, name);
+        byte[] good = File.ReadAllBytes(file);
+        if (content == null) File.Delete(file); else File.WriteAllText(file, content);
+        ManualResetEventSlim seen = new ManualResetEventSlim();
+        Application.LogCallback hook = (text, stack, type) => { if (text.StartsWith(log)) seen.Set(); };
+        Application.logMessageReceivedThreaded += hook;
+        try
+        {
+            until(() => BooksPanel.instance.library.Count > 0, "the book list");
+            click("UI Root/MainPanel/Window/btnEnter");
+            until(() => seen.IsSet, "the failure");
+        }
+        finally
+        {
+            Application.logMessageReceivedThreaded -= hook;
+        }
+        File.WriteAllBytes(file, good);
+    }
+
+    // B9: a book file that comes cut short once is fetched again, and the book is shown.
+    [Fact]
+    public void BrokenBookFileIsFetchedAgain()
+    {
+        login("pupil01");
+        enterWhileFileBroken("101", "book.xml", "<book id=\"101\"", "downloadBook 101 error");
+        until(() => find(cell(1) + "/Cover").GetComponent<UITexture>().mainTexture != null, "the cover");
+        openBook("龟兔赛跑");
+        Assert.Equal("伊索", label(books + "windowBook/labelBookAuthor"));
+    }
+
+    // B9: a cover missing on the server for a while is fetched when the pupil opens the library again.
+    [Fact]
+    public void MissingCoverIsFetchedOnNextVisit()
+    {
+        login("pupil01");
+        enterWhileFileBroken("102", "cover.jpg", null, "httpResponse error");
+        wait(1);
+        click(books + "btnBack");
+        openLibrary();
+        openBook("寓言两则");
     }
 
     [Fact]
