@@ -61,6 +61,7 @@ namespace BookGame
         private int tab;
 
         private int page = 1;
+        private bool openOnBook;
 		public GameObject goToggleNormal;
 		public GameObject goToggleSpecial;
 
@@ -295,6 +296,7 @@ namespace BookGame
             page = 1;
             if (library.Count == 0)
             {
+                openOnBook = true;
             	reqBook();
 			}
             else
@@ -330,6 +332,11 @@ namespace BookGame
         {
             RecBook msg = new RecBook(data);
             library = new List<BookInfo>(msg.listBook);
+            if (openOnBook)
+            {
+                openOnBook = false;
+                if (library.Count > 0) open();
+            }
 		}
 		
 		private void refresh(bool f = true)
@@ -425,6 +432,7 @@ namespace BookGame
 
         public void clear()
         {
+            openOnBook = false;
             library.Clear();
             tabBooks.Clear();
             foreach (BookData bookData in DataManager.instance.bookData.Values)
@@ -476,6 +484,11 @@ namespace BookGame
                 {
                     BookManager.instance.downloadBook(bookID, selBook.updateTime, null, null); 
                 }
+                if (bookData == null)
+                {
+                    windowBook.SetActive(false);
+                    return;
+                }
 
                 labelBookName.text = bookData.bookName;
                 labelBookAuthor.text = bookData.author;
@@ -486,7 +499,7 @@ namespace BookGame
 				labelCollect.text = selBook.collect == 1 ? "取消收藏" : "收藏";
 
                 boxDesc.center = new Vector3(450, -labelDesc.localSize.y / 2, 0);
-                boxDesc.size = new Vector3(900, labelDesc.localSize.y / 2, 1);
+                boxDesc.size = new Vector3(900, labelDesc.localSize.y, 1);
 
                 textureCover.width = 186;
                 textureCover.height = 186 * tx.height / tx.width;

@@ -14,7 +14,7 @@ public abstract class LibraryTest : GameTest
 
     protected static bool active(string path) => find(path).activeInHierarchy;
 
-    // Waits for the book list the login asked for (a tap before it only asks again), taps the library, waits for the covers.
+    // Waits for the book list the login asked for (a tap before it asks again and opens on the reply), taps the library, waits for the covers.
     protected void openLibrary()
     {
         until(() => BooksPanel.instance.library.Count > 0, "the book list");   // as the main screen settles after login
@@ -47,6 +47,16 @@ public class BookTests : LibraryTest
         Assert.Equal("李老师", label(books + "windowBook/labelQuestionMaker1"));
         click(books + "windowBook/btnDesc");
         Assert.Contains("乌龟进行了一场赛跑", label(books + "windowBook/windowDesc/labelDesc"));
+    }
+
+    // A tap on the library before the book list has come asks for it and opens the library when it comes.
+    [Fact]
+    public void LibraryOpensOnTapBeforeBookList()
+    {
+        login("pupil01");
+        Assert.Empty(BooksPanel.instance.library);
+        click("UI Root/MainPanel/Window/btnEnter");
+        until(() => shown("BooksPanel") && label(cell(0) + "/Name") == "寓言两则", "the library");
     }
 
     // Taps the library while a book file on the server is broken or missing; once the game has logged the failure,
