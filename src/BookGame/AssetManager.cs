@@ -57,10 +57,7 @@ namespace BookGame
 
 			www = WWW.LoadFromCacheOrDownload(url, version);
 
-			if (onerror != null)
-			{
-				onAssetDownload = ondownload;
-			}
+			onAssetDownload = ondownload;
 
 			yield return www;
 
@@ -72,6 +69,7 @@ namespace BookGame
 				}
 
 				www.Dispose();
+				www = null;
 				yield break;
 			}
 
@@ -83,6 +81,7 @@ namespace BookGame
 			}
 
 			www.Dispose();
+			www = null;
 		}
 
 		public IEnumerator loadAssets(List<KeyValuePair<string, int>> files)
@@ -94,7 +93,10 @@ namespace BookGame
 				WWW www = WWW.LoadFromCacheOrDownload(url, file.Value);
 				yield return www;
 
-				www.assetBundle.LoadAllAssets();
+				if (www.assetBundle != null)
+				{
+					www.assetBundle.LoadAllAssets();
+				}
 				www.Dispose();
 				Resources.UnloadUnusedAssets();
 				yield return new WaitForEndOfFrame();
@@ -233,13 +235,21 @@ namespace BookGame
 		/// <param name="onfinish">Onfinish.</param>
 		public IEnumerator downloadTexture(string url, string path, System.Action onfinish = null)
 		{
-			www = WWW.LoadFromCacheOrDownload(url, 1);
+			www = new WWW(url);
 			yield return www;
+
+			if (!string.IsNullOrEmpty(www.error))
+			{
+				www.Dispose();
+				www = null;
+				yield break;
+			}
 
 			if (www != null)
 			{
 				File.WriteAllBytes(path, www.bytes);
 				www.Dispose();
+				www = null;
 			}
 
 			if (onfinish != null)
@@ -284,6 +294,12 @@ namespace BookGame
 			WWW www = new WWW(url);
 
 			yield return www;
+
+			if (!string.IsNullOrEmpty(www.error))
+			{
+				www.Dispose();
+				yield break;
+			}
 
 			if (www != null)
 			{

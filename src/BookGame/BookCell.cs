@@ -131,6 +131,7 @@ namespace BookGame
 			labelName.text = bookName;
 			setTextPivot(labelName);
 			onClkBook = clk;
+			bookInfo = new BookMsg.BookInfo() { bookID = (uint)bid, bookName = bookName };
 			
 			bookID = bid;
 
