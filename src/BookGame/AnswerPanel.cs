@@ -146,14 +146,14 @@ namespace BookGame
                 indexs.Add(i);
             }
 
-            while (questionData.Count < gameData.answerCount)
+            while (questionData.Count < gameData.answerCount && indexs.Count > 0)
             {
                 int index = Random.Range(0, indexs.Count);                
                 questionData.Add(gameData.chapter.questionData[indexs[index]]);
                 indexs.RemoveAt(index);
             }
 
-            return true;
+            return questionData.Count == gameData.answerCount;
         }
 
         /// <param name="examID">Exam I.</param>
@@ -390,6 +390,7 @@ namespace BookGame
             else
             {
                 leftTime = 0f;
+                CancelInvoke("nextQuestion");
 
                 mask.SetActive(false);
                 crossword.gameObject.SetActive(false);

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Threading;
 using BookGame;
 using UnityEngine;
 using Xunit;
@@ -109,6 +111,66 @@ public class QuizTests : LibraryTest
         click(chapters + "gridChapter/Cell0/cell0");
         Assert.Equal("您已连续三次闯关失败，本关被冻结。", label(popup2));
         Assert.False(shown("AnswerPanel"));
+    }
+
+    // A chapter holding fewer questions than a round asks leaves the chapters shown; another chapter plays.
+    [Fact]
+    public void ShortChapterKeepsChapters()
+    {
+        string file = Path.Combine(dir, "server", "www", "book", "101", "question.xml");
+        File.WriteAllLines(file, File.ReadAllLines(file).Where(l => !l.Contains("id=\"10120\"")));
+        login("pupil03");
+        openChapter("龟兔赛跑", 2);
+        Thread.Sleep(300);   // the server's reply
+        wait(1);
+        Assert.True(shown("ChapterPanel"));
+        Assert.False(shown("AnswerPanel"));
+        click(chapters + "gridChapter/Cell0/cell0");
+        until(() => shown("AnswerPanel"), "chapter 1");
+    }
+
+    // An answer in the last second: the time runs out before the next question, and none follows the result.
+    [Fact]
+    public void NoQuestionAfterTimeOut()
+    {
+        login("pupil05");
+        openChapter("龟兔赛跑", 1);
+        until(() => label(quiz + "labelQuestionRemain") == "1/10题", "the first question");
+        until(() => label(quiz + "labelTime") == "00:01", "the last seconds");
+        wait(0.7f);
+        answer(true);
+        until(() => shown("ResultPanel"), "the result");
+        wait(1.5f);
+        Assert.Equal("1/10题", label(quiz + "labelQuestionRemain"));
+        Assert.Equal("", label(quiz + "labelQuestion"));
+    }
+
+    // The four options of a choice question come in any order: over ten rounds (30 such questions, 180 pairs of
+    // options) about half the pairs show reversed from the book's order (90); a biased shuffle keeps most in order.
+    [Fact]
+    public void ChoiceOptionsShuffledEvenly()
+    {
+        login("pupil05");
+        openChapter("龟兔赛跑", 1);
+        int reversed = 0;
+        for (int round = 0; round < 10; round++)
+        {
+            if (round > 0) click(result + "btnReplay");
+            asked = 0;
+            until(() => shown("AnswerPanel"), "the quiz");
+            for (int i = 0; i < 10; i++)
+            {
+                answer(true);
+                if (active(quiz + "choice/winChoice"))
+                {
+                    var a = questions.First(q => (string)q.Parent.Attribute("book") == "101" && q.Element("text").Value == label(quiz + "labelQuestion")).Elements("a").Select(x => x.Value).ToList();
+                    int[] at = Enumerable.Range(0, 4).Select(c => a.IndexOf(label(quiz + "choice/winChoice/" + c + "/choiceCell" + c))).ToArray();
+                    reversed += Enumerable.Range(0, 4).Sum(x => Enumerable.Range(x + 1, 3 - x).Count(y => at[x] > at[y]));
+                }
+            }
+            until(() => shown("ResultPanel"), "the result");
+        }
+        Assert.True(reversed >= 54, reversed + " of 180 pairs reversed");
     }
 
     // The main screen's shortcut to the book last played, and back to the main screen from the result.
