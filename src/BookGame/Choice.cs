@@ -76,10 +76,13 @@ namespace BookGame
                 {
                     seq = new int[] { 0, 1, 2, 3 };
                 }
-                System.Array.Sort(seq, delegate (int i, int j)
+                for (int i = seq.Length - 1; i > 0; i--)
                 {
-                    return Random.Range(-1, 2);
-                });
+                    int j = Random.Range(0, i + 1);
+                    int t = seq[i];
+                    seq[i] = seq[j];
+                    seq[j] = t;
+                }
 
                 choiceCell[0].text = question.answer[seq[0]];
                 choiceCell[1].text = question.answer[seq[1]];
@@ -109,6 +112,7 @@ namespace BookGame
                 resetCell(choiceCell[0].transform.parent.gameObject);
                 resetCell(choiceCell[1].transform.parent.gameObject);
                 resetCell(choiceCell[2].transform.parent.gameObject);
+                resetCell(choiceCell[3].transform.parent.gameObject);
                 winChoice.SetActive(true);
             }
             else if (question.type == 4)
