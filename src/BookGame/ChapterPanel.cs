@@ -263,13 +263,12 @@ namespace BookGame
             BookMsg.RecAnswerBegin rec = new BookMsg.RecAnswerBegin(data);
             if (rec.result == 1)
             {
+                Global.gameData.gameType = 0;
+                Global.gameData.book = bookData;
+                Global.gameData.chapter = chapterData;
+                Global.gameData.answerCount = 10;
                 if (window.activeInHierarchy)
                 {
-                    Global.gameData.gameType = 0;
-                    Global.gameData.book = bookData;
-                    Global.gameData.chapter = chapterData;
-                    Global.gameData.answerCount = 10;
-
                     showPanel(false);
                 }
                 AnswerPanel.instance.startGame();
