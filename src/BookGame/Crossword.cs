@@ -157,9 +157,10 @@ namespace BookGame
                 {
                     foreach (CrosswordCell cc in qestionCells)
                     {
-                        if (cc.word == answer[i])
+                        if (cc.word == answer[i] && cc.GetComponent<Collider>().enabled)
                         {
                             clkCell(cc);
+                            break;
                         }
                     }
                 }
