@@ -92,6 +92,10 @@ namespace BookGame
 		{
 			Texture tex = AssetManager.instance.getTexture (Global.getBookPath(bookID), "cover.jpg");
 			if (tex == null) {
+				if (_collider != null)
+				{
+					_collider.enabled = true;
+				}
 				return;
 			}
 			textureCover.mainTexture = tex;
@@ -132,6 +136,9 @@ namespace BookGame
             setTextPivot(labelName);
             onClkBook = clk;
             bookID = bid;
+            bookInfo = new SchoolPKBookInfo();
+            bookInfo.bookID = (uint)bid;
+            bookInfo.bookName = bookName;
             BookData data = DataManager.instance.getBookData(bookID);
             if (data == null)
             {

@@ -52,6 +52,7 @@ namespace BookGame
         private List<SchoolPKBookInfo> filterBooks = new List<SchoolPKBookInfo>();
         private List<SchoolPKBookInfo> selectBooks = new List<SchoolPKBookInfo>();
         private int page = 1;
+        private bool isSearch = false;
 
         private void Awake()
         {
@@ -161,6 +162,7 @@ namespace BookGame
         void reset()
         {
             filterBooks.Clear();
+            isSearch = false;
             selectBooks.Clear();
             listBooks = null;
             foreach (var item in cellCreateBook) { item.gameObject.SetActive(false); }
@@ -208,7 +210,7 @@ namespace BookGame
             for (int i = 0; i < togCreateGrade.Length; i++)
             {
                 UIToggle tog = togCreateGrade[i];
-                if (i >= listGrade.Count) return;
+                if (i >= listGrade.Count) break;
                 if (Global.userData.schoolType == 1)
                 {
                     int num = listGrade[i].gradeNo - 3;
@@ -230,7 +232,7 @@ namespace BookGame
             }
             if (listClass.Count > 0)
             {
-                togCreateGrade[listClass[0].gradeNo - 1].value = true;
+                togCreateGrade[0].value = true;
             }
         }
 
@@ -285,6 +287,7 @@ namespace BookGame
             windowCreate.SetActive(false);
             windowCreator.SetActive(true);
             filterBooks.Clear();
+            isSearch = false;
             selectBooks.Clear();
             listBooks = null;
             foreach (var item in cellCreateBook) { item.gameObject.SetActive(false); }
@@ -581,6 +584,7 @@ namespace BookGame
         void clkBookSearch(GameObject go)
         {
             filterBooks.Clear();
+            isSearch = inputBookSearch.value.Length > 0;
             if (inputBookSearch.value.Length > 0)
             {
                 foreach (var item in listBooks)
@@ -606,7 +610,7 @@ namespace BookGame
         {
             Resources.UnloadUnusedAssets();
             int BOOK_COUNT = bookCells.Length;
-            if (filterBooks.Count == 0)
+            if (!isSearch)
             {
                 for (int i = 0; i < BOOK_COUNT; i++)
                 {

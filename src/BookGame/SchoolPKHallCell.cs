@@ -167,7 +167,7 @@ namespace BookGame
                 {
                     this.labelCountdown.text = "00:00";
                 }
-                else if (span.Hours > 0)
+                else if (span.TotalHours >= 1.0)
                 {
                     this.labelCountdown.text = string.Format("{0:D2}:{1:D2}", (span.Days * 0x18) + span.Hours, span.Minutes);
                 }

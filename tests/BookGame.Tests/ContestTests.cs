@@ -52,6 +52,7 @@ public class ContestTests : GameTest
         until(() => find(create + "WindowCreator").activeInHierarchy, "the contest creator");
         click(create + "WindowCreator/ClassPKButton");
         until(() => label(create + "WindowCreate/Grade/Grade1/Label") == "三年级", "the teacher's grades");
+        Assert.True(find(create + "WindowCreate/Grade/Grade1").GetComponent<UIToggle>().value);   // the first grade is chosen
         click(create + "WindowCreate/Grade/Grade1");
         click(create + "WindowCreate/Class/SelectBtn");
         Assert.True(NGUIHost.Click(find(create + "WindowCreate/Class/SelectClass/Scroll View/Grid").transform.GetChild(0).gameObject));
