@@ -430,7 +430,7 @@ namespace BookGame
                 OnSchoolPKMatchChampion msg = new OnSchoolPKMatchChampion(data);
 
                 uint winId = 0;
-                SchoolPKScheduleInfo finalSchedule = getFinalSchedule(curElimination);
+                SchoolPKScheduleInfo finalSchedule = match != null && curElimination != null ? getFinalSchedule(curElimination) : null;
                 if(finalSchedule == null)
                 {
                     DebugManager.instance.addWarining("ON_SCHOOLPK_MATCH_CHAMPION final can't find");
@@ -588,9 +588,9 @@ namespace BookGame
                     SchoolPKHallPanel.instance.reqMatchList();
                 }
 
-                if (!dicElimination.ContainsKey(match.matchId))
+                if (!dicElimination.ContainsKey(Global.matchData.matchId))
                 {
-                    dicElimination[match.matchId] = new Dictionary<uint, RecSchoolPKElimination>();
+                    dicElimination[Global.matchData.matchId] = new Dictionary<uint, RecSchoolPKElimination>();
                 }
             }
             else
@@ -1062,6 +1062,10 @@ namespace BookGame
 
         void backSelectionBegin()
         {
+            if (Global.matchData.getMatch(0) != null)
+            {
+                match = Global.matchData.getMatch(0);
+            }
             List<QuestionData> listQuestion2 = new List<QuestionData>();
             foreach (QuestionInfo question in schoolPKSelectionBegin.listQuestion)
             {
@@ -1069,8 +1073,8 @@ namespace BookGame
                 BookData bookData = DataManager.instance.getBookData((int)question.bookID);
                 if (bookData == null)
                 {
-                    downloadMatchBook();
-                    continue;
+                    downloadMatchBook(backSelectionBegin);
+                    return;
                 }
                 for (int i = 0; i < bookData.chapterData.Count; ++i)
                 {
@@ -1103,7 +1107,7 @@ namespace BookGame
         }
         RecSchoolPKSelectionBegin schoolPKSelectionBegin;
 
-        void downloadMatchBook()
+        void downloadMatchBook(Action onFinish = null)
         {
             List<BookManager.DownloadTask> tasks = new List<BookManager.DownloadTask>();
             foreach (uint bookId in match.listBooks)
@@ -1132,6 +1136,10 @@ namespace BookGame
                 BookManager.instance.downloadTasks(tasks, () =>
                 {
                     ConfirmPanel.instance.hide(false);
+                    if (onFinish != null)
+                    {
+                        onFinish();
+                    }
                 });
             }
         }
@@ -1481,6 +1489,10 @@ namespace BookGame
                         }
                     }
                 }
+                if (schedules.Count == 0)
+                {
+                    return;
+                }
                 var elimination = schedules[scheduleId].listPKElimination;
                 bool findItem = false;
                 foreach (SchoolPKEliminationInfo info in elimination)
@@ -1501,7 +1513,7 @@ namespace BookGame
                 }
                 if (!findItem)
                 {
-                    tmp.listElimination.Add(msg.info);
+                    elimination.Add(msg.info);
                 }
             }
 

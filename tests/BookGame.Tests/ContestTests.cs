@@ -244,6 +244,64 @@ public class ContestTests : GameTest
         Assert.Contains("contest 1 type 1 class 131 stage 2 state 4", server.Command("contest"));
     }
 
+    // pupil01 signed up at another terminal; this one has none of the contest's books when the selection begins.
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void SelectionDownloadsMissingBookFirst(bool inHall)
+    {
+        using (Peer before = peer("pupil01"))
+        {
+            before.send(new ReqSchoolPKSignup { matchId = 1 });
+            before.waitFor(13411);
+        }
+        if (inHall)
+        {
+            openHall();
+            row(1);
+        }
+        else
+        {
+            login("pupil01");
+        }
+        server.Command("contest 1 next");
+        server.Command("contest 1 next");
+        until(() => shown("AnswerPanel"), "the selection quiz");
+        answerRight(1);
+        Assert.Equal("1/10题", label("UI Root/AnswerPanel/Window/labelQuestionRemain"));
+        Assert.Empty(Host.errors);
+    }
+
+    // pupil02 and pupil03 reach the final; pupil01, who did not sign up, looks at the selection ranking meanwhile.
+    [Fact]
+    public void ChampionCrownedWhileSelectionShown()
+    {
+        using Peer a = peer("pupil02"), b = peer("pupil03");
+        foreach (Peer p in new[] { a, b })
+        {
+            p.send(new ReqSchoolPKSignup { matchId = 1 });
+            p.waitFor(13411);
+        }
+        openHall();
+        row(1);
+        server.Command("contest 1 next");
+        until(() => shown("SchoolPKMatchPanel") && label(match + "Stage/Round1/Bg/Label") == "选拔赛", "the match screen");
+        server.Command("contest 1 next");
+        a.send(new ReqSchoolPKSelectionEnd { matchId = 1, right = 5 });
+        b.send(new ReqSchoolPKSelectionEnd { matchId = 1, right = 4 });
+        a.waitFor(13422);
+        b.waitFor(13422);
+        for (int i = 0; i < 3; i++)
+        {
+            server.Command("contest 1 next");
+        }
+        until(() => find(match + "Stage/Round2/StageButton").activeSelf, "the final's tab");
+        click(match + "Stage/Round1/StageButton");
+        server.Command("contest 1 next");
+        until(() => label(match + "Title") == "比赛已结束", "the contest's end");
+        Assert.Empty(Host.errors);
+    }
+
     [Fact]
     public void PupilSeesContestRankings()
     {
