@@ -249,6 +249,7 @@ namespace BookGame
             }
             roomInfo = msg;
             Global.roomData.books = msg.listBooks;
+            isWatcher = true;
 
             schoolUI[0].labelName.text = roomInfo.school1.name;
             schoolUI[0].labelScore.text = roomInfo.school1.score.ToString();
@@ -485,6 +486,7 @@ namespace BookGame
                 {
                     playerRight = msg.userId;
                 }
+                refreshChild();
             }
             info.state = msg.state;
             info.hp = msg.hp;

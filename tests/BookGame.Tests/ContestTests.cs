@@ -355,4 +355,23 @@ public class ContestTests : GameTest
         Assert.True(find(room + "Mask").activeInHierarchy);
         Assert.DoesNotContain("赵小燕", Enumerable.Range(1, 5).Select(i => label(room + "SchoolLeft/Player/P" + i + "/Name")));
     }
+
+    // On one terminal pupil01 plays a room and logs out; pupil06, no player of the next room, only watches it.
+    [Fact]
+    public void WatcherAfterPlayerOnSameTerminal()
+    {
+        login("pupil01");
+        server.Command("interschool 101");
+        const string room = "UI Root/InterscholasticRoomPanel/Window/";
+        until(() => shown("InterscholasticRoomPanel") && label(room + "Round") == "1/10题" && !find(room + "Mask").activeInHierarchy, "the first question");
+        click(room + "BackButton");
+        click("UI Root/MainPanel/Window/btnLogout");
+        click("Download/Anchor/ConfirmPanel/Window/ConfirmButton");
+        until(() => shown("LoginPanel"), "the login screen");
+        login("pupil06");
+        server.Command("interschool 101");
+        until(() => shown("InterscholasticRoomPanel") && label(room + "Round") == "1/10题", "the next room's first question");
+        wait(1);
+        Assert.True(find(room + "Mask").activeInHierarchy);
+    }
 }
