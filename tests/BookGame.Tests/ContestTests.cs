@@ -259,12 +259,14 @@ public class ContestTests : GameTest
         {
             openHall();
             row(1);
+            server.Command("contest 1 next");
+            until(() => shown("SchoolPKMatchPanel"), "the match screen");
         }
         else
         {
             login("pupil01");
+            server.Command("contest 1 next");
         }
-        server.Command("contest 1 next");
         server.Command("contest 1 next");
         until(() => shown("AnswerPanel"), "the selection quiz");
         answerRight(1);
