@@ -252,24 +252,24 @@ namespace BookGame
                 Global.roomData.books.Add(rec.bookID);
             }
 
-            foreach (BookMsg.RoomMemberInfo data2 in rec.listMember)
+            foreach (BookMsg.RoomMemberInfo member in rec.listMember)
             {
-                Global.roomData.member[data2.userID] = data2;
-                if (data2.userID == Global.userData.userID)
+                Global.roomData.member[member.userID] = member;
+                if (member.userID == Global.userData.userID)
                 {
-                    Global.roomData.memberType = (BookMsg.RoomMemberType)data2.memberType;
+                    Global.roomData.memberType = (BookMsg.RoomMemberType)member.memberType;
                 }
-                if (data2.memberType == 0u)
+                if (member.memberType == (uint)BookMsg.RoomMemberType.RoomOwner)
                 {
-                    Global.roomData.roomOwner = data2.userID;
+                    Global.roomData.roomOwner = member.userID;
                 }
-                else if (data2.memberType == 1u)
+                else if (member.memberType == (uint)BookMsg.RoomMemberType.Participant)
                 {
-                    Global.roomData.participant = data2.userID;
+                    Global.roomData.participant = member.userID;
                 }
-                else if (data2.memberType == 2u)
+                else if (member.memberType == (uint)BookMsg.RoomMemberType.Watcher)
                 {
-                    Global.roomData.watcher.Add(data2.userID);
+                    Global.roomData.watcher.Add(member.userID);
                 }
             }
 
@@ -384,9 +384,9 @@ namespace BookGame
         private QuestionData getQuestion(uint questionID)
         {
             QuestionData question = null;
-            foreach (uint i in Global.roomData.books)
+            foreach (uint bookID in Global.roomData.books)
             {
-                question = DataManager.instance.getQuestionData((int)i, (int)answerInfo.nextQuestoinID);
+                question = DataManager.instance.getQuestionData((int)bookID, (int)answerInfo.nextQuestoinID);
                 if (question != null)
                 {
                     break;
