@@ -225,7 +225,7 @@ namespace BookGame
             List<Transform> tList = gridRank.GetChildList();
             foreach (Transform t in tList)
             {
-                Destroy(t.gameObject); ;
+                Destroy(t.gameObject);
             }
 
             if (nodeMyRank.transform.childCount > 0)

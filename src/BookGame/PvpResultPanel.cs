@@ -58,7 +58,7 @@ namespace BookGame
 
             btnContinue = window.transform.Find("ContinueButton").gameObject;
 
-            labelTime = window.transform.Find("Result/Time").GetComponent<UILabel>(); ;
+            labelTime = window.transform.Find("Result/Time").GetComponent<UILabel>();
         }
 
         void Start()
@@ -147,7 +147,7 @@ namespace BookGame
                 labelNoGold.gameObject.SetActive(true);
                 labelNoGold.text = "此局为平局，没有对应收益！";
                  
-            }else if(Global.userData.userID == (long)result.winnerID)//胜利
+            }else if(Global.userData.userID == result.winnerID)//胜利
             {
                 Global.userData.gold = (int)result.winnerGold;
                 Global.userData.pvpScore = (int)result.winnerPvpScore;
@@ -165,7 +165,7 @@ namespace BookGame
 
                 ChildMgr.instance.play(ChildMgr.AnimationType.Win);
             }
-            else if (Global.userData.userID == (long)result.loserID)//失败
+            else if (Global.userData.userID == result.loserID)//失败
             {
                 Global.userData.gold= (int)result.loserGold;
                 Global.userData.pvpScore = (int)result.loserPvpScore;

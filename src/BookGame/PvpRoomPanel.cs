@@ -108,7 +108,7 @@ namespace BookGame
             foreach (RoomMemberInfo member in msg.listMember)
             {
                 Global.roomData.member[member.userID] = member;
-                if ((long)member.userID == Global.userData.userID)
+                if (member.userID == Global.userData.userID)
                 {
                     Global.roomData.memberType = (RoomMemberType)member.memberType;
                 }
@@ -200,7 +200,7 @@ namespace BookGame
             if (Global.roomData.isRoomOwner())
             {
                 btnStart.gameObject.SetActive(true);
-                btnStart.isEnabled = (Global.roomData.participant == 0)?false:true;
+                btnStart.isEnabled = Global.roomData.participant != 0;
             }
             else
             {
@@ -269,7 +269,7 @@ namespace BookGame
             RecQuitRoom msg = new RecQuitRoom(data);
             if (msg.action == (uint)RoomQuitAction.Quit) //成员离开
             {
-                if ((long)msg.memberID == Global.userData.userID)//自己离开
+                if (msg.memberID == Global.userData.userID)//自己离开
                 {
                     showPanel(false);
                     PvpFacePanel.instance.showPanel(true);
