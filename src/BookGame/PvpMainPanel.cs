@@ -137,7 +137,7 @@ namespace BookGame
 
                 ChildMgr.instance.show(this.name);
 
-                refrshTop();
+                refreshTop();
             }
             else
             {
@@ -166,7 +166,7 @@ namespace BookGame
             Global.userData.pvpScore = (int)msg.pvpScore;
             Global.userData.brainPoint = (int)msg.brainPoint;
             Global.userData.passBooks = new List<uint>(msg.listBooks);
-            refrshTop();
+            refreshTop();
 
             MainPanel.instance.showPanel(false);
             showPanel(true);
@@ -192,7 +192,7 @@ namespace BookGame
             }
         }
 
-        void refrshTop()
+        void refreshTop()
         {
             Global.setHead(spriteHead);
             Global.setClass(labelClass);
