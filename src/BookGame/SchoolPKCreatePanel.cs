@@ -117,7 +117,7 @@ namespace BookGame
             UIEventListener.Get(btnCreateConfirm).onClick = clkCreateConfirm;
             for (int i = 0; i < 6; i++)
             {
-                EventDelegate.Add(togCreateGrade[i].onChange, refersh);
+                EventDelegate.Add(togCreateGrade[i].onChange, refresh);
             }
 
             UIEventListener.Get(btnBookBack).onClick = clkBookBack;
@@ -170,7 +170,7 @@ namespace BookGame
             btnSelectBook.SetActive(true);
         }
 
-        void refersh()
+        void refresh()
         {
             reset();
             btnSelectClass.transform.Find("Label").GetComponent<UILabel>().text = "选择班级";
@@ -178,7 +178,7 @@ namespace BookGame
 
         }
 
-        private void reqTeacherCLass()
+        private void reqTeacherClass()
         {
             ReqSchoolPKTeacherClass msg = new ReqSchoolPKTeacherClass();
             msg.userId = (uint)Global.userData.userID;
@@ -256,7 +256,7 @@ namespace BookGame
             inputCreateDate.value = Global.serverTime.Day.ToString();
             inputCreateHour.value = Global.serverTime.Hour.ToString();
             inputCreateMinute.value = Global.serverTime.Minute.ToString();
-            reqTeacherCLass();
+            reqTeacherClass();
         }
 
         void clkCreatorGradePK(GameObject go)
@@ -271,7 +271,7 @@ namespace BookGame
             inputCreateDate.value = Global.serverTime.Day.ToString();
             inputCreateHour.value = Global.serverTime.Hour.ToString();
             inputCreateMinute.value = Global.serverTime.Minute.ToString();
-            reqTeacherCLass();
+            reqTeacherClass();
         }
 
         void clkCreatorDetail(GameObject go)
@@ -618,7 +618,7 @@ namespace BookGame
                     int index = (page - 1) * BOOK_COUNT + i;
                     if (listBooks.Count > index)
                     {
-                        bookCells[i].setSchoolPkBook(listBooks[index], new Action<SchoolPKBookInfo>(clkBook));
+                        bookCells[i].setSchoolPkBook(listBooks[index], clkBook);
                     }
                 }
                 btnNextPage.SetActive(page * BOOK_COUNT < listBooks.Count);
@@ -631,7 +631,7 @@ namespace BookGame
                     int index = (page - 1) * BOOK_COUNT + i;
                     if (filterBooks.Count > index)
                     {
-                        bookCells[i].setSchoolPkBook(filterBooks[index], new Action<SchoolPKBookInfo>(clkBook));
+                        bookCells[i].setSchoolPkBook(filterBooks[index], clkBook);
                     }
                 }
                 btnNextPage.SetActive(page * BOOK_COUNT < filterBooks.Count);
