@@ -70,7 +70,7 @@ namespace BookGame
             }
             else
             {
-                BookMsg.SchoolPKPlayerInfo info3;
+                BookMsg.SchoolPKPlayerInfo player2;
                 if ((info.roomState == 2) && (info.winner == 0))
                 {
                     this.objDrawIcon.SetActive(true);
@@ -82,38 +82,38 @@ namespace BookGame
                     this.objVsIcon.SetActive(true);
                 }
                 uint matchId = match.matchId;
-                BookMsg.SchoolPKPlayerInfo player = Global.matchData.getPlayer(matchId, info.userId1);
-                if (player != null)
+                BookMsg.SchoolPKPlayerInfo player1 = Global.matchData.getPlayer(matchId, info.userId1);
+                if (player1 != null)
                 {
-                    this.eliminationUI[0].labelNormalName.text = player.userName;
-                    this.eliminationUI[0].labelWinlName.text = player.userName;
-                    this.eliminationUI[0].labelLoselName.text = player.userName;
+                    this.eliminationUI[0].labelNormalName.text = player1.userName;
+                    this.eliminationUI[0].labelWinlName.text = player1.userName;
+                    this.eliminationUI[0].labelLoselName.text = player1.userName;
                     this.eliminationUI[0].labelNormalScore.text = info.score1.ToString();
                     this.eliminationUI[0].labelWinScore.text = info.score1.ToString();
                     this.eliminationUI[0].labelLoseScore.text = info.score1.ToString();
-                    Global.setHead(this.eliminationUI[0].spriteHead, player.clothId, player.sex);
+                    Global.setHead(this.eliminationUI[0].spriteHead, player1.clothId, player1.sex);
                     this.eliminationUI[0].setState(info.roomState, info.userId1, info.winner);
                     this.eliminationUI[0].objMVP.SetActive(info.userId1 == mvp);
-                    if ((match.state == 1) && isSelStage)
+                    if ((match.state == MatchData.MatchState.Waiting) && isSelStage)
                     {
                         this.eliminationUI[0].labelNormalScore.text = "0";
                         this.eliminationUI[0].setState(0, info.userId1, info.winner);
                         this.eliminationUI[0].objMVP.SetActive(false);
                     }
                 }
-                info3 = Global.matchData.getPlayer(matchId, info.userId2);
-                if (info3 != null)
+                player2 = Global.matchData.getPlayer(matchId, info.userId2);
+                if (player2 != null)
                 {
-                    this.eliminationUI[1].labelNormalName.text = info3.userName;
-                    this.eliminationUI[1].labelWinlName.text = info3.userName;
-                    this.eliminationUI[1].labelLoselName.text = info3.userName;
+                    this.eliminationUI[1].labelNormalName.text = player2.userName;
+                    this.eliminationUI[1].labelWinlName.text = player2.userName;
+                    this.eliminationUI[1].labelLoselName.text = player2.userName;
                     this.eliminationUI[1].labelNormalScore.text = info.score2.ToString();
                     this.eliminationUI[1].labelWinScore.text = info.score2.ToString();
                     this.eliminationUI[1].labelLoseScore.text = info.score2.ToString();
-                    Global.setHead(this.eliminationUI[1].spriteHead, info3.clothId, info3.sex);
+                    Global.setHead(this.eliminationUI[1].spriteHead, player2.clothId, player2.sex);
                     this.eliminationUI[1].setState(info.roomState, info.userId2, info.winner);
                     this.eliminationUI[1].objMVP.SetActive(info.userId2 == mvp);
-                    if ((match.state == 1) && isSelStage)
+                    if ((match.state == MatchData.MatchState.Waiting) && isSelStage)
                     {
                         this.eliminationUI[1].labelNormalScore.text = "0";
                         this.eliminationUI[1].setState(0, info.userId1, info.winner);
@@ -157,9 +157,9 @@ namespace BookGame
                 }
                 else
                 {
-                    this.objNormal.SetActive((state < 2) ? true : false);
-                    this.objWin.SetActive(((((int) state) == 2) && (uId == winner)) || ((((int) state) == 2) && (((int) winner) == 0)));
-                    this.objLose.SetActive(((((int) state) == 2) && (uId != winner)) && (((int) winner) != 0));
+                    this.objNormal.SetActive(state < 2);
+                    this.objWin.SetActive(((state == 2) && (uId == winner)) || ((state == 2) && (winner == 0)));
+                    this.objLose.SetActive(((state == 2) && (uId != winner)) && (winner != 0));
                 }
             }
         }
