@@ -103,22 +103,22 @@ namespace BookGame
             else
             {
                 List<BookManager.DownloadTask> tasks = new List<BookManager.DownloadTask>();
-                foreach (int num in this.match.listBooks)
+                foreach (int bookID in this.match.listBooks)
                 {
                     BookManager.DownloadTask item = null;
-                    BookData bookData = DataManager.instance.getBookData(num);
+                    BookData bookData = DataManager.instance.getBookData(bookID);
                     if (bookData == null)
                     {
-                        item = new BookManager.DownloadTask(num, null, string.Empty, null);
+                        item = new BookManager.DownloadTask(bookID, null, string.Empty, null);
                         tasks.Add(item);
                     }
                     else
                     {
-                        foreach (BookMsg.BookInfo info2 in BooksPanel.instance.library)
+                        foreach (BookMsg.BookInfo book in BooksPanel.instance.library)
                         {
-                            if ((info2.bookID == num) && !(info2.updateTime == bookData.updateTime))
+                            if ((book.bookID == bookID) && book.updateTime != bookData.updateTime)
                             {
-                                item = new BookManager.DownloadTask(num, null, info2.updateTime, null);
+                                item = new BookManager.DownloadTask(bookID, null, book.updateTime, null);
                                 tasks.Add(item);
                             }
                         }
@@ -169,7 +169,7 @@ namespace BookGame
                 }
                 else if (span.TotalHours >= 1.0)
                 {
-                    this.labelCountdown.text = string.Format("{0:D2}:{1:D2}", (span.Days * 0x18) + span.Hours, span.Minutes);
+                    this.labelCountdown.text = string.Format("{0:D2}:{1:D2}", (span.Days * 24) + span.Hours, span.Minutes);
                 }
                 else
                 {
@@ -188,22 +188,22 @@ namespace BookGame
             else
             {
                 List<BookManager.DownloadTask> tasks = new List<BookManager.DownloadTask>();
-                foreach (int num in this.match.listBooks)
+                foreach (int bookID in this.match.listBooks)
                 {
                     BookManager.DownloadTask item = null;
-                    BookData bookData = DataManager.instance.getBookData(num);
+                    BookData bookData = DataManager.instance.getBookData(bookID);
                     if (bookData == null)
                     {
-                        item = new BookManager.DownloadTask(num, null, string.Empty, null);
+                        item = new BookManager.DownloadTask(bookID, null, string.Empty, null);
                         tasks.Add(item);
                     }
                     else
                     {
-                        foreach (BookMsg.BookInfo info2 in BooksPanel.instance.library)
+                        foreach (BookMsg.BookInfo book in BooksPanel.instance.library)
                         {
-                            if ((info2.bookID == num) && !(info2.updateTime == bookData.updateTime))
+                            if ((book.bookID == bookID) && book.updateTime != bookData.updateTime)
                             {
-                                item = new BookManager.DownloadTask(num, null, info2.updateTime, null);
+                                item = new BookManager.DownloadTask(bookID, null, book.updateTime, null);
                                 tasks.Add(item);
                             }
                         }
@@ -237,13 +237,13 @@ namespace BookGame
                 this.match = info;
                 DateTime time = DateTime.ParseExact(info.beginTime, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
                 this.labelTime.text = time.ToString("MM-dd HH:mm");
-                if (this.match.matchType == 1)
+                if (this.match.matchType == MatchData.Match_Type_Personal)
                 {
                     this.labelClass.text = Global.getClass(this.match.gradeNo, this.match.classNo);
                 }
-                else if (this.match.matchType == 2)
+                else if (this.match.matchType == MatchData.Match_Type_School)
                 {
-                    this.labelClass.text = Global.getGrade((int) this.match.gradeNo);
+                    this.labelClass.text = Global.getGrade(this.match.gradeNo);
                 }
                 this.labelCount.text = this.match.playerCount.ToString();
                 this.labelCountdown.gameObject.SetActive(false);
@@ -253,7 +253,7 @@ namespace BookGame
                 this.btnCancelSignup.SetActive(false);
                 this.btnEnter.gameObject.SetActive(true);
                 this.sprLine.transform.localPosition = new Vector3(0f, -60f, 0f);
-                if (this.match.state == 0)
+                if (this.match.state == MatchData.MatchState.NotStart)
                 {
                     this.labelState.text = "未开始";
                     if (Global.userData.userType == UserData.UserType.Teacher)
@@ -274,11 +274,11 @@ namespace BookGame
                         this.sprLine.transform.localPosition = new Vector3(0f, -90f, 0f);
                     }
                 }
-                else if ((this.match.state == 1) || (this.match.state == 2))
+                else if ((this.match.state == MatchData.MatchState.Waiting) || (this.match.state == MatchData.MatchState.Ready))
                 {
                     this.labelState.text = MatchData.getStageText(info.curStage);
                 }
-                else if (this.match.state == 4)
+                else if (this.match.state == MatchData.MatchState.End)
                 {
                     this.labelState.text = "已结束";
                 }
@@ -322,9 +322,9 @@ namespace BookGame
             else
             {
                 string text = string.Empty;
-                foreach (int num in match.listBooks)
+                foreach (int bookID in match.listBooks)
                 {
-                    BookData bookData = DataManager.instance.getBookData(num);
+                    BookData bookData = DataManager.instance.getBookData(bookID);
                     if (bookData != null)
                     {
                         if (text.Length == 0)
@@ -333,8 +333,7 @@ namespace BookGame
                         }
                         else
                         {
-                            string[] textArray1 = new string[] { text, "\n", "《", bookData.bookName, "》" };
-                            text = string.Concat(textArray1);
+                            text = text + "\n" + "《" + bookData.bookName + "》";
                         }
                     }
                 }
