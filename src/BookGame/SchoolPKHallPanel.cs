@@ -279,12 +279,7 @@ namespace BookGame
                         ConfirmPanel.instance.show("恭喜晋级成功！目前排名第" + number + "!", true, 5f);
                         return;
                     }
-                    ConfirmPanel.instance.show(string.Concat(new string[]
-                    {
-                        "晋级失败！！排名第",
-                        number,
-                        "!\n太可惜了，继续加油哦！"
-                    }), false, 5f);
+                    ConfirmPanel.instance.show("晋级失败！！排名第" + number + "!\n太可惜了，继续加油哦！", false, 5f);
                     return;
                 }
                 else
@@ -451,11 +446,11 @@ namespace BookGame
             {
                 return;
             }
-            int num = 3;
+            int tab = 3;
             for (int i = 0; i < recSchoolPKMatchList.listMatch.Count; i++)
             {
-                SchoolPKMatchInfo schoolPKMatchInfo2 = recSchoolPKMatchList.listMatch[i];
-                if (schoolPKMatchInfo2.state == 0)
+                SchoolPKMatchInfo match = recSchoolPKMatchList.listMatch[i];
+                if (match.state == MatchData.MatchState.NotStart)
                 {
                     if (this.togNotstart.value)
                     {
@@ -465,15 +460,15 @@ namespace BookGame
                     {
                         this.togNotstart.value = true;
                     }
-                    num = 1;
+                    tab = 1;
                     break;
                 }
-                if (schoolPKMatchInfo2.state == 1 || schoolPKMatchInfo2.state == 2)
+                if (match.state == MatchData.MatchState.Waiting || match.state == MatchData.MatchState.Ready)
                 {
-                    num = 2;
+                    tab = 2;
                 }
             }
-            if (num == 2)
+            if (tab == 2)
             {
                 if (this.togPlaying.value)
                 {
@@ -483,7 +478,7 @@ namespace BookGame
                 this.togPlaying.value = true;
                 return;
             }
-            else if (num == 3)
+            else if (tab == 3)
             {
                 if (this.togFinished.value)
                 {
@@ -505,16 +500,16 @@ namespace BookGame
             List<SchoolPKMatchInfo> list = new List<SchoolPKMatchInfo>();
             foreach (SchoolPKMatchInfo item in Global.matchData.dicMatch.Values)
             {
-                if ((this.tabHall == 1 && item.state == 0) || (this.tabHall == 2 && (item.state == 1 || item.state == 2)) || (this.tabHall == 3 && item.state == 4))
+                if ((this.tabHall == 1 && item.state == MatchData.MatchState.NotStart) || (this.tabHall == 2 && (item.state == MatchData.MatchState.Waiting || item.state == MatchData.MatchState.Ready)) || (this.tabHall == 3 && item.state == MatchData.MatchState.End))
                 {
                     list.Add(item);
                 }
             }
             list.Sort((SchoolPKMatchInfo x, SchoolPKMatchInfo y) => y.beginTime.CompareTo(x.beginTime));
-            List<Transform> list2 = Global.dynAddChild(this.gridHall, list.Count, this.prefabHallCell);
+            List<Transform> cells = Global.dynAddChild(this.gridHall, list.Count, this.prefabHallCell);
             for (int i = 0; i < list.Count; i++)
             {
-                list2[i].GetComponent<SchoolPKHallCell>().setData(list[i]);
+                cells[i].GetComponent<SchoolPKHallCell>().setData(list[i]);
             }
             this.gridHall.repositionNow = true;
             this.gridHall.transform.parent.GetComponent<UIScrollView>().ResetPosition();
@@ -724,46 +719,46 @@ namespace BookGame
             for (int i = 0; i < recSchoolPKRank.listRank.Count; i++)
             {
                 SchoolPKRankInfo schoolPKRankInfo = recSchoolPKRank.listRank[i];
-                UISprite component = list[i].Find("Crown").GetComponent<UISprite>();
-                component.gameObject.SetActive(true);
+                UISprite spriteCrown = list[i].Find("Crown").GetComponent<UISprite>();
+                spriteCrown.gameObject.SetActive(true);
                 if (schoolPKRankInfo.rank == 1)
                 {
-                    component.spriteName = "金";
+                    spriteCrown.spriteName = "金";
                 }
                 else if (schoolPKRankInfo.rank == 2)
                 {
-                    component.spriteName = "银";
+                    spriteCrown.spriteName = "银";
                 }
                 else if (schoolPKRankInfo.rank == 3)
                 {
-                    component.spriteName = "铜";
+                    spriteCrown.spriteName = "铜";
                 }
                 else
                 {
-                    component.gameObject.SetActive(false);
+                    spriteCrown.gameObject.SetActive(false);
                 }
                 list[i].Find("Rank").GetComponent<UILabel>().text = schoolPKRankInfo.rank.ToString();
                 list[i].Find("Score").GetComponent<UILabel>().text = schoolPKRankInfo.score.ToString();
-                UILabel component2 = list[i].Find("Class").GetComponent<UILabel>();
-                Global.setClass(component2, Global.userData.gradeNo, (int)schoolPKRankInfo.classNo);
+                UILabel labelClass = list[i].Find("Class").GetComponent<UILabel>();
+                Global.setClass(labelClass, Global.userData.gradeNo, (int)schoolPKRankInfo.classNo);
                 if (this.tabRank == 2)
                 {
-                    component2.transform.localPosition = new Vector3(-10f, 0f, 0f);
-                    component2.gameObject.SetActive(true);
+                    labelClass.transform.localPosition = new Vector3(-10f, 0f, 0f);
+                    labelClass.gameObject.SetActive(true);
                     list[i].Find("Name").GetComponent<UILabel>().gameObject.SetActive(false);
                 }
                 else
                 {
-                    component2.transform.localPosition = new Vector3(-105f, 0f, 0f);
+                    labelClass.transform.localPosition = new Vector3(-105f, 0f, 0f);
                     list[i].Find("Name").gameObject.SetActive(true);
                     if (Global.chgPanelSchList.Contains(Global.userData.schoolID) || Global.userData.schoolType == 1)
                     {
-                        component2.gameObject.SetActive(false);
+                        labelClass.gameObject.SetActive(false);
                         list[i].Find("Name").transform.localPosition = new Vector3(0f, 0f, 0f);
                     }
                     else
                     {
-                        component2.gameObject.SetActive(true);
+                        labelClass.gameObject.SetActive(true);
                         list[i].Find("Name").transform.localPosition = new Vector3(115f, 0f, 0f);
                     }
                     list[i].Find("Name").GetComponent<UILabel>().text = schoolPKRankInfo.name;
