@@ -93,10 +93,10 @@ namespace BookGame
             {
                 ucid = userId;
                 btnCell.GetComponent<BoxCollider>().enabled = true;
-                if (match.matchType == 2)
+                if (match.matchType == MatchData.Match_Type_School)
                 {
                     labelName.text = Global.getClass(match.gradeNo, classNo);
-                    if((int)Global.userData.userType == 0)
+                    if(Global.userData.userType == UserData.UserType.Student)
                     {
                         return (Global.userData.classID == userId);
                     }
@@ -109,7 +109,7 @@ namespace BookGame
                     {
                         labelName.text = player.userName;
                     }
-                    if ((int)Global.userData.userType == 0)
+                    if (Global.userData.userType == UserData.UserType.Student)
                     {
                         return (Global.userData.userID == userId);
                     }
@@ -167,11 +167,11 @@ namespace BookGame
             {
                 if (dicElimination.ContainsKey(match.matchId))
                 {
-                    if (selStage == 2)
+                    if (selStage == MatchData.Stage_Final)
                     {
-                        if (dicElimination[match.matchId].ContainsKey(4))
+                        if (dicElimination[match.matchId].ContainsKey(MatchData.Stage_Semifinal))
                         {
-                            return dicElimination[match.matchId][4];
+                            return dicElimination[match.matchId][MatchData.Stage_Semifinal];
                         }
                         else
                         {
@@ -476,15 +476,15 @@ namespace BookGame
                 }
                 if (Global.chgNameSchList.ContainsKey(Global.userData.schoolID))
                 {
-                    ConfirmPanel.instance.show("恭喜" + Global.getClass(msg.gradeNo, msg.classNo) + (msg.matchType == 1 ? (msg.playerName + "同学获得") : "获得年级赛") + "冠军", true, 5);
+                    ConfirmPanel.instance.show("恭喜" + Global.getClass(msg.gradeNo, msg.classNo) + (msg.matchType == MatchData.Match_Type_Personal ? (msg.playerName + "同学获得") : "获得年级赛") + "冠军", true, 5);
                 }
                 else if (Global.userData.schoolType == (byte)UserSchoolType.SMALL)
                 {
-                    ConfirmPanel.instance.show("恭喜" + Global.getClass(msg.gradeNo, msg.classNo) + (msg.matchType == 1 ? (msg.playerName + "同学获得比赛") : "获得年级赛") + "冠军", true, 5);
+                    ConfirmPanel.instance.show("恭喜" + Global.getClass(msg.gradeNo, msg.classNo) + (msg.matchType == MatchData.Match_Type_Personal ? (msg.playerName + "同学获得比赛") : "获得年级赛") + "冠军", true, 5);
                 }
                 else
                 {
-                    ConfirmPanel.instance.show("恭喜" + Global.getClass(msg.gradeNo, msg.classNo) + (msg.matchType == 1 ? (msg.playerName + "同学获得班级赛") : "获得年级赛") + "冠军", true, 5);
+                    ConfirmPanel.instance.show("恭喜" + Global.getClass(msg.gradeNo, msg.classNo) + (msg.matchType == MatchData.Match_Type_Personal ? (msg.playerName + "同学获得班级赛") : "获得年级赛") + "冠军", true, 5);
                 }
             });
 
@@ -500,7 +500,7 @@ namespace BookGame
                     selStage = state.stage;
                     matchData.state = state.state;
                     refreshStage();
-                    if(matchData.state == 2)
+                    if(matchData.state == MatchData.MatchState.Ready)
                     {
                         return;
                     }
@@ -513,7 +513,7 @@ namespace BookGame
                         }
                     }
                 }
-                if(state.state == 1)
+                if(state.state == MatchData.MatchState.Waiting)
                 {
                     if (Global.curPanel != gameObject || (Global.curPanel == gameObject && Global.matchData.matchId != state.matchId))
                     {
@@ -753,7 +753,7 @@ namespace BookGame
                     InvokeRepeating("countdown", 0, 1f);
                 }
             }
-            else if (match.state == 3)
+            else if (match.state == MatchData.MatchState.Finished)
             {
                 CancelInvoke();
                 labelTitle.text = MatchData.getStageText(selStage) + "已结束";
@@ -953,7 +953,7 @@ namespace BookGame
                 {
                     string[] allStage = match.allStage.Split(',');
                     // (当前是比赛结束的阶段 || (当前是比赛中的阶段 && 阶段结束))
-                    if (match.curStage > MatchData.Stage_Preliminary || (match.curStage == MatchData.Stage_Preliminary && match.state == 3))
+                    if (match.curStage > MatchData.Stage_Preliminary || (match.curStage == MatchData.Stage_Preliminary && match.state == MatchData.MatchState.Finished))
                     {
                         if (allStage.Length > 1)
                         {
@@ -1024,7 +1024,7 @@ namespace BookGame
                 {
                     string[] allStage = match.allStage.Split(',');
                     // (当前是比赛结束的阶段 || (当前是比赛中的阶段 && 阶段结束))
-                    if (match.curStage > MatchData.Stage_Preliminary || (match.curStage == MatchData.Stage_Preliminary && match.state == 3))
+                    if (match.curStage > MatchData.Stage_Preliminary || (match.curStage == MatchData.Stage_Preliminary && match.state == MatchData.MatchState.Finished))
                     {
                         if (allStage.Length > 1)
                         {
@@ -1249,9 +1249,9 @@ namespace BookGame
             {
                 dicElimination[match.matchId] = new Dictionary<uint, RecSchoolPKElimination>();
             }
-            if (selStage == 2)
+            if (selStage == MatchData.Stage_Final)
             {
-                dicElimination[match.matchId][4] = new RecSchoolPKElimination(data);
+                dicElimination[match.matchId][MatchData.Stage_Semifinal] = new RecSchoolPKElimination(data);
             }
             else
             {
