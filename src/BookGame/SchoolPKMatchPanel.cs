@@ -936,7 +936,7 @@ namespace BookGame
         {
             goClass.SetActive(true);
             goStudent.SetActive(false);
-            match = Global.matchData.getMatch(0); ;
+            match = Global.matchData.getMatch(0);
             var array = Global.dynAddChild(gridClass, listSelectionClass.Count, prefabClassCell);
             for (int i = 0; i < listSelectionClass.Count; i++)
             {
@@ -957,7 +957,7 @@ namespace BookGame
                     {
                         if (allStage.Length > 1)
                         {
-                            int winNum = Convert.ToInt16(allStage[1].ToString());
+                            int winNum = Convert.ToInt16(allStage[1]);
                             if (i < winNum)
                             {
                                 array[i].Find("Pass").gameObject.SetActive(true);
@@ -984,7 +984,7 @@ namespace BookGame
         {
             goClass.SetActive(false);
             goStudent.SetActive(true);
-            match = Global.matchData.getMatch(0); ;
+            match = Global.matchData.getMatch(0);
             listSelection = curSelection.listSelection;
             listSelectionStudent = listSelection;
 
@@ -1028,7 +1028,7 @@ namespace BookGame
                     {
                         if (allStage.Length > 1)
                         {
-                            int winNum = Convert.ToInt16(allStage[1].ToString());
+                            int winNum = Convert.ToInt16(allStage[1]);
                             if (i < winNum)
                             {
                                 array[i].Find("Pass").gameObject.SetActive(true);
@@ -1066,7 +1066,7 @@ namespace BookGame
             {
                 match = Global.matchData.getMatch(0);
             }
-            List<QuestionData> listQuestion2 = new List<QuestionData>();
+            List<QuestionData> listQuestion = new List<QuestionData>();
             foreach (QuestionInfo question in schoolPKSelectionBegin.listQuestion)
             {
                 bool done = false;
@@ -1082,7 +1082,7 @@ namespace BookGame
                     {
                         if (questionData.questionID == question.questionID)
                         {
-                            listQuestion2.Add(questionData);
+                            listQuestion.Add(questionData);
                             done = true;
                         }
                     }
@@ -1095,7 +1095,7 @@ namespace BookGame
 
             Global.curPanel.SendMessage("showPanel", false);
 
-            AnswerPanel.instance.startSelection((int)schoolPKSelectionBegin.matchId, listQuestion2, (result) =>
+            AnswerPanel.instance.startSelection((int)schoolPKSelectionBegin.matchId, listQuestion, (result) =>
         {
             if (result.result == 1)
             {
@@ -1204,14 +1204,14 @@ namespace BookGame
         {
             bool hasStage = false;
             // 半决赛与决赛
-            var tmp = curElimination;
-            if (tmp == null)
+            var elimination = curElimination;
+            if (elimination == null)
             {
                 return false;
             }
-            if (tmp != null && tmp.listSchedule.Count > 0)
+            if (elimination != null && elimination.listSchedule.Count > 0)
             {
-                foreach (SchoolPKScheduleInfo schedule in tmp.listSchedule)
+                foreach (SchoolPKScheduleInfo schedule in elimination.listSchedule)
                 {
                     if (schedule.stage == selStage)
                     {
@@ -1542,7 +1542,7 @@ namespace BookGame
             return null;
         }
 
-        void creatFinalSchedule(RecSchoolPKElimination elimination, uint userclassId1, byte classNo1, uint userclassId2, byte classNo2)
+        void createFinalSchedule(RecSchoolPKElimination elimination, uint userclassId1, byte classNo1, uint userclassId2, byte classNo2)
         {
             foreach (SchoolPKScheduleInfo schedule in elimination.listSchedule)
             {
@@ -1776,12 +1776,12 @@ namespace BookGame
             {
                 return;
             }
-            int id2 = (int)msg.classid1;
+            int classId = (int)msg.classid1;
             List<SchoolPKScheduleInfo> schedule = elimination.listSchedule;
 
             if (msg.stage == MatchData.Stage_Semifinal)
             {
-                if(schedule[0].userclassId1 == id2 || schedule[0].userclassId2 == id2)
+                if(schedule[0].userclassId1 == classId || schedule[0].userclassId2 == classId)
                 {
                     if (schedule[0].userclassId1 == msg.winner)
                     {
@@ -1794,7 +1794,7 @@ namespace BookGame
                         semifinalCell[1].setWin(true);
                     }
                 }
-                else if(schedule[1].userclassId1 == id2 || schedule[1].userclassId2 == id2)
+                else if(schedule[1].userclassId1 == classId || schedule[1].userclassId2 == classId)
                 {
                     if (schedule[1].userclassId1 == msg.winner)
                     {
