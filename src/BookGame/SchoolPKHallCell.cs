@@ -268,9 +268,9 @@ namespace BookGame
                         this.labelCountdown.transform.localPosition = new Vector3(580f, -60f, 0f);
                         this.labelCountdown.gameObject.SetActive(true);
                         base.InvokeRepeating("countdown", 0f, 1f);
-                        this.btnEnter.SetActive(info.signup == 0);
-                        this.btnSignup.SetActive(info.signup == 1);
-                        this.btnCancelSignup.SetActive(info.signup == 2);
+                        this.btnEnter.SetActive(info.signup == (byte)MatchData.MatchSignup.CannotSignup);
+                        this.btnSignup.SetActive(info.signup == (byte)MatchData.MatchSignup.CanSignup);
+                        this.btnCancelSignup.SetActive(info.signup == (byte)MatchData.MatchSignup.HasSignup);
                         this.sprLine.transform.localPosition = new Vector3(0f, -90f, 0f);
                     }
                 }

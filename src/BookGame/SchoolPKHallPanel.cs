@@ -598,7 +598,7 @@ namespace BookGame
                 SchoolPKMatchInfo match = Global.matchData.getMatch(recSchoolPKSignup.matchId);
                 if (match != null)
                 {
-                    match.signup = 2;
+                    match.signup = (byte)MatchData.MatchSignup.HasSignup;
                     match.playerCount = recSchoolPKSignup.playerCount;
                     List<Transform> childList = this.gridHall.GetChildList();
                     foreach (Transform transform in childList)
@@ -643,7 +643,7 @@ namespace BookGame
                 SchoolPKMatchInfo match = Global.matchData.getMatch(recSchoolPKCancelSignup.matchId);
                 if (match != null)
                 {
-                    match.signup = 1;
+                    match.signup = (byte)MatchData.MatchSignup.CanSignup;
                     match.playerCount = recSchoolPKCancelSignup.playerCount;
                     List<Transform> childList = this.gridHall.GetChildList();
                     foreach (Transform transform in childList)
