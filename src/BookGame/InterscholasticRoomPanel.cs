@@ -105,7 +105,7 @@ namespace BookGame
             goLoading= transform.Find("Loading").gameObject;
             sliderLoading = goLoading.transform.Find("Slider").GetComponent<UISlider>();
 
-            string s = string.Empty;
+            string path = string.Empty;
 
             schoolUI[0] = new SchoolUI();
             SchoolUI ui = schoolUI[0];
@@ -116,13 +116,13 @@ namespace BookGame
             {
                 ui.uiPlayer[i] = new PlayerUI();
                 PlayerUI playerUI = ui.uiPlayer[i];
-                s = "SchoolLeft/Player/P" + (i + 1);
-                playerUI.spriteHead = window.transform.Find(s + "/Head").GetComponent<UISprite>();
-                playerUI.labelName= window.transform.Find(s + "/Name").GetComponent<UILabel>();
-                playerUI.spriteHp1= window.transform.Find(s + "/Hp/Hp1").GetComponent<UISprite>();
-                playerUI.spriteHp2 = window.transform.Find(s + "/Hp/Hp2").GetComponent<UISprite>();
-                playerUI.spriteHp3 = window.transform.Find(s + "/Hp/Hp3").GetComponent<UISprite>();
-                playerUI.nodeEffect= window.transform.Find(s + "/NodeEffect");
+                path = "SchoolLeft/Player/P" + (i + 1);
+                playerUI.spriteHead = window.transform.Find(path + "/Head").GetComponent<UISprite>();
+                playerUI.labelName= window.transform.Find(path + "/Name").GetComponent<UILabel>();
+                playerUI.spriteHp1= window.transform.Find(path + "/Hp/Hp1").GetComponent<UISprite>();
+                playerUI.spriteHp2 = window.transform.Find(path + "/Hp/Hp2").GetComponent<UISprite>();
+                playerUI.spriteHp3 = window.transform.Find(path + "/Hp/Hp3").GetComponent<UISprite>();
+                playerUI.nodeEffect= window.transform.Find(path + "/NodeEffect");
                 playerUI.initEffect();
             }
             schoolUI[1] = new SchoolUI();
@@ -134,13 +134,13 @@ namespace BookGame
             {
                 ui.uiPlayer[i] = new PlayerUI();
                 PlayerUI playerUI = ui.uiPlayer[i];
-                s = "SchoolRight/Player/P" + (i + 1);
-                playerUI.spriteHead = window.transform.Find(s + "/Head").GetComponent<UISprite>();
-                playerUI.labelName = window.transform.Find(s + "/Name").GetComponent<UILabel>();
-                playerUI.spriteHp1 = window.transform.Find(s + "/Hp/Hp1").GetComponent<UISprite>();
-                playerUI.spriteHp2 = window.transform.Find(s + "/Hp/Hp2").GetComponent<UISprite>();
-                playerUI.spriteHp3 = window.transform.Find(s + "/Hp/Hp3").GetComponent<UISprite>();
-                playerUI.nodeEffect = window.transform.Find(s + "/NodeEffect");
+                path = "SchoolRight/Player/P" + (i + 1);
+                playerUI.spriteHead = window.transform.Find(path + "/Head").GetComponent<UISprite>();
+                playerUI.labelName = window.transform.Find(path + "/Name").GetComponent<UILabel>();
+                playerUI.spriteHp1 = window.transform.Find(path + "/Hp/Hp1").GetComponent<UISprite>();
+                playerUI.spriteHp2 = window.transform.Find(path + "/Hp/Hp2").GetComponent<UISprite>();
+                playerUI.spriteHp3 = window.transform.Find(path + "/Hp/Hp3").GetComponent<UISprite>();
+                playerUI.nodeEffect = window.transform.Find(path + "/NodeEffect");
                 playerUI.initEffect();
             }
         }
@@ -427,12 +427,12 @@ namespace BookGame
                 QuestionData question = getQuestion(answerInfo.nextQuestoinID);
                 if (question == null)
                 {
-                    string s = string.Empty;
+                    string bookIds = string.Empty;
                     foreach (uint bookId in Global.roomData.books)
                     {
-                        s += bookId.ToString() + ",";
+                        bookIds += bookId.ToString() + ",";
                     }
-                    DebugManager.instance.addError($"nextQuestion error: books:{s} nextQuestoinID:{answerInfo.nextQuestoinID}", true);
+                    DebugManager.instance.addError($"nextQuestion error: books:{bookIds} nextQuestoinID:{answerInfo.nextQuestoinID}", true);
                     return;
                 }              
                 labelQuestion.text = question.question;
