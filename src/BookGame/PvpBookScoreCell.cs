@@ -80,7 +80,7 @@ namespace BookGame
 
             BookData data = DataManager.instance.getBookData((int)books[index].bookID);
 
-            ChapterPanel.instance.open((int)books[index].bookID, (int)books[index].pvpChapterID, (int)data.chapterID);
+            ChapterPanel.instance.open((int)books[index].bookID, (int)books[index].pvpChapterID, data.chapterID);
         }
     }
 
