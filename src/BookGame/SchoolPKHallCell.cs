@@ -60,10 +60,10 @@ namespace BookGame
                 this.btnCancelSignup = base.transform.Find("CancelSignuiButton").gameObject;
                 this.sprLine = base.transform.Find("Line").gameObject;
                 this.btnBook = base.transform.Find("Book").gameObject;
-                UIEventListener.Get(this.btnEnter).onClick = new UIEventListener.VoidDelegate(this.clkEnter);
-                UIEventListener.Get(this.btnBook).onClick = new UIEventListener.VoidDelegate(this.clkBook);
-                UIEventListener.Get(this.btnSignup).onClick = new UIEventListener.VoidDelegate(this.clkSignup);
-                UIEventListener.Get(this.btnCancelSignup).onClick = new UIEventListener.VoidDelegate(this.clkCancelSignup);
+                UIEventListener.Get(this.btnEnter).onClick = this.clkEnter;
+                UIEventListener.Get(this.btnBook).onClick = this.clkBook;
+                UIEventListener.Get(this.btnSignup).onClick = this.clkSignup;
+                UIEventListener.Get(this.btnCancelSignup).onClick = this.clkCancelSignup;
             }
         }
 
@@ -76,7 +76,7 @@ namespace BookGame
             }
             else if (this.match != null)
             {
-                this.downloadMatchBook(new downloadFunc(this.showMatchBooks));
+                this.downloadMatchBook(this.showMatchBooks);
             }
         }
 
@@ -149,7 +149,7 @@ namespace BookGame
             }
             else
             {
-                this.downloadMatchBook(new downloadFunc(SchoolPKHallPanel.instance.reqSignup));
+                this.downloadMatchBook(SchoolPKHallPanel.instance.reqSignup);
             }
         }
 

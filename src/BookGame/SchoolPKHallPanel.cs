@@ -156,7 +156,7 @@ namespace BookGame
                 dgBridge.__Gen_Delegate_Imp3(this);
                 return;
             }
-            UIEventListener.Get(this.btnBack).onClick = new UIEventListener.VoidDelegate(this.clkBack);
+            UIEventListener.Get(this.btnBack).onClick = this.clkBack;
             EventDelegate.Add(this.togNotstart.onChange, delegate ()
             {
                 if (this.togNotstart.value)
@@ -206,13 +206,13 @@ namespace BookGame
                     this.reqRank(1, 0);
                 }
             });
-            MessageManager.register(13410, new MessageHandle(this.recMatchList));
-            MessageManager.register(23402, new MessageHandle(this.recSchoolPKCreateMatchStudent));
-            MessageManager.register(13413, new MessageHandle(this.recEnterMatch));
-            MessageManager.register(13440, new MessageHandle(this.recRank));
-            MessageManager.register(13411, new MessageHandle(this.recSignup));
-            MessageManager.register(13412, new MessageHandle(this.recCancelSignup));
-            MessageManager.register(23436, new MessageHandle(this.recMatchPeoCount));
+            MessageManager.register(13410, this.recMatchList);
+            MessageManager.register(23402, this.recSchoolPKCreateMatchStudent);
+            MessageManager.register(13413, this.recEnterMatch);
+            MessageManager.register(13440, this.recRank);
+            MessageManager.register(13411, this.recSignup);
+            MessageManager.register(13412, this.recCancelSignup);
+            MessageManager.register(23436, this.recMatchPeoCount);
             MessageManager.register(23415, delegate (int id, byte[] data)
             {
                 OnSchoolPKMatchState body = new OnSchoolPKMatchState(data);
