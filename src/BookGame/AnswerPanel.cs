@@ -189,7 +189,7 @@ namespace BookGame
 
         void initGame()
         {
-            leftTime                                            = (float)answerTime;
+            leftTime                                            = answerTime;
             labelTime.text										= Global.formatTime((int)leftTime);
             labelTime.color                                     = Color.white;
             sliderTime.value                                    = 1f;
@@ -256,8 +256,8 @@ namespace BookGame
 
                 labelQuestionRemain.text = questionIndex + "/" + gameData.answerCount + "题";
 
-                goFlagRemember.SetActive(curQuestion.classify == 0);
-                goFlagUnderstand.SetActive(curQuestion.classify == 1);
+                goFlagRemember.SetActive(curQuestion.classify == (int)QuestionClassify.Remember);
+                goFlagUnderstand.SetActive(curQuestion.classify == (int)QuestionClassify.Understand);
 
                 if(curQuestion.type == (int)BookMsg.QuestionType.CROSSWORD)
                 {
@@ -306,7 +306,7 @@ namespace BookGame
 
                 if (combo >= 3 && combo <= 9)
                 {
-                    EffectManager.instance.playEffect((EffectManager.EffectType)(EffectManager.EffectType.Right3 + (combo - 3)));
+                    EffectManager.instance.playEffect(EffectManager.EffectType.Right3 + (combo - 3));
                 }
                 else
                 {
@@ -469,7 +469,7 @@ namespace BookGame
             GameResult result = gameData.result;
             result.win = leftTime > 0f;
 
-            result.answerTime = (int)answerTime;
+            result.answerTime = answerTime;
             result.leftTime = leftTime;
 
             ResultPanel.instance.open();
