@@ -54,11 +54,11 @@ namespace BookGame
             gameObject.SetActive(true);
             this.questionInfo = question;
 
-            winChoice.SetActive(question.type == 2 || question.type == 1);
-            winPicture.SetActive(question.type == 4);
-            winTrueFalse.SetActive(question.type == 3);
+            winChoice.SetActive(question.type == (int)QuestionType.Choice || question.type == (int)QuestionType.Crossword);
+            winPicture.SetActive(question.type == (int)QuestionType.Picture);
+            winTrueFalse.SetActive(question.type == (int)QuestionType.TrueFalse);
 
-            if (question.type == 2 || question.type == 1)
+            if (question.type == (int)QuestionType.Choice || question.type == (int)QuestionType.Crossword)
             {
                 bool has4 = false;
                 if (question.answer[3] != null)
@@ -115,7 +115,7 @@ namespace BookGame
                 resetCell(choiceCell[3].transform.parent.gameObject);
                 winChoice.SetActive(true);
             }
-            else if (question.type == 4)
+            else if (question.type == (int)QuestionType.Picture)
             {
                 Texture tt = null;
                 if (question.picture != null)
@@ -188,11 +188,11 @@ namespace BookGame
         public void findNextAnswer(ItemCell item, UISprite flyIcon)
         {
             GameObject answer = null;
-            if (questionInfo.type == 2 || questionInfo.type == 1)
+            if (questionInfo.type == (int)QuestionType.Choice || questionInfo.type == (int)QuestionType.Crossword)
             {
                 answer = choiceCell[answerIndex].transform.parent.gameObject;
             }
-            else if (questionInfo.type == 4)
+            else if (questionInfo.type == (int)QuestionType.Picture)
             {
                 answer = pictureCell[answerIndex].transform.parent.gameObject;
 
