@@ -32,8 +32,8 @@ namespace BookGame
         {
             gameObject.SetActive(true);
             List<char> word = new List<char>();
-            char[] rightword = question.answer[question.rightAnswer - 1].ToCharArray();
-            foreach (char c in rightword)    //加入正确答案字
+            char[] chars = question.answer[question.rightAnswer - 1].ToCharArray();
+            foreach (char c in chars)    //加入正确答案字
             {
                 word.Add(c);
             }
@@ -46,8 +46,8 @@ namespace BookGame
                 }
                 if (question.answer[i] != null)
                 {
-                    rightword = question.answer[i].ToCharArray();
-                    foreach (char c in rightword)
+                    chars = question.answer[i].ToCharArray();
+                    foreach (char c in chars)
                     {
                         wrongword.Add(c);
                     }

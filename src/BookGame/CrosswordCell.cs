@@ -13,7 +13,7 @@ namespace BookGame
         Crossword crossword;
 
         // Use this for initialization
-        public void initWord(Crossword cw, char w, bool q, Color c)
+        public void initWord(Crossword cw, char w, bool isQuestion, Color c)
         {
             crossword = cw;
             word = w;
@@ -25,7 +25,7 @@ namespace BookGame
             {
                 _collider = GetComponent<Collider>();
             }
-            _collider.enabled = q;
+            _collider.enabled = isQuestion;
         }
 
         public void showRight()
