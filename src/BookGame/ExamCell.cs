@@ -24,10 +24,10 @@ namespace BookGame
             exam = info;
             labelTime.text = "[561e03]" + info.beginTime.Substring(0, 10) + "   [ff0000]" + info.beginTime.Substring(11, 5) + "-" + info.endTime.Substring(11, 5);
 
-            foreach (uint tmpNumber in info.listBook)
+            foreach (uint bookID in info.listBook)
             {
-                BookData tmpInfo = DataManager.instance.getBookData((int)tmpNumber);
-                labelBook.text += "《" + tmpInfo.bookName + "》";
+                BookData book = DataManager.instance.getBookData((int)bookID);
+                labelBook.text += "《" + book.bookName + "》";
             }
 
             if (info.leftTime <= 0)
