@@ -190,43 +190,37 @@ public class ExamPanel : MonoBehaviour {
 		if(score == 100){
 			spriteHead.spriteName = "100";
 			spriteStar.spriteName = "90-100-星星";
-			string border = "80-100-边框";
-			spriteBorder1.spriteName = spriteBorder2.spriteName = border;
+			spriteBorder1.spriteName = spriteBorder2.spriteName = "80-100-边框";
 			labelBook.text = "不可思议，你是天才中的天才！";
 		}else if(score >= 90){
 			spriteHead.spriteName = "90-99";
 			spriteStar.spriteName = "90-100-星星";
-			string border = "80-100-边框";
-			spriteBorder1.spriteName = spriteBorder2.spriteName = border;
+			spriteBorder1.spriteName = spriteBorder2.spriteName = "80-100-边框";
 			spriteScore1.spriteName = "r"+score/10;
 			spriteScore2.spriteName = "r"+score%10;
 			labelBook.text = "太厉害了！离完美只差一步！期待你的下次表现！";
 		}else if(score >= 80){
 			spriteHead.spriteName = "80-89";
 			spriteStar.spriteName = "80-89-星星";
-			string border = "80-100-边框";
-			spriteBorder1.spriteName = spriteBorder2.spriteName = border;
+			spriteBorder1.spriteName = spriteBorder2.spriteName = "80-100-边框";
 			spriteScore1.spriteName = "r"+score/10;
 			spriteScore2.spriteName = "r"+score%10;
 			labelBook.text = "干得漂亮！下次继续加油！";
 		}else if(score >= 70){
 			spriteHead.spriteName = "70-79";
-			string border = "70-79-边框";
-			spriteBorder1.spriteName = spriteBorder2.spriteName = border;
+			spriteBorder1.spriteName = spriteBorder2.spriteName = "70-79-边框";
 			spriteScore1.spriteName = "r"+score/10;
 			spriteScore2.spriteName = "r"+score%10;
 			labelBook.text = "优秀的孩子！下次继续加油！";
 		}else if(score >= 60){
 			spriteHead.spriteName = "60-65";
-			string border = "60-65-边框";
-			spriteBorder1.spriteName = spriteBorder2.spriteName = border;
+			spriteBorder1.spriteName = spriteBorder2.spriteName = "60-65-边框";
 			spriteScore1.spriteName = "r"+score/10;
 			spriteScore2.spriteName = "r"+score%10;
 			labelBook.text = "干得不错，下次继续加油！";
 		}else{
 			spriteHead.spriteName = "60分以下";
-			string border = "60分以下-边框";
-			spriteBorder1.spriteName = spriteBorder2.spriteName = border;
+			spriteBorder1.spriteName = spriteBorder2.spriteName = "60分以下-边框";
 			spriteScore1.spriteName = "r"+score/10;
 			spriteScore2.spriteName = "r"+score%10;
 			labelBook.text = "失败是成功的妈妈，期待你的下一次表现！";
