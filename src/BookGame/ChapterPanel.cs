@@ -89,16 +89,16 @@ namespace BookGame
         {
             if (Global.chgPanelSchList.Contains(Global.userData.schoolID))
             {
-                bool flag = false;
+                bool isOpen = false;
                 foreach (BookMsg.BookInfo tmpInfo in BooksPanel.instance.library)
                 {
-                    if ((long)tmpInfo.bookID == bookID)
+                    if (tmpInfo.bookID == bookID)
                     {
-                        flag = (tmpInfo.hot == 1);
+                        isOpen = (tmpInfo.hot == 1);
                         break;
                     }
                 }
-                if (!flag)
+                if (!isOpen)
                 {
                     ConfirmPanel.instance.show("本书暂不开放评测，如有需求请联系工作人员", false, 5);
                     return;
