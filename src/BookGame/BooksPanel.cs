@@ -247,7 +247,7 @@ namespace BookGame
         }
         private void setToggles()
         {
-			int coefficient = 50;//系数
+			int fontSize = 50;
 			List<bookType> bookTypeList = new List<bookType>()
 			{
 				new bookType("推荐",1),
@@ -284,7 +284,6 @@ namespace BookGame
 					UILabel labelBg = spriteBg.transform.Find("Label").GetComponent<UILabel>();
 					labelBg.text = labelFg.text = bookTypeList[i].name;   //修改文字内容
 
-					int fontSize = coefficient;
 					labelFg.fontSize = fontSize;
 					labelBg.fontSize = fontSize;
 				}
@@ -339,10 +338,10 @@ namespace BookGame
             }
 		}
 		
-		private void refresh(bool f = true)
+		private void refresh(bool refilter = true)
         {
             Resources.UnloadUnusedAssets();
-            if (f)
+            if (refilter)
             {
                 filter();
             }
