@@ -18,7 +18,7 @@ namespace BookGame
         DownloadTask retryTask;
         ConcurrentQueue<DownloadState> queueState = new ConcurrentQueue<DownloadState>();
         volatile bool isDownloadError;
-        DownloadState myState;
+        DownloadState failedState;
 
         public class DownloadTask
         {
@@ -135,7 +135,7 @@ namespace BookGame
                     {
                         onfinish();
                     }
-                }; ;
+                };
 
                 dicDownload[task.bookID] = task;
                 download(task);
@@ -384,10 +384,10 @@ namespace BookGame
                 }
             }
 
-            if (isDownloadError && myState.onError != null)
+            if (isDownloadError && failedState.onError != null)
             {
-                myState.onError();
-                myState = null;
+                failedState.onError();
+                failedState = null;
                 isDownloadError = false;
             }
 
@@ -425,19 +425,19 @@ namespace BookGame
             try
             {
 
-                HttpWebResponse ajaxResult = state.request.EndGetResponse(ar) as HttpWebResponse;
+                HttpWebResponse response = state.request.EndGetResponse(ar) as HttpWebResponse;
 
-                Stream stream = ajaxResult.GetResponseStream();
+                Stream stream = response.GetResponseStream();
                 if (state.onDownload != null)
-                    state.onDownload(stream, ajaxResult.ContentLength);
+                    state.onDownload(stream, response.ContentLength);
                 stream.Close();
-                ajaxResult.Close();
+                response.Close();
             }
             catch (Exception e)
             {
                 DebugManager.instance.addError("httpResponse error: " + e.Message + "\r\n" + state.url + "\n stack:" + e.StackTrace, true);
                 dicDownload.TryRemove(state.bookID, out _);
-                myState = state;
+                failedState = state;
                 isDownloadError = true;
             }
         }
