@@ -329,10 +329,10 @@ namespace BookGame
         void showBookCell(int bookID)
         {
             bookpage = 1;
-            List<int> up = new List<int>(bookList.Keys);
-            for (int i = 0; i < up.Count; i++)
+            List<int> books = new List<int>(bookList.Keys);
+            for (int i = 0; i < books.Count; i++)
             {
-                if (up[i] == bookID)
+                if (books[i] == bookID)
                 {
                     bookpage = i / 6 + 1;
                 }

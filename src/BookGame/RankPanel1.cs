@@ -295,9 +295,9 @@ namespace BookGame
         private void refresh()
         {
             clearEffect();
-            foreach (RankCell v in rankCell)
+            foreach (RankCell cell in rankCell)
             {
-                v.setRankData(null);
+                cell.setRankData(null);
             }
             // 书排行
             if (tab == 1)
@@ -409,7 +409,7 @@ namespace BookGame
         public void addRankEffect(int rank, GameObject cell)
         {
             Vector3 pos = NGUITools.FindCameraForLayer(gameObject.layer).WorldToScreenPoint(cell.transform.position);
-            GameObject go = EffectManager.instance.playEffect((EffectManager.EffectType)((int)EffectManager.EffectType.Rank1 + rank - 1), pos, true);
+            GameObject go = EffectManager.instance.playEffect(EffectManager.EffectType.Rank1 + rank - 1, pos, true);
             rankEffect.Add(go);
         }
         private void clearEffect()
