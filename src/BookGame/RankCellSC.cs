@@ -20,7 +20,7 @@ namespace BookGame
 
         private uint userId;
 
-        public void setRankData(RankInfoSC rank, int grope)
+        public void setRankData(RankInfoSC rank, int group)
         {
             _rankLab = transform.Find("RankLab").GetComponent<UILabel>();
             _rankUi = transform.Find("RankUi").GetComponent<UISprite>();
@@ -72,7 +72,7 @@ namespace BookGame
             Global.setClass(_grade, (int)rank.gradeNo, (int)rank.classNo);
             Global.setHead(_head, rank.clothid, rank.sex);
 
-            if (grope == 2)
+            if (group == 2)
             {
                 _store.text = rank.storeName;
                 _store.gameObject.SetActive(true);

@@ -79,7 +79,7 @@ namespace BookGame
         /// <summary>
         /// 儿童脚本的挂载点
         /// </summary>
-        Transform childPoit;
+        Transform childPoint;
 
         Strogest strogestCloth = new Strogest(); 
 
@@ -90,7 +90,7 @@ namespace BookGame
         /// <summary>
         /// 排行分组:0,年级排行,1,商店排行,2,全国排行
         /// </summary>
-        private int grope = 0;
+        private int group = 0;
         /// <summary>
         /// 排名方式
         /// </summary>
@@ -134,7 +134,7 @@ namespace BookGame
             btnMonthRank = window.transform.Find("MonthButton").gameObject;
             btnYearRank = window.transform.Find("YearButton").gameObject;
 
-            childPoit = window.transform.Find("Strongest/ChildPoint");
+            childPoint = window.transform.Find("Strongest/ChildPoint");
             strongestTitle = window.transform.Find("Strongest/Detal/Title").GetComponent<UILabel>();
             strongestName = window.transform.Find("Strongest/Detal/Name").GetComponent<UILabel>();
             strongestGrade = window.transform.Find("Strongest/Detal/Grade").GetComponent<UILabel>();
@@ -159,9 +159,9 @@ namespace BookGame
             {
                 if (toggleGrade.value)
                 {
-                    grope = 0;
+                    group = 0;
                     page = 1;
-                    reqRankSC(grope,rankType);
+                    reqRankSC(group,rankType);
                 }
             });
             // 商店排行
@@ -169,9 +169,9 @@ namespace BookGame
             {
                 if (toggleStore.value)
                 {
-                    grope = 1;
+                    group = 1;
                     page = 1;
-                    reqRankSC(grope,rankType);
+                    reqRankSC(group,rankType);
                 }
             });
             // 全国排行
@@ -179,9 +179,9 @@ namespace BookGame
             {
                 if (toggleNation.value)
                 {
-                    grope = 2;
+                    group = 2;
                     page = 1;
-                    reqRankSC(grope, rankType);
+                    reqRankSC(group, rankType);
                 }
             });
 
@@ -190,7 +190,7 @@ namespace BookGame
             {
                 page = 1;
                 rankType = 1;
-                reqRankSC(grope, rankType);
+                reqRankSC(group, rankType);
                 btnMonthRank.GetComponent<UISprite>().spriteName = "底板选定";
                 btnYearRank.GetComponent<UISprite>().spriteName = "底板未选定";
             };
@@ -199,7 +199,7 @@ namespace BookGame
             {
                 page = 1;
                 rankType = 0;
-                reqRankSC(grope, rankType);
+                reqRankSC(group, rankType);
                 btnMonthRank.GetComponent<UISprite>().spriteName = "底板未选定";
                 btnYearRank.GetComponent<UISprite>().spriteName = "底板选定";
             };
@@ -249,9 +249,9 @@ namespace BookGame
         /// <summary>
         /// 请求排行列表
         /// </summary>
-        /// <param name="grope"></param>
+        /// <param name="group"></param>
         /// <param name="type"></param>
-        private void reqRankSC(int grope, int type = 1)
+        private void reqRankSC(int group, int type = 1)
         {
             ReqRankSC req = new ReqRankSC();
             req.userID = (uint)Global.userData.userID;
@@ -260,7 +260,7 @@ namespace BookGame
             req.page = (ushort)page;
             req.numPerPage = (byte)numperpage;
             req.type = (byte)type;
-            req.grope = (byte)grope;
+            req.grope = (byte)group;
             NetManager.instance.sendMessage(req, SEVER_TYPE.GAME_SERVER);
         }
 
@@ -298,7 +298,7 @@ namespace BookGame
                 item.gameObject.SetActive(true);
                 itemList.Add(item);
                 RankInfoSC info = rankInfoList[i];//获得一个排行榜信息
-                item.setRankData(info, grope);//根据排行榜信息设置cell
+                item.setRankData(info, group);//根据排行榜信息设置cell
             }
 
             rankGrid.repositionNow = true;
@@ -326,7 +326,7 @@ namespace BookGame
                         && itemList[itemList.Count - 1].index < rankInfoList.Count)
                     {
                         RankCellSC item = itemList[0];
-                        item.setRankData(rankInfoList[itemList[itemList.Count - 1].index], grope);
+                        item.setRankData(rankInfoList[itemList[itemList.Count - 1].index], group);
                         itemList.Add(item);
                         itemList.RemoveAt(0);
                         item.transform.localPosition = itemList[itemList.Count - 2].transform.localPosition -
@@ -339,7 +339,7 @@ namespace BookGame
                         && itemList[0].index > 1)
                     {
                         RankCellSC item = itemList[itemList.Count - 1];
-                        item.setRankData(rankInfoList[itemList[0].index - 2], grope);
+                        item.setRankData(rankInfoList[itemList[0].index - 2], group);
                         itemList.Insert(0, item);
                         itemList.RemoveAt(itemList.Count - 1);
                         item.transform.localPosition = itemList[1].transform.localPosition +
@@ -374,7 +374,7 @@ namespace BookGame
             // 因为在点击cell的事件中需要，所以这里先保存，便于之后展示
             strogestCloth.setStrogest((int)msg.clothid, msg.sex, (int)msg.petid);
             ChildMgr.instance.reset(msg.sex, (int)msg.clothid, (int)msg.petid);
-            ChildMgr.instance.show(name, childPoit);
+            ChildMgr.instance.show(name, childPoint);
         }
 
         /// <summary>
@@ -382,8 +382,8 @@ namespace BookGame
         /// </summary>
         public void SetStrogestChild()
         {
-            ChildMgr.instance.reset(strogestCloth.sex, strogestCloth.cloth, strogestCloth.pet); ;
-            ChildMgr.instance.show(name, childPoit);
+            ChildMgr.instance.reset(strogestCloth.sex, strogestCloth.cloth, strogestCloth.pet);
+            ChildMgr.instance.show(name, childPoint);
         }
 
         /// <summary>
