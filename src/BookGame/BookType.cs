@@ -12,7 +12,6 @@ namespace BookGame
 
         public BookType(string typeName, int typeNum)
         {
-            name = "";
             name = typeName;
             type = typeNum;
         }
