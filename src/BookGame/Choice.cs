@@ -117,13 +117,13 @@ namespace BookGame
             }
             else if (question.type == (int)QuestionType.Picture)
             {
-                Texture tt = null;
+                Texture texture = null;
                 if (question.picture != null)
                 {
-                    tt = AssetManager.instance.getTexture(Global.getBookPath(question.bookID), question.picture);
+                    texture = AssetManager.instance.getTexture(Global.getBookPath(question.bookID), question.picture);
                 }
-                this.picture.mainTexture = tt;
-                if (tt != null)
+                this.picture.mainTexture = texture;
+                if (texture != null)
                 {
                     int fix_height = 460;
                     if(Global.gameState == GameState.PK)
@@ -131,7 +131,7 @@ namespace BookGame
                         fix_height = 365;
                     }
                     this.picture.height = fix_height;
-                    this.picture.width = fix_height * tt.width / tt.height;
+                    this.picture.width = fix_height * texture.width / texture.height;
                 }
 
                 if (Random.Range(0, 2) == 0)
