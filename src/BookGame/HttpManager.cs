@@ -1,6 +1,6 @@
 /*
  * Hashing for the password fields sent to the server: makeMD5 gives the lower-case hex MD5 of the
- * UTF-8 text. The static field keeps its spelling "instatce", as the callers write it.
+ * UTF-8 text.
  */
 using System.Security.Cryptography;
 using System.Text;
@@ -10,11 +10,11 @@ namespace BookGame
 {
     public class HttpManager : MonoBehaviour
     {
-        public static HttpManager instatce;
+        public static HttpManager instance;
 
         void Awake()
         {
-            instatce = this;
+            instance = this;
         }
 
         public string makeMD5(string s)

@@ -289,7 +289,7 @@ namespace BookGame
                 onLogin = delegate ()
                 {
                     PlayerPrefs.SetString("account", inputStudentID.value);
-                    PlayerPrefs.SetString("password", HttpManager.instatce.makeMD5(Global.userData.userID + "@jalvoto@" + inputPassword.value.ToLower()));
+                    PlayerPrefs.SetString("password", HttpManager.instance.makeMD5(Global.userData.userID + "@jalvoto@" + inputPassword.value.ToLower()));
                     PlayerPrefs.DeleteKey("password2");
                     PlayerPrefs.Save();
                 };
@@ -335,7 +335,7 @@ namespace BookGame
 
             req.action = (byte)way;
             req.code = account;
-            req.pwd = HttpManager.instatce.makeMD5(userID + "@jalvoto@" + inputPassword.value.ToLower());
+            req.pwd = HttpManager.instance.makeMD5(userID + "@jalvoto@" + inputPassword.value.ToLower());
             req.schoolID = (uint)Global.schoolID;
             req.platform = platform;
             req.machineCode = Global.mac;
@@ -719,7 +719,7 @@ namespace BookGame
                             onLogin = delegate ()
                             {
                                 PlayerPrefs.SetString("account", pinyin.account);
-                                PlayerPrefs.SetString("password", HttpManager.instatce.makeMD5(pinyin.userID.ToString() + "@jalvoto@" + inputPassword.value.ToLower()));
+                                PlayerPrefs.SetString("password", HttpManager.instance.makeMD5(pinyin.userID.ToString() + "@jalvoto@" + inputPassword.value.ToLower()));
                                 PlayerPrefs.Save();
                             };
                         }

@@ -156,8 +156,8 @@ namespace BookGame {
                 } else {
                     BookMsg.ReqChangePwd message = new BookMsg.ReqChangePwd {
                         userID = (uint) Global.userData.userID,
-                        pwd0 = HttpManager.instatce.makeMD5(Global.userData.userID + "@jalvoto@" + this.inputOldPwd.value.ToLower()),
-                        pwd1 = HttpManager.instatce.makeMD5(Global.userData.userID + "@jalvoto@" + this.inputNewPwd1.value.ToLower())
+                        pwd0 = HttpManager.instance.makeMD5(Global.userData.userID + "@jalvoto@" + this.inputOldPwd.value.ToLower()),
+                        pwd1 = HttpManager.instance.makeMD5(Global.userData.userID + "@jalvoto@" + this.inputNewPwd1.value.ToLower())
                     };
                     NetManager.instance.sendMessage(message, SEVER_TYPE.GAME_SERVER);
                 }
