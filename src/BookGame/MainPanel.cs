@@ -140,19 +140,19 @@ namespace BookGame {
             if (a != null) {
                 a.__Gen_Delegate_Imp3(this);
             } else if (this.inputOldPwd.value.Length == 0) {
-                ConfirmPanel.instance.show("请输入旧密码", 1, null, null, false, 0f, false);
+                ConfirmPanel.instance.show("请输入旧密码", 1);
             } else if (this.inputNewPwd1.value.Length == 0) {
-                ConfirmPanel.instance.show("请输入新密码", 1, null, null, false, 0f, false);
+                ConfirmPanel.instance.show("请输入新密码", 1);
             } else if (this.inputNewPwd2.value.Length == 0) {
-                ConfirmPanel.instance.show("请确认新密码", 1, null, null, false, 0f, false);
+                ConfirmPanel.instance.show("请确认新密码", 1);
             } else if (this.inputNewPwd2.value != this.inputNewPwd1.value) {
-                ConfirmPanel.instance.show("两次密码输入不一致", 1, null, null, false, 0f, false);
+                ConfirmPanel.instance.show("两次密码输入不一致", 1);
             } else if (this.inputNewPwd1.value.Length < 6) {
-                ConfirmPanel.instance.show("密码不能小于6位", 1, null, null, false, 0f, false);
+                ConfirmPanel.instance.show("密码不能小于6位", 1);
             } else {
                 Regex regex = new Regex("^[A-Za-z0-9]+$");
                 if (!regex.IsMatch(this.inputNewPwd1.value)) {
-                    ConfirmPanel.instance.show("密码只能由数字和字母组成", 1, null, null, false, 0f, false);
+                    ConfirmPanel.instance.show("密码只能由数字和字母组成", 1);
                 } else {
                     BookMsg.ReqChangePwd message = new BookMsg.ReqChangePwd {
                         userID = (uint) Global.userData.userID,
@@ -229,7 +229,7 @@ namespace BookGame {
                 a.__Gen_Delegate_Imp3(this);
             } else {
                 ChildMgr.instance.play(ChildMgr.AnimationType.Idle);
-                base.Invoke("playIdle", UnityEngine.Random.Range((float) 30f, (float) 60f));
+                base.Invoke("playIdle", UnityEngine.Random.Range(30f, 60f));
             }
         }
 
@@ -279,9 +279,9 @@ namespace BookGame {
                     }
                 };
                 component.SetFace(delegate (byte[] bytes) {
-                    DebugManager.instance.addLog(string.Concat(new object[] { "upload begin time:", Time.realtimeSinceStartup, " len:", bytes.Length }));
-                    if (bytes.Length < 0x7d0) {
-                        ConfirmPanel.instance.show("图像识别失败", 1, null, null, false, 0f, false);
+                    DebugManager.instance.addLog("upload begin time:" + Time.realtimeSinceStartup + " len:" + bytes.Length);
+                    if (bytes.Length < 2000) {
+                        ConfirmPanel.instance.show("图像识别失败", 1);
                     } else {
                         Uri requestUri = new Uri(Global.ftpUrl + "pic/" + Global.userData.userID + ".jpg");
                         FtpWebRequest request = WebRequest.Create(requestUri) as FtpWebRequest;
@@ -314,9 +314,9 @@ namespace BookGame {
             } else {
                 BookMsg.RecChangePwd pwd = new BookMsg.RecChangePwd(data);
                 if (pwd.result == 1) {
-                    ConfirmPanel.instance.show("密码修改成功", 1, null, null, false, 0f, false);
+                    ConfirmPanel.instance.show("密码修改成功", 1);
                 } else {
-                    ConfirmPanel.instance.show("密码修改失败", 1, null, null, false, 0f, false);
+                    ConfirmPanel.instance.show("密码修改失败", 1);
                 }
                 this.inputOldPwd.value = string.Empty;
                 this.inputNewPwd1.value = string.Empty;
@@ -331,13 +331,12 @@ namespace BookGame {
             if (bridge != null) {
                 bridge.__Gen_Delegate_Imp12(this, id, data);
             } else {
-                BookMsg.RecFaceLivenessLogin login;
                 DebugManager.instance.addLog("接收到4000人脸入库协议:" + Time.realtimeSinceStartup);
-                login = new BookMsg.RecFaceLivenessLogin(data);
+                BookMsg.RecFaceLivenessLogin login = new BookMsg.RecFaceLivenessLogin(data);
                 if (login.result == 0) {
-                    ConfirmPanel.instance.show("识别图像成功", 1, null, null, false, 0f, false);
+                    ConfirmPanel.instance.show("识别图像成功", 1);
                 } else {
-                    ConfirmPanel.instance.show("识别未成功，是否重试？", 2, () => instance.clkFace(), null, false, 0f, false);
+                    ConfirmPanel.instance.show("识别未成功，是否重试？", 2, () => instance.clkFace());
                 }
             }
         }
@@ -455,7 +454,7 @@ namespace BookGame {
                     } else {
                         this.btnReadTask.transform.Find("RedPoint").gameObject.SetActive(false);
                     }
-                    base.Invoke("playIdle", UnityEngine.Random.Range((float) 30f, (float) 60f));
+                    base.Invoke("playIdle", UnityEngine.Random.Range(30f, 60f));
                     if (Global.userData.userType == UserData.UserType.Tourist) {
                         this.countDownTime.SetActive(true);
                     } else {
@@ -492,7 +491,7 @@ namespace BookGame {
                 UIEventListener.Get(this.btnPvp).onClick = _ => PvpMainPanel.instance.reqEnterHall();
                 UIEventListener.Get(this.btnReadBank).onClick = delegate (GameObject go) {
                     if (Global.chgPanelSchList.Contains(Global.userData.schoolID)) {
-                        ConfirmPanel.instance.show("该功能近期上线，敬请期待", 1, null, null, false, 0f, false);
+                        ConfirmPanel.instance.show("该功能近期上线，敬请期待", 1);
                     } else {
                         ReadBankPanel.instance.open();
                     }
@@ -503,25 +502,23 @@ namespace BookGame {
                 UIEventListener.Get(this.btnExamine).onClick = _ => ExamPanel.instance.reqExam();
                 UIEventListener.Get(this.btnReadTask).onClick = delegate (GameObject go) {
                     if (Global.chgPanelSchList.Contains(Global.userData.schoolID)) {
-                        ConfirmPanel.instance.show("该功能近期上线，敬请期待", 1, null, null, false, 0f, false);
+                        ConfirmPanel.instance.show("该功能近期上线，敬请期待", 1);
                     } else {
                         ReadTaskPanel.instance.open();
                     }
                 };
                 UIEventListener.Get(this.btnLogout).onClick = delegate (GameObject go) {
-                    Action ok = delegate {
+                    ConfirmPanel.instance.show("确定退出？", 2, delegate {
                         LoginPanel.instance.reqLogout(null);
-                    };
-                    ConfirmPanel.instance.show("确定退出？", 2, ok, null, false, 0f, false);
+                    });
                 };
                 UIEventListener.Get(this.btnLastAnswer).onClick = delegate (GameObject go) {
-                    BookData bookData;
                     if (Global.gameData.lastBookID == 0) {
-                        ConfirmPanel.instance.show("小朋友，你还没有过答题记录哦", 1, null, null, false, 0f, false);
+                        ConfirmPanel.instance.show("小朋友，你还没有过答题记录哦", 1);
                     } else {
-                        bookData = DataManager.instance.getBookData(Global.gameData.lastBookID);
+                        BookData bookData = DataManager.instance.getBookData(Global.gameData.lastBookID);
                         if (bookData == null) {
-                            ConfirmPanel.instance.show("不存在的图书，请更新书库", 1, null, null, false, 0f, false);
+                            ConfirmPanel.instance.show("不存在的图书，请更新书库", 1);
                         } else {
                             ChapterPanel.instance.open(bookData.bookID, 0, 0);
                         }
@@ -621,10 +618,10 @@ namespace BookGame {
                     this.showPanel(false);
                     SchoolPKHallPanel.instance.showPanel(true);
                 };
-                MessageManager.register(0x5654, new MessageHandle(this.recChangePwd));
-                MessageManager.register(0x36b0, new MessageHandle(this.recLoginByFaceLiveness));
-                MessageManager.register(0x568b, new MessageHandle(this.recNewNotice));
-                MessageManager.register(0x5720, new MessageHandle(this.recNewTask));
+                MessageManager.register(22100, this.recChangePwd);
+                MessageManager.register(14000, this.recLoginByFaceLiveness);
+                MessageManager.register(22155, this.recNewNotice);
+                MessageManager.register(22304, this.recNewTask);
                 DebugManager.instance.addLog("Global.schoolID: " + Global.schoolID);
                 if (!Global.isPrivateDevice()) {
                     this.btnFingerSet.SetActive(true);
