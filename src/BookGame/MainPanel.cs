@@ -169,20 +169,20 @@ namespace BookGame {
             if (bridge != null) {
                 bridge.__Gen_Delegate_Imp8(this, state);
             } else {
-                UISprite component = this.btnSound.GetComponent<UISprite>();
-                UISprite sprite2 = this.btnFingerSet.GetComponent<UISprite>();
-                UISprite sprite3 = this.btnModifyPwd.GetComponent<UISprite>();
-                UISprite sprite4 = this.btnQRCode.GetComponent<UISprite>();
+                UISprite soundSprite = this.btnSound.GetComponent<UISprite>();
+                UISprite fingerSprite = this.btnFingerSet.GetComponent<UISprite>();
+                UISprite pwdSprite = this.btnModifyPwd.GetComponent<UISprite>();
+                UISprite qrCodeSprite = this.btnQRCode.GetComponent<UISprite>();
                 switch (state) {
                     case 1:
                         this.windowSound.SetActive(true);
                         this.windowModifyPwd.SetActive(false);
                         this.windowFingerSet.SetActive(false);
                         this.windowQRCode.SetActive(false);
-                        component.spriteName = "音量设置选中";
-                        sprite2.spriteName = "指纹修改";
-                        sprite3.spriteName = "修改密码";
-                        sprite4.spriteName = "亲子码";
+                        soundSprite.spriteName = "音量设置选中";
+                        fingerSprite.spriteName = "指纹修改";
+                        pwdSprite.spriteName = "修改密码";
+                        qrCodeSprite.spriteName = "亲子码";
                         break;
 
                     case 2:
@@ -190,10 +190,10 @@ namespace BookGame {
                         this.windowModifyPwd.SetActive(false);
                         this.windowFingerSet.SetActive(true);
                         this.windowQRCode.SetActive(false);
-                        component.spriteName = "音量设置";
-                        sprite2.spriteName = "指纹修改选中";
-                        sprite3.spriteName = "修改密码";
-                        sprite4.spriteName = "亲子码";
+                        soundSprite.spriteName = "音量设置";
+                        fingerSprite.spriteName = "指纹修改选中";
+                        pwdSprite.spriteName = "修改密码";
+                        qrCodeSprite.spriteName = "亲子码";
                         break;
 
                     case 3:
@@ -201,10 +201,10 @@ namespace BookGame {
                         this.windowModifyPwd.SetActive(true);
                         this.windowFingerSet.SetActive(false);
                         this.windowQRCode.SetActive(false);
-                        component.spriteName = "音量设置";
-                        sprite2.spriteName = "指纹修改";
-                        sprite3.spriteName = "修改密码选中";
-                        sprite4.spriteName = "亲子码";
+                        soundSprite.spriteName = "音量设置";
+                        fingerSprite.spriteName = "指纹修改";
+                        pwdSprite.spriteName = "修改密码选中";
+                        qrCodeSprite.spriteName = "亲子码";
                         break;
 
                     case 4:
@@ -214,10 +214,10 @@ namespace BookGame {
                         this.windowFingerSet.SetActive(false);
                         QRCodeEncodeController controller = new QRCodeEncodeController();
                         this.textureQRCode.mainTexture = controller.ShowCode(Global.userData.qrCodeString);
-                        component.spriteName = "音量设置";
-                        sprite2.spriteName = "指纹修改";
-                        sprite3.spriteName = "修改密码";
-                        sprite4.spriteName = "亲子码选中";
+                        soundSprite.spriteName = "音量设置";
+                        fingerSprite.spriteName = "指纹修改";
+                        pwdSprite.spriteName = "修改密码";
+                        qrCodeSprite.spriteName = "亲子码选中";
                         break;
                 }
             }
@@ -238,27 +238,27 @@ namespace BookGame {
             if (bridge != null) {
                 bridge.__Gen_Delegate_Imp3(this);
             } else {
-                GameObject obj2 = GameObject.Find("UI Bg(Clone)/Camera");
-                if (obj2 == null) {
-                    obj2 = GameObject.Find("UI Bg/Camera");
+                GameObject bgCameraObj = GameObject.Find("UI Bg(Clone)/Camera");
+                if (bgCameraObj == null) {
+                    bgCameraObj = GameObject.Find("UI Bg/Camera");
                 }
-                if (obj2 != null) {
-                    obj2.GetComponent<Camera>().enabled = false;
-                    obj2.GetComponent<UICamera>().enabled = false;
+                if (bgCameraObj != null) {
+                    bgCameraObj.GetComponent<Camera>().enabled = false;
+                    bgCameraObj.GetComponent<UICamera>().enabled = false;
                 }
-                GameObject obj3 = GameObject.Find("UI Root/Camera");
-                if (obj3 != null) {
-                    obj3.GetComponent<Camera>().enabled = false;
-                    obj3.GetComponent<UICamera>().enabled = false;
+                GameObject rootCameraObj = GameObject.Find("UI Root/Camera");
+                if (rootCameraObj != null) {
+                    rootCameraObj.GetComponent<Camera>().enabled = false;
+                    rootCameraObj.GetComponent<UICamera>().enabled = false;
                 }
-                GameObject obj4 = GameObject.Find("Download/Camera");
-                if (obj4 != null) {
-                    obj4.GetComponent<Camera>().enabled = false;
-                    obj4.GetComponent<UICamera>().enabled = false;
+                GameObject downloadCameraObj = GameObject.Find("Download/Camera");
+                if (downloadCameraObj != null) {
+                    downloadCameraObj.GetComponent<Camera>().enabled = false;
+                    downloadCameraObj.GetComponent<UICamera>().enabled = false;
                 }
-                GameObject obj5 = UnityEngine.Object.Instantiate(Resources.Load("QrCode")) as GameObject;
-                QRCodeDecodeController component = obj5.GetComponentInChildren<QRCodeDecodeController>();
-                component.onStopwork += delegate (string txt) {
+                GameObject qrCodeObj = UnityEngine.Object.Instantiate(Resources.Load("QrCode")) as GameObject;
+                QRCodeDecodeController decoder = qrCodeObj.GetComponentInChildren<QRCodeDecodeController>();
+                decoder.onStopwork += delegate (string txt) {
                     GameObject bgCamera = GameObject.Find("UI Bg(Clone)/Camera");
                     if (bgCamera == null) {
                         bgCamera = GameObject.Find("UI Bg/Camera");
@@ -278,7 +278,7 @@ namespace BookGame {
                         downloadCamera.GetComponent<UICamera>().enabled = true;
                     }
                 };
-                component.SetFace(delegate (byte[] bytes) {
+                decoder.SetFace(delegate (byte[] bytes) {
                     DebugManager.instance.addLog("upload begin time:" + Time.realtimeSinceStartup + " len:" + bytes.Length);
                     if (bytes.Length < 2000) {
                         ConfirmPanel.instance.show("图像识别失败", 1);
@@ -312,8 +312,8 @@ namespace BookGame {
             if (bridge != null) {
                 bridge.__Gen_Delegate_Imp12(this, id, data);
             } else {
-                BookMsg.RecChangePwd pwd = new BookMsg.RecChangePwd(data);
-                if (pwd.result == 1) {
+                BookMsg.RecChangePwd rec = new BookMsg.RecChangePwd(data);
+                if (rec.result == 1) {
                     ConfirmPanel.instance.show("密码修改成功", 1);
                 } else {
                     ConfirmPanel.instance.show("密码修改失败", 1);
