@@ -430,7 +430,7 @@ namespace BookGame
                 Global.gameData.lastChapterID = (int)rec.lastChapterID;
                 Global.userData.checkinDay = rec.checkinDay;
                 Global.userData.checkinCount = (int)rec.checkinCount;
-                Global.userData.fingerFlag = rec.fingerFlag == 1 ? true : false;
+                Global.userData.fingerFlag = rec.fingerFlag == 1;
                 Global.userData.userType = (UserData.UserType)rec.userType;
                 Global.userData.haveNewNotice = rec.newNotice;
                 Global.userData.haveNewTask = rec.newTask;
@@ -522,8 +522,8 @@ namespace BookGame
                 //bag
                 foreach (BookMsg.BagInfo item in rec.listBag)
                 {
-                    var data1 = DataManager.instance.getItemData((int)item.itemID);
-                    if (data1 == null) continue;
+                    var itemData = DataManager.instance.getItemData((int)item.itemID);
+                    if (itemData == null) continue;
                     Global.userData.addItem((int)item.itemID, (int)item.itemCount, true);
                 }
 
@@ -624,7 +624,7 @@ namespace BookGame
         }
 
         //请求退出登录
-        public void reqLogout(Action lg = null)
+        public void reqLogout(Action callback = null)
         {
             if (window.activeInHierarchy == true)
             {
@@ -632,7 +632,7 @@ namespace BookGame
                 return;
             }
 
-            this.onLogout = lg;
+            this.onLogout = callback;
 
             BookMsg.ReqLogout req = new BookMsg.ReqLogout();
             req.userID = (uint)Global.userData.userID;
@@ -880,10 +880,10 @@ namespace BookGame
             }
 
 
-            GameObject go1 = Instantiate(Resources.Load("QrCode")) as GameObject;
-            QRCodeDecodeController qrdc = go1.GetComponentInChildren<QRCodeDecodeController>();
+            GameObject qrCodeObj = Instantiate(Resources.Load("QrCode")) as GameObject;
+            QRCodeDecodeController decoder = qrCodeObj.GetComponentInChildren<QRCodeDecodeController>();
 
-            qrdc.onStopwork += (string txt) =>
+            decoder.onStopwork += (string txt) =>
             {
                 GameObject obj1 = GameObject.Find("UI Bg(Clone)/Camera");
                 if (obj1 == null)
@@ -910,7 +910,7 @@ namespace BookGame
             };
 
             //上传人脸识别图像
-            qrdc.SetFace((byte[] bytes) =>
+            decoder.SetFace((byte[] bytes) =>
             {
                 DebugManager.instance.addLog("upload begin time:" + Time.realtimeSinceStartup + " len:" + bytes.Length);
 
