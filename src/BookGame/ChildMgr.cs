@@ -137,11 +137,11 @@ namespace BookGame
                 cloth = 1;
             }
 
-            string cloths = string.Empty;
+            string clothName = string.Empty;
             if (dicCloth.ContainsKey(cloth))
-                cloths = dicCloth[cloth];
+                clothName = dicCloth[cloth];
             else if (dicCloth.ContainsKey(sex))
-                cloths = dicCloth[sex];
+                clothName = dicCloth[sex];
             else
             {
                 return;
@@ -153,14 +153,14 @@ namespace BookGame
             }
 
             Animator child = childs[i];
-            if (child != null && child.gameObject.name.Contains(cloths))
+            if (child != null && child.gameObject.name.Contains(clothName))
             {
                 child.gameObject.SetActive(true);
                 shadow.gameObject.SetActive(true);
             }
             else
             {
-                UnityEngine.Object cObj = AssetManager.instance.getAsset("child", cloths);
+                UnityEngine.Object cObj = AssetManager.instance.getAsset("child", clothName);
                 if (cObj == null)
                     return;
 
@@ -185,9 +185,9 @@ namespace BookGame
 
             if (petId != 0)
             {
-                string pets = string.Empty;
+                string petName = string.Empty;
                 if (dicPet.ContainsKey(petId))
-                    pets = dicPet[petId];
+                    petName = dicPet[petId];
                 else
                 {
                     return;
@@ -198,13 +198,13 @@ namespace BookGame
                 }
 
                 Animator pet = this.pets[i];
-                if (pet != null && pet.gameObject.name.Contains(pets))
+                if (pet != null && pet.gameObject.name.Contains(petName))
                 {
                     pet.gameObject.SetActive(true);
                 }
                 else
                 {
-                    UnityEngine.Object pObj = AssetManager.instance.getAsset("child", pets);
+                    UnityEngine.Object pObj = AssetManager.instance.getAsset("child", petName);
                     if (pObj == null)
                         return;
 
@@ -301,7 +301,7 @@ namespace BookGame
             {
                 Transform point_ = MallPanel.instance.childPoint;
                 Vector3 screenPos = uiCamera.WorldToScreenPoint(point_.position);
-                steCharacterPoint(character.transform, screenPos, new Vector3(-1.84f, -0.86f, 7.2f), child, pet);
+                setCharacterPoint(character.transform, screenPos, new Vector3(-1.84f, -0.86f, 7.2f), child, pet);
                 shadow.gameObject.SetActive(false);
             }
             else if (panel == "PvpMainPanel")
@@ -349,16 +349,15 @@ namespace BookGame
                 Transform point_ = UsrInfoPanel.instance.childPoint;
                 Vector3 screenPos = uiCamera.WorldToScreenPoint(point_.position);
 
-                steCharacterPoint(character.transform, screenPos, new Vector3(-1.6f, -0.74f, 7.35f), child, pet);
+                setCharacterPoint(character.transform, screenPos, new Vector3(-1.6f, -0.74f, 7.35f), child, pet);
                 childCamera.depth = 6;
                 shadow.gameObject.SetActive(false);
             }
 
             if(panel == "RankPanelSC")
             {
-                Transform point_ = point;
-                Vector3 screenPos = uiCamera.WorldToScreenPoint(point_.position);
-                steCharacterPoint(character.transform, screenPos, new Vector3(-1.6f, -0.74f, 9f), child, pet);
+                Vector3 screenPos = uiCamera.WorldToScreenPoint(point.position);
+                setCharacterPoint(character.transform, screenPos, new Vector3(-1.6f, -0.74f, 9f), child, pet);
                 childCamera.depth = 6;
                 shadow.gameObject.SetActive(false);
             }
@@ -382,8 +381,8 @@ namespace BookGame
             Transform rightPointTran = Pvp11Panel.instance.rightPoint;
             Vector3 screenPos = uiCamera.WorldToScreenPoint(leftPointTran.position);
             Vector3 screenPosRight = uiCamera.WorldToScreenPoint(rightPointTran.position);
-            stePvpChildPoint(childs[0].transform, screenPos, new Vector3(-2.9f, -1.3f, 8f));
-            stePvpChildPoint(childs[1].transform, screenPosRight, new Vector3(-2.9f, -1.3f, 8f));
+            setPvpChildPoint(childs[0].transform, screenPos, new Vector3(-2.9f, -1.3f, 8f));
+            setPvpChildPoint(childs[1].transform, screenPosRight, new Vector3(-2.9f, -1.3f, 8f));
             if (pets[0] != null)
             {
                 pets[0].transform.localPosition = new Vector3(-2.4f, -1.3f, 8f);
@@ -405,7 +404,7 @@ namespace BookGame
             }
         }
 
-        void steCharacterPoint(Transform character, Vector3 point, Vector3 initVec, Animator child, Animator pet)
+        void setCharacterPoint(Transform character, Vector3 point, Vector3 initVec, Animator child, Animator pet)
         {
             character.localPosition = initVec;
             Vector3 charPos = childCamera.WorldToScreenPoint(character.position);
@@ -435,7 +434,7 @@ namespace BookGame
             }
         }
 
-        void stePvpChildPoint(Transform child, Vector3 point, Vector3 initVec)
+        void setPvpChildPoint(Transform child, Vector3 point, Vector3 initVec)
         {
             child.localPosition = initVec;
             Vector3 charPos = childCamera.WorldToScreenPoint(child.position);
