@@ -53,7 +53,7 @@ namespace BookGame
 
                 refresh();
 
-                if (BookGame.Global.chgPanelSchList.Contains(Global.userData.schoolID))
+                if (Global.chgPanelSchList.Contains(Global.userData.schoolID))
                 {//名称变更
                     labelGradeBook.gameObject.SetActive(false);
                     labelTottleBook.transform.localPosition = new Vector3(60, -170);

@@ -46,7 +46,7 @@ namespace BookGame
             btnConfirm = window.transform.Find("ConfirmButton").gameObject;
             btnCancel = window.transform.Find("CancelButton").gameObject;
 
-            succedWindow = transform.Find("SuccessWindow").gameObject; ;
+            succedWindow = transform.Find("SuccessWindow").gameObject;
             labelSuccedTitle = succedWindow.transform.Find("Title").GetComponent<UILabel>();
             btnSuccedConfirm = succedWindow.transform.Find("ConfirmButton").gameObject;
             btnSuccedCancel = succedWindow.transform.Find("CancelButton").gameObject;
