@@ -210,7 +210,7 @@ namespace BookGame {
             return dicMatchPlayer[matchId][uId];
         }
 
-        public bool getPlayer(uint matchId) {
+        public bool hasPlayers(uint matchId) {
             if (!dicMatchPlayer.ContainsKey(matchId)) {
                 return false;
             }
@@ -219,17 +219,17 @@ namespace BookGame {
 
         public static string getStageText(byte stage) {//stage 0选拔赛 2决赛 4半决赛 8八强赛  16十六强 32三十二强赛
             switch (stage) {
-                case 0:
+                case Stage_Preliminary:
                     return "选拔赛";
-                case 32:
+                case Stage_1_16:
                     return "32强";
-                case 16:
+                case Stage_1_8:
                     return "16强";
-                case 8:
+                case Stage_1_4:
                     return "8强";
-                case 4:
+                case Stage_Semifinal:
                     return "半决赛";
-                case 2:
+                case Stage_Final:
                     return "决赛";
             }
             return "无效赛程" + stage;
