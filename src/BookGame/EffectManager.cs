@@ -67,11 +67,11 @@ namespace BookGame
             return go;
         }
 
-        // param: 显示的秒数
-        public GameObject playEffect(EffectType type, int param)
+        // seconds: 显示的秒数
+        public GameObject playEffect(EffectType type, int seconds)
         {
             GameObject go = createEffect(type);
-            Destroy(go, param);
+            Destroy(go, seconds);
             return go;
         }
 
