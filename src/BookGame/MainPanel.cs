@@ -90,9 +90,9 @@ namespace BookGame {
         }
 
         private void Awake() {
-            DelegateBridge a = __Hotfix0_Awake;
-            if (a != null) {
-                a.__Gen_Delegate_Imp3(this);
+            DelegateBridge bridge = __Hotfix0_Awake;
+            if (bridge != null) {
+                bridge.__Gen_Delegate_Imp3(this);
             } else {
                 instance = this;
                 this.window = base.transform.Find("Window").gameObject;
@@ -121,14 +121,14 @@ namespace BookGame {
         }
 
         public bool IsFaceMode() {
-            DelegateBridge a = __Hotfix0_IsFaceMode;
-            return (a != null) ? a.__Gen_Delegate_Imp51(this) : this.bFace;
+            DelegateBridge bridge = __Hotfix0_IsFaceMode;
+            return (bridge != null) ? bridge.__Gen_Delegate_Imp51(this) : this.bFace;
         }
 
         public void login() {
-            DelegateBridge a = __Hotfix0_login;
-            if (a != null) {
-                a.__Gen_Delegate_Imp3(this);
+            DelegateBridge bridge = __Hotfix0_login;
+            if (bridge != null) {
+                bridge.__Gen_Delegate_Imp3(this);
             } else {
                 BooksPanel.instance.reqBook();
                 this.showPanel(true);
@@ -136,9 +136,9 @@ namespace BookGame {
         }
 
         private void modifyPwd() {
-            DelegateBridge a = __Hotfix0_modifyPwd;
-            if (a != null) {
-                a.__Gen_Delegate_Imp3(this);
+            DelegateBridge bridge = __Hotfix0_modifyPwd;
+            if (bridge != null) {
+                bridge.__Gen_Delegate_Imp3(this);
             } else if (this.inputOldPwd.value.Length == 0) {
                 ConfirmPanel.instance.show("请输入旧密码", 1);
             } else if (this.inputNewPwd1.value.Length == 0) {
@@ -224,9 +224,9 @@ namespace BookGame {
         }
 
         private void playIdle() {
-            DelegateBridge a = __Hotfix0_playIdle;
-            if (a != null) {
-                a.__Gen_Delegate_Imp3(this);
+            DelegateBridge bridge = __Hotfix0_playIdle;
+            if (bridge != null) {
+                bridge.__Gen_Delegate_Imp3(this);
             } else {
                 ChildMgr.instance.play(ChildMgr.AnimationType.Idle);
                 base.Invoke("playIdle", UnityEngine.Random.Range(30f, 60f));
@@ -389,9 +389,9 @@ namespace BookGame {
         }
 
         private void refresh() {
-            DelegateBridge a = __Hotfix0_refresh;
-            if (a != null) {
-                a.__Gen_Delegate_Imp3(this);
+            DelegateBridge bridge = __Hotfix0_refresh;
+            if (bridge != null) {
+                bridge.__Gen_Delegate_Imp3(this);
             } else {
                 Global.setHead(this.spriteHead);
                 this.labelName.text = Global.userData.name;
@@ -402,9 +402,9 @@ namespace BookGame {
         }
 
         private void reqTouristLogout() {
-            DelegateBridge a = __Hotfix0_reqTouristLogout;
-            if (a != null) {
-                a.__Gen_Delegate_Imp3(this);
+            DelegateBridge bridge = __Hotfix0_reqTouristLogout;
+            if (bridge != null) {
+                bridge.__Gen_Delegate_Imp3(this);
             } else {
                 BookMsg.ReqTouristLogout message = new BookMsg.ReqTouristLogout {
                     userid = (uint) Global.userData.userID
@@ -414,18 +414,18 @@ namespace BookGame {
         }
 
         public void SetIsFace(bool isSet) {
-            DelegateBridge a = __Hotfix0_SetIsFace;
-            if (a != null) {
-                a.__Gen_Delegate_Imp10(this, isSet);
+            DelegateBridge bridge = __Hotfix0_SetIsFace;
+            if (bridge != null) {
+                bridge.__Gen_Delegate_Imp10(this, isSet);
             } else {
                 this.bFace = isSet;
             }
         }
 
         public void showPanel(bool bShow) {
-            DelegateBridge a = __Hotfix0_showPanel;
-            if (a != null) {
-                a.__Gen_Delegate_Imp10(this, bShow);
+            DelegateBridge bridge = __Hotfix0_showPanel;
+            if (bridge != null) {
+                bridge.__Gen_Delegate_Imp10(this, bShow);
             } else {
                 this.window.SetActive(bShow);
                 if (bShow) {
@@ -472,9 +472,9 @@ namespace BookGame {
         }
 
         private void Start() {
-            DelegateBridge a = __Hotfix0_Start;
-            if (a != null) {
-                a.__Gen_Delegate_Imp3(this);
+            DelegateBridge bridge = __Hotfix0_Start;
+            if (bridge != null) {
+                bridge.__Gen_Delegate_Imp3(this);
             } else {
                 UIEventListener.Get(this.btnEnter).onClick = _ => BooksPanel.instance.open();
                 UIEventListener.Get(this.btnBag).onClick = _ => BagPanel.instance.open();
@@ -634,9 +634,9 @@ namespace BookGame {
         }
 
         private void checkFace() {
-            DelegateBridge a = __Hotfix0_checkFace;
-            if (a != null) {
-                a.__Gen_Delegate_Imp3(this);
+            DelegateBridge bridge = __Hotfix0_checkFace;
+            if (bridge != null) {
+                bridge.__Gen_Delegate_Imp3(this);
             } else {
                 if (this.bFace) {
                     this.btnFace.SetActive(true);
@@ -650,9 +650,9 @@ namespace BookGame {
         }
 
         public void clkFace() {
-            DelegateBridge a = __Hotfix0_clkFace;
-            if (a != null) {
-                a.__Gen_Delegate_Imp3(this);
+            DelegateBridge bridge = __Hotfix0_clkFace;
+            if (bridge != null) {
+                bridge.__Gen_Delegate_Imp3(this);
             } else {
                 this.reqLoginByFaceReg();
             }
