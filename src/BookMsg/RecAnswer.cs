@@ -16,7 +16,7 @@ namespace BookMsg
 		public uint nextQuestionType;
 		public RecAnswer()
 		{
-			protocol_id = 0x2C89;
+			protocol_id = 11401;
 		}
 		public RecAnswer(byte[] buf)
 		{

@@ -9,7 +9,7 @@ namespace BookMsg
 	{
 		public RecBeginMatch()
 		{
-			protocol_id = 0x2C38;
+			protocol_id = 11320;
 		}
 		public RecBeginMatch(byte[] buf)
 		{

@@ -12,7 +12,7 @@ namespace BookMsg
 		public uint roomID;
 		public RecDisbandRoom()
 		{
-			protocol_id = 0x2C30;
+			protocol_id = 11312;
 		}
 		public RecDisbandRoom(byte[] buf)
 		{

@@ -11,7 +11,7 @@ namespace BookMsg
 		public uint userID;
 		public RecGetUserID()
 		{
-			protocol_id = 0x55F1;
+			protocol_id = 22001;
 		}
 		public RecGetUserID(byte[] buf)
 		{

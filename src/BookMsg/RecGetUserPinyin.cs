@@ -26,7 +26,7 @@ namespace BookMsg
 		public RecGetUserPinyin()
 		{
 			listPinyin = new List<PinyinInfo>();
-			protocol_id = 0x55F2;
+			protocol_id = 22002;
 		}
 		public RecGetUserPinyin(byte[] buf)
 		{

@@ -69,7 +69,7 @@ namespace BookMsg
 			listConfig = new List<ConfigInfo>();
 			listBag = new List<BagInfo>();
 			listNotice = new List<AnnounceInfo>();
-			protocol_id = 0x55F0;
+			protocol_id = 22000;
 		}
 		public RecLogin(byte[] buf)
 		{

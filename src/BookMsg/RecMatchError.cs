@@ -11,7 +11,7 @@ namespace BookMsg
 		public uint param;
 		public RecMatchError()
 		{
-			protocol_id = 0x2C9C;
+			protocol_id = 11420;
 		}
 		public RecMatchError(byte[] buf)
 		{

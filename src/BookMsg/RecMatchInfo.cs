@@ -17,7 +17,7 @@ namespace BookMsg
 		public RecMatchInfo()
 		{
 			listMember = new List<RoomMemberInfo>();
-			protocol_id = 0x2C88;
+			protocol_id = 11400;
 		}
 		public RecMatchInfo(byte[] buf)
 		{

@@ -22,7 +22,7 @@ namespace BookMsg
 		public uint loserPvpScore;
 		public RecMatchOver()
 		{
-			protocol_id = 0x2C8A;
+			protocol_id = 11402;
 		}
 		public RecMatchOver(byte[] buf)
 		{

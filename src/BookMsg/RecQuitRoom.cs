@@ -12,7 +12,7 @@ namespace BookMsg
 		public uint roomID;
 		public RecQuitRoom()
 		{
-			protocol_id = 0x2C2F;
+			protocol_id = 11311;
 		}
 		public RecQuitRoom(byte[] buf)
 		{

@@ -11,7 +11,7 @@ namespace BookMsg
 		public RecRoomJoin()
 		{
 			member = new RoomMemberInfo();
-			protocol_id = 0x2C2E;
+			protocol_id = 11310;
 		}
 		public RecRoomJoin(byte[] buf)
 		{

@@ -13,7 +13,7 @@ namespace BookMsg
 		public sbyte right;
 		public ReqAnswer()
 		{
-			protocol_id = 0x579;
+			protocol_id = 1401;
 		}
 		public ReqAnswer(byte[] buf)
 		{

@@ -11,7 +11,7 @@ namespace BookMsg
 		public uint roomID;
 		public ReqBeginMatch()
 		{
-			protocol_id = 0x528;
+			protocol_id = 1320;
 		}
 		public ReqBeginMatch(byte[] buf)
 		{

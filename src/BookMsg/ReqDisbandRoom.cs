@@ -11,7 +11,7 @@ namespace BookMsg
 		public uint roomID;
 		public ReqDisbandRoom()
 		{
-			protocol_id = 0x520;
+			protocol_id = 1312;
 		}
 		public ReqDisbandRoom(byte[] buf)
 		{

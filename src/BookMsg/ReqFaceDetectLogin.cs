@@ -12,7 +12,7 @@ namespace BookMsg
 		public ReqFaceDetectLogin()
 		{
 			facename = string.Empty;
-			protocol_id = 0xFA2;
+			protocol_id = 4002;
 		}
 		public ReqFaceDetectLogin(byte[] buf)
 		{

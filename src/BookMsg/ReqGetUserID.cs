@@ -11,7 +11,7 @@ namespace BookMsg
 		public ReqGetUserID()
 		{
 			code = string.Empty;
-			protocol_id = 0x7D1;
+			protocol_id = 2001;
 		}
 		public ReqGetUserID(byte[] buf)
 		{

@@ -12,7 +12,7 @@ namespace BookMsg
 		public ReqGetUserPinyin()
 		{
 			pinyin = string.Empty;
-			protocol_id = 0x7D2;
+			protocol_id = 2002;
 		}
 		public ReqGetUserPinyin(byte[] buf)
 		{

@@ -21,7 +21,7 @@ namespace BookMsg
 			platform = string.Empty;
 			machineCode = string.Empty;
 			version = string.Empty;
-			protocol_id = 0x7D0;
+			protocol_id = 2000;
 		}
 		public ReqLogin(byte[] buf)
 		{

@@ -11,7 +11,7 @@ namespace BookMsg
 		public uint roomID;
 		public ReqMatchReady()
 		{
-			protocol_id = 0x578;
+			protocol_id = 1400;
 		}
 		public ReqMatchReady(byte[] buf)
 		{

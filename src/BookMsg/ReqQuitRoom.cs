@@ -13,7 +13,7 @@ namespace BookMsg
 		public uint memberID;
 		public ReqQuitRoom()
 		{
-			protocol_id = 0x51F;
+			protocol_id = 1311;
 		}
 		public ReqQuitRoom(byte[] buf)
 		{

@@ -239,7 +239,7 @@ namespace BookMsg
         {
             // protocol_id is assigned before the constructor hook runs, so a patch can read or
             // overwrite it.
-            this.protocol_id = 0xd6d;
+            this.protocol_id = 3437;
             DelegateBridge _c__Hotfix0_ctor = ReqQuitSchoolPkHall._c__Hotfix0_ctor;
             if (_c__Hotfix0_ctor != null)
             {
@@ -283,7 +283,7 @@ namespace BookMsg
 
         public ReqCheckQuit()
         {
-            this.protocol_id = 0x457;
+            this.protocol_id = 1111;
             DelegateBridge _c__Hotfix0_ctor = ReqCheckQuit._c__Hotfix0_ctor;
             if (_c__Hotfix0_ctor != null)
             {
@@ -364,7 +364,7 @@ namespace BookMsg
 
         public ReqInterscholasticMatchList()
         {
-            this.protocol_id = 0xdac;
+            this.protocol_id = 3500;
             DelegateBridge _c__Hotfix0_ctor = ReqInterscholasticMatchList._c__Hotfix0_ctor;
             if (_c__Hotfix0_ctor != null)
             {
@@ -506,7 +506,7 @@ namespace BookMsg
 
         public ReqInterscholasticMatchDetail()
         {
-            this.protocol_id = 0xdad;
+            this.protocol_id = 3501;
             DelegateBridge _c__Hotfix0_ctor = ReqInterscholasticMatchDetail._c__Hotfix0_ctor;
             if (_c__Hotfix0_ctor != null)
             {
@@ -624,7 +624,7 @@ namespace BookMsg
 
         public ReqInterscholasticSchoolPlayer()
         {
-            this.protocol_id = 0xdae;
+            this.protocol_id = 3502;
             DelegateBridge _c__Hotfix0_ctor = ReqInterscholasticSchoolPlayer._c__Hotfix0_ctor;
             if (_c__Hotfix0_ctor != null)
             {
@@ -746,7 +746,7 @@ namespace BookMsg
 
         public ReqInterscholasticLike()
         {
-            this.protocol_id = 0xdaf;
+            this.protocol_id = 3503;
             DelegateBridge _c__Hotfix0_ctor = ReqInterscholasticLike._c__Hotfix0_ctor;
             if (_c__Hotfix0_ctor != null)
             {
@@ -830,7 +830,7 @@ namespace BookMsg
 
         public ReqInterscholasticEnterMatch()
         {
-            this.protocol_id = 0xdb6;
+            this.protocol_id = 3510;
             DelegateBridge _c__Hotfix0_ctor = ReqInterscholasticEnterMatch._c__Hotfix0_ctor;
             if (_c__Hotfix0_ctor != null)
             {
@@ -1004,7 +1004,7 @@ namespace BookMsg
 
         public ReqInterscholasticLeaveMatch()
         {
-            this.protocol_id = 0xdb7;
+            this.protocol_id = 3511;
             DelegateBridge _c__Hotfix0_ctor = ReqInterscholasticLeaveMatch._c__Hotfix0_ctor;
             if (_c__Hotfix0_ctor != null)
             {
@@ -1090,7 +1090,7 @@ namespace BookMsg
         {
             // Set before parsing, so nextStageTime is never null.
             this.nextStageTime = string.Empty;
-            this.protocol_id = 0x5bd8;
+            this.protocol_id = 23512;
             ByteArray ba = new ByteArray(buf, 0);
             this.getData(ba);
             DelegateBridge _c__Hotfix0_ctor = OnInterscholasticMatchState._c__Hotfix0_ctor;
@@ -1133,7 +1133,7 @@ namespace BookMsg
 
         public ReqInterscholasticMatchStageInfo()
         {
-            this.protocol_id = 0xdc0;
+            this.protocol_id = 3520;
             DelegateBridge _c__Hotfix0_ctor = ReqInterscholasticMatchStageInfo._c__Hotfix0_ctor;
             if (_c__Hotfix0_ctor != null)
             {
@@ -1332,7 +1332,7 @@ namespace BookMsg
 
         public OnInterscholasticBegin(byte[] buf)
         {
-            this.protocol_id = 0x5be1;
+            this.protocol_id = 23521;
             ByteArray ba = new ByteArray(buf, 0);
             this.getData(ba);
             DelegateBridge _c__Hotfix0_ctor = OnInterscholasticBegin._c__Hotfix0_ctor;
@@ -1379,7 +1379,7 @@ namespace BookMsg
             // Created before getData, because the parser writes straight into school.schoolId and
             // school.listPlayer.
             this.school = new InterscholasticPKSchoolInfo();
-            this.protocol_id = 0x5be2;
+            this.protocol_id = 23522;
             ByteArray ba = new ByteArray(buf, 0);
             this.getData(ba);
             DelegateBridge _c__Hotfix0_ctor = OnInterscholasticScore._c__Hotfix0_ctor;
