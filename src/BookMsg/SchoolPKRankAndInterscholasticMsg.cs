@@ -59,9 +59,9 @@ namespace BookMsg
         public List<SchoolPKRankInfo> listRank;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         /// <summary>
@@ -135,9 +135,9 @@ namespace BookMsg
         public uint winner;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         /// <summary>
@@ -185,9 +185,9 @@ namespace BookMsg
         public uint count;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         /// <summary>
@@ -230,9 +230,9 @@ namespace BookMsg
         public uint userId;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_packData;
-        private void BasePackData(ByteArray P_0)
+        private void BasePackData(ByteArray ba)
         {
-            base.packData(P_0);
+            base.packData(ba);
         }
 
         public ReqQuitSchoolPkHall()
@@ -276,9 +276,9 @@ namespace BookMsg
         public uint userId;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_packData;
-        private void BasePackData(ByteArray P_0)
+        private void BasePackData(ByteArray ba)
         {
-            base.packData(P_0);
+            base.packData(ba);
         }
 
         public ReqCheckQuit()
@@ -318,9 +318,9 @@ namespace BookMsg
         public sbyte result;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         public RecCheckQuit(byte[] buf)
@@ -357,9 +357,9 @@ namespace BookMsg
         public uint userId;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_packData;
-        private void BasePackData(ByteArray P_0)
+        private void BasePackData(ByteArray ba)
         {
-            base.packData(P_0);
+            base.packData(ba);
         }
 
         public ReqInterscholasticMatchList()
@@ -427,9 +427,9 @@ namespace BookMsg
         public List<InterscholasticMatchInfo> listMatch;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         public RecInterscholasticMatchList(byte[] buf)
@@ -499,9 +499,9 @@ namespace BookMsg
         public uint matchId;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_packData;
-        private void BasePackData(ByteArray P_0)
+        private void BasePackData(ByteArray ba)
         {
-            base.packData(P_0);
+            base.packData(ba);
         }
 
         public ReqInterscholasticMatchDetail()
@@ -560,9 +560,9 @@ namespace BookMsg
         public List<InterscholasticDetailSchoolInfo> listSchool;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         public RecInterscholasticMatchDetail(byte[] buf)
@@ -617,9 +617,9 @@ namespace BookMsg
         public uint schoolId;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_packData;
-        private void BasePackData(ByteArray P_0)
+        private void BasePackData(ByteArray ba)
         {
-            base.packData(P_0);
+            base.packData(ba);
         }
 
         public ReqInterscholasticSchoolPlayer()
@@ -681,9 +681,9 @@ namespace BookMsg
         public List<InterscholasticDetailPlayerInfo> listPlayer;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         public RecInterscholasticSchoolPlayer(byte[] buf)
@@ -739,9 +739,9 @@ namespace BookMsg
         public uint userId;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_packData;
-        private void BasePackData(ByteArray P_0)
+        private void BasePackData(ByteArray ba)
         {
-            base.packData(P_0);
+            base.packData(ba);
         }
 
         public ReqInterscholasticLike()
@@ -781,9 +781,9 @@ namespace BookMsg
         public ushort likeNum;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         public RecInterscholasticLike(byte[] buf)
@@ -823,9 +823,9 @@ namespace BookMsg
         public byte needPlayerList;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_packData;
-        private void BasePackData(ByteArray P_0)
+        private void BasePackData(ByteArray ba)
         {
-            base.packData(P_0);
+            base.packData(ba);
         }
 
         public ReqInterscholasticEnterMatch()
@@ -916,9 +916,9 @@ namespace BookMsg
         public List<InterScholasticMatchSchoolInfo> listSchool;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         public RecInterscholasticEnterMatch(byte[] buf)
@@ -997,9 +997,9 @@ namespace BookMsg
         public uint matchId;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_packData;
-        private void BasePackData(ByteArray P_0)
+        private void BasePackData(ByteArray ba)
         {
-            base.packData(P_0);
+            base.packData(ba);
         }
 
         public ReqInterscholasticLeaveMatch()
@@ -1036,9 +1036,9 @@ namespace BookMsg
         public string msg;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         public RecInterscholasticLeaveMatch(byte[] buf)
@@ -1081,9 +1081,9 @@ namespace BookMsg
         public string nextStageTime;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         public OnInterscholasticMatchState(byte[] buf)
@@ -1126,9 +1126,9 @@ namespace BookMsg
         public byte stage;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_packData;
-        private void BasePackData(ByteArray P_0)
+        private void BasePackData(ByteArray ba)
         {
-            base.packData(P_0);
+            base.packData(ba);
         }
 
         public ReqInterscholasticMatchStageInfo()
@@ -1239,9 +1239,9 @@ namespace BookMsg
         public List<InterscholasticPKInfo> listPK;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         public RecInterscholasticMatchStageInfo(byte[] buf)
@@ -1325,9 +1325,9 @@ namespace BookMsg
         public uint roomId;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         public OnInterscholasticBegin(byte[] buf)
@@ -1369,9 +1369,9 @@ namespace BookMsg
         public InterscholasticPKSchoolInfo school;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_getData;
-        private void BaseGetData(ByteArray P_0)
+        private void BaseGetData(ByteArray ba)
         {
-            base.getData(P_0);
+            base.getData(ba);
         }
 
         public OnInterscholasticScore(byte[] buf)
