@@ -467,20 +467,20 @@ namespace BookMsg
                     ba.read(ref item.state);
                     ba.read(ref item.curStage);
                     ba.read(ref item.allStage);
-                    // Inner count of book ids for this match. For example, num3 = 3 reads three
+                    // Inner book id count for this match. For example, bookCount = 3 reads three
                     // uints and appends them in stream order.
-                    ushort num3 = 0;
-                    ba.read(ref num3);
+                    ushort bookCount = 0;
+                    ba.read(ref bookCount);
                     // Reused on every pass. This works because uint is a value type, so each Add
                     // stores its own copy.
-                    uint num4 = 0;
-                    for (int j = 0; j < num3; j++)
+                    uint bookId = 0;
+                    for (int j = 0; j < bookCount; j++)
                     {
-                        ba.read(ref num4);
-                        item.listBooks.Add(num4);
+                        ba.read(ref bookId);
+                        item.listBooks.Add(bookId);
                     }
                     // beginTime follows the book ids directly, so the inner loop must consume
-                    // exactly num3 uints first.
+                    // exactly bookCount uints first.
                     ba.read(ref item.beginTime);
                     ba.read(ref item.gradeNo);
                     // playerCount is the last field of each match record; the next iteration
@@ -967,20 +967,20 @@ namespace BookMsg
                     ba.read(ref item.schoolName);
                     // Declared inside the outer loop, so each school starts from its own freshly
                     // read count.
-                    ushort num3 = 0;
-                    ba.read(ref num3);
-                    for (int j = 0; j < num3; j++)
+                    ushort playerCount = 0;
+                    ba.read(ref playerCount);
+                    for (int j = 0; j < playerCount; j++)
                     {
                         // A new player object per record, so players are never shared between
                         // schools.
-                        InterscholasticMatchPlayerInfo info2 = new InterscholasticMatchPlayerInfo();
-                        ba.read(ref info2.userId);
-                        ba.read(ref info2.name);
-                        ba.read(ref info2.sex);
-                        ba.read(ref info2.clothId);
-                        ba.read(ref info2.petId);
-                        ba.read(ref info2.classNo);
-                        item.listPlayer.Add(info2);
+                        InterscholasticMatchPlayerInfo player = new InterscholasticMatchPlayerInfo();
+                        ba.read(ref player.userId);
+                        ba.read(ref player.name);
+                        ba.read(ref player.sex);
+                        ba.read(ref player.clothId);
+                        ba.read(ref player.petId);
+                        ba.read(ref player.classNo);
+                        item.listPlayer.Add(player);
                     }
                     // The school is added only after all its players are read, so every entry in
                     // listSchool is complete.
@@ -1286,28 +1286,28 @@ namespace BookMsg
                     ba.read(ref item.school1.score);
                     // The first side's player count. For example, 3 here reads three
                     // userId/score/hp triples into school1.
-                    ushort num3 = 0;
-                    ba.read(ref num3);
-                    for (int j = 0; j < num3; j++)
+                    ushort playerCount = 0;
+                    ba.read(ref playerCount);
+                    for (int j = 0; j < playerCount; j++)
                     {
-                        InterscholasticPKPlayerInfo info2 = new InterscholasticPKPlayerInfo();
-                        ba.read(ref info2.userId);
-                        ba.read(ref info2.score);
-                        ba.read(ref info2.hp);
-                        item.school1.listPlayer.Add(info2);
+                        InterscholasticPKPlayerInfo player = new InterscholasticPKPlayerInfo();
+                        ba.read(ref player.userId);
+                        ba.read(ref player.score);
+                        ba.read(ref player.hp);
+                        item.school1.listPlayer.Add(player);
                     }
                     ba.read(ref item.school2.schoolId);
                     ba.read(ref item.school2.score);
-                    // num3 is read again, this time for the second side. For example, counts of 3
+                    // playerCount is read again, now for the second side. For example, counts of 3
                     // and then 2 give school1 three players and school2 two.
-                    ba.read(ref num3);
-                    for (int k = 0; k < num3; k++)
+                    ba.read(ref playerCount);
+                    for (int k = 0; k < playerCount; k++)
                     {
-                        InterscholasticPKPlayerInfo info3 = new InterscholasticPKPlayerInfo();
-                        ba.read(ref info3.userId);
-                        ba.read(ref info3.score);
-                        ba.read(ref info3.hp);
-                        item.school2.listPlayer.Add(info3);
+                        InterscholasticPKPlayerInfo player = new InterscholasticPKPlayerInfo();
+                        ba.read(ref player.userId);
+                        ba.read(ref player.score);
+                        ba.read(ref player.hp);
+                        item.school2.listPlayer.Add(player);
                     }
                     // The room is added only after both sides are fully read.
                     this.listPK.Add(item);
