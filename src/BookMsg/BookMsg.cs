@@ -31,9 +31,9 @@ namespace BookMsg
 			ba.read(ref classNo);
 			ba.read(ref classPvpScore);
 			ba.read(ref classPvpRank);
-			ushort I = 0;
-			ba.read(ref I);
-			for(ushort II=0;II<I;II++)
+			ushort num = 0;
+			ba.read(ref num);
+			for(ushort i=0;i<num;i++)
 			{
 				ClassmateInfo cls  = new ClassmateInfo();
 				ba.read(ref cls.name);
@@ -349,9 +349,9 @@ namespace BookMsg
 		public override void getData(ByteArray ba)
 		{
 			getHeader(ba);
-			ushort I = 0;
-			ba.read(ref I);
-			for(ushort II=0;II<I;II++)
+			ushort num = 0;
+			ba.read(ref num);
+			for(ushort i=0;i<num;i++)
 			{
 				PvpBookInfo cls  = new PvpBookInfo();
 				ba.read(ref cls.bookID);
@@ -407,9 +407,9 @@ namespace BookMsg
 		public override void getData(ByteArray ba)
 		{
 			getHeader(ba);
-			ushort I = 0;
-			ba.read(ref I);
-			for(ushort II=0;II<I;II++)
+			ushort num = 0;
+			ba.read(ref num);
+			for(ushort i=0;i<num;i++)
 			{
 				PlayerInfo cls  = new PlayerInfo();
 				ba.read(ref cls.userID);
@@ -472,9 +472,9 @@ namespace BookMsg
 		public override void getData(ByteArray ba)
 		{
 			getHeader(ba);
-			ushort I = 0;
-			ba.read(ref I);
-			for(ushort II=0;II<I;II++)
+			ushort num = 0;
+			ba.read(ref num);
+			for(ushort i=0;i<num;i++)
 			{
 				PlayerInfo cls  = new PlayerInfo();
 				ba.read(ref cls.userID);
@@ -582,9 +582,9 @@ namespace BookMsg
 		public override void getData(ByteArray ba)
 		{
 			getHeader(ba);
-			ushort I = 0;
-			ba.read(ref I);
-			for(ushort II=0;II<I;II++)
+			ushort num = 0;
+			ba.read(ref num);
+			for(ushort i=0;i<num;i++)
 			{
 				PlayerInfo cls  = new PlayerInfo();
 				ba.read(ref cls.userID);
