@@ -40,9 +40,9 @@ namespace BookMsg
         {
             this.getHeader(ba);
             ba.read(ref result);
-            ushort listBookLen = 0;
-            ba.read(ref listBookLen);
-            for (ushort i = 0; i < listBookLen; ++i)
+            ushort listFaceDetectLen = 0;
+            ba.read(ref listFaceDetectLen);
+            for (ushort i = 0; i < listFaceDetectLen; ++i)
             {
                 FaceDetectInfo temp = new FaceDetectInfo();
                 ba.read(ref temp.userID);

@@ -74,9 +74,9 @@ namespace BookMsg
         public override void getData(ByteArray ba)
         {
             this.getHeader(ba);
-            ushort listBookLen = 0;
-            ba.read(ref listBookLen);
-            for (ushort i = 0; i < listBookLen; ++i)
+            ushort listRankLen = 0;
+            ba.read(ref listRankLen);
+            for (ushort i = 0; i < listRankLen; ++i)
             {
                 RankGradeInfo temp = new RankGradeInfo();
                 ba.read(ref temp.rank);
