@@ -163,16 +163,16 @@ namespace BookMsg
 			ba.read(ref pvpScore);
 			ba.read(ref brainPoint);
 
-			// The book list is a 16-bit count followed by that many 32-bit tags: a count of 2
+			// The book list is a 16-bit count followed by that many 32-bit book ids: a count of 2
 			// consumes 2 + 8 bytes.
 			UInt16 cn = 0;
 			ba.read(ref cn);
 
-			UInt32 tag = 0;
+			UInt32 bookID = 0;
 			for (UInt16 i = 0; i < cn; ++i)
 			{
-				ba.read(ref tag);
-				listBooks.Add(tag);
+				ba.read(ref bookID);
+				listBooks.Add(bookID);
 			}
 		}
 	}
