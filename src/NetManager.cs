@@ -322,20 +322,20 @@ public class NetManager : MonoBehaviour
                 // Ids -3, -2 and -1 signal failure, disconnect and success. A failure resets the
                 // state to NOTCONNT but keeps the client, while a disconnect removes it so the
                 // next getClient builds a new one.
-                MessageManager.receive(-3, nId);
+                MessageManager.receive((int)ConnectMsg.Failed, nId);
             }
             else if (client.status == NET_STATE.DISCONNECT)
             {
                 //连接断开
                 client.status = NET_STATE.NOTCONNT;
-                MessageManager.receive(-2, nId);
+                MessageManager.receive((int)ConnectMsg.Disconnect, nId);
                 _clientList.TryRemove(client._server.nType, out _);
             }
             else if (client.status == NET_STATE.CONNECTSUCC)
             {
                 //连接成功
                 client.status = NET_STATE.ESTABLISHED;
-                MessageManager.receive(-1, nId);
+                MessageManager.receive((int)ConnectMsg.Connect, nId);
             }
         }
     }
