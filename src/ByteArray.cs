@@ -183,7 +183,7 @@ public class ByteArray
     public void read(ref long v)
     {
         v = BitConverter.ToInt64(readBytes, readPos);
-        v = IPAddress.NetworkToHostOrder((long)v);
+        v = IPAddress.NetworkToHostOrder(v);
         readPos += 8;
     }
     public void read(ref ulong v)
