@@ -1,8 +1,6 @@
 /*
  * Connection events numbered below zero, apart from the positive server message ids.
  */
-using System.Net.Sockets;
-using UnityEngine;
 
 public enum ConnectMsg
 {
