@@ -62,7 +62,7 @@ namespace BookGame
         public void clear()
         {
             this.cd = this.star = this.state = 0;
-            isLock = chapterID == 1 ? false : true;
+            isLock = chapterID != 1;
         }
     }
 

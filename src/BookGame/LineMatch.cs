@@ -106,7 +106,7 @@ public class LineMatch : MonoBehaviour
 		selIndex = -1;
 
 		// 连线引导
-		if (PlayerPrefs.HasKey("lineGuide") == true)
+		if (PlayerPrefs.HasKey("lineGuide"))
 			lineGuide = false;	// 之前已经配过线
 		if (goGuide != null)
 			goGuide.SetActive(lineGuide);

@@ -626,7 +626,7 @@ namespace BookGame
         //请求退出登录
         public void reqLogout(Action callback = null)
         {
-            if (window.activeInHierarchy == true)
+            if (window.activeInHierarchy)
             {
                 //登录界面
                 return;
