@@ -569,7 +569,7 @@ namespace BookGame
             if (bShow)
             {
                 btnRank.SetActive(Global.userData.schoolType == (byte)UserSchoolType.SMALL);
-                if (Global.matchData.hasPlayers(Global.matchData.matchId) != true)
+                if (!Global.matchData.hasPlayers(Global.matchData.matchId))
                 {
                     SchoolPKHallPanel.instance.reqEnterMatch(Global.matchData.matchId);
                     return;
